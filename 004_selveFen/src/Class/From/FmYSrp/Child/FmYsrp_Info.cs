@@ -1,0 +1,266 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Management;
+using System.Windows.Forms;
+using App.Dialogs;
+using Aspose.Cells;
+using FennedexMethod;
+using Newtonsoft.Json;
+using selveFen.Class;
+using selveFen.From.FmToolCommand;
+using static System.Windows.Forms.VisualStyles.VisualStyleElement;
+
+namespace selveFen.From.FmYSrp.Child
+{
+    public partial class FmYsrp_Info : Form
+    {
+        private void CompareRecords(string o)
+        {
+            string[] parts = o.Split(';');
+            string idValue = ((string)f3IB4Zp2TawNjerikHp(parts, "IDYsr") ?? string.Empty).Replace("'", "''");
+            string secondValue = ((string)f3IB4Zp2TawNjerikHp(parts, StringTable.StringTable.zwj2Guw720(21576)) ?? string.Empty).Replace("'", "''");
+            string sql = string.Concat(StringTable.StringTable.zwj2Guw720(24558), idValue, StringTable.StringTable.zwj2Guw720(24840), secondValue);
+
+            DbLikeSQLite.OperationResult<DataTable> resultQuery = database.Query(sql);
+            if (!resultQuery.IsSuccess)
+            {
+                MessageDialog.ShowMessage("Không tìm thấy dữ liệu!", 48, "Thông báo lỗi");
+                return;
+            }
+
+            var data = resultQuery.Data;
+            Dictionary<string, string> columns = new Dictionary<string, string>();
+            columns.Add("TypeYsr", StringTable.StringTable.zwj2Guw720(25162));
+            columns.Add("IDYser", "IDYsr");
+            columns.Add(StringTable.StringTable.zwj2Guw720(21406), StringTable.StringTable.zwj2Guw720(13656));
+            columns.Add(StringTable.StringTable.zwj2Guw720(11366), StringTable.StringTable.zwj2Guw720(25170));
+            columns.Add(StringTable.StringTable.zwj2Guw720(11328), StringTable.StringTable.zwj2Guw720(25182));
+            columns.Add(StringTable.StringTable.zwj2Guw720(13042), StringTable.StringTable.zwj2Guw720(25194));
+            columns.Add(StringTable.StringTable.zwj2Guw720(13072), StringTable.StringTable.zwj2Guw720(25206));
+            columns.Add(StringTable.StringTable.zwj2Guw720(11666), StringTable.StringTable.zwj2Guw720(11682));
+
+            DataTable compared = CMod.procCompareDataLog(data, "IDYsr", StringTable.StringTable.zwj2Guw720(24382), StringTable.StringTable.zwj2Guw720(24400), StringTable.StringTable.zwj2Guw720(15848), columns, StringTable.StringTable.zwj2Guw720(11714));
+            if (compared.Rows.Count == 0)
+            {
+                MessageDialog.ShowMessage(StringTable.StringTable.zwj2Guw720(24420), 48, "Thông báo lỗi");
+                return;
+            }
+
+            DataRow[] changedRows = compared.Select(StringTable.StringTable.zwj2Guw720(25218));
+            if (changedRows.Length != 0)
+            {
+                Dictionary<string, string> typeNames = new Dictionary<string, string>();
+                typeNames.Add(StringTable.StringTable.zwj2Guw720(11140), StringTable.StringTable.zwj2Guw720(25238));
+                typeNames.Add("Jewelry", StringTable.StringTable.zwj2Guw720(25246));
+                typeNames.Add(StringTable.StringTable.zwj2Guw720(14740), StringTable.StringTable.zwj2Guw720(13144));
+                typeNames.Add(StringTable.StringTable.zwj2Guw720(23078), StringTable.StringTable.zwj2Guw720(25254));
+
+                string oldColumn = StringTable.StringTable.zwj2Guw720(24538);
+                string newColumn = StringTable.StringTable.zwj2Guw720(24548);
+                foreach (DataRow row in changedRows)
+                {
+                    string oldType = row[oldColumn].ToString();
+                    row[oldColumn] = typeNames.ContainsKey(oldType) ? typeNames[oldType] : "";
+                    string newType = row[newColumn].ToString();
+                    row[newColumn] = typeNames.ContainsKey(newType) ? typeNames[newType] : "";
+                }
+            }
+
+            FmDataShow fmShow = new FmDataShow(compared);
+            fmShow.ShowDialog();
+        }
+
+        private void ShowComparison(string o)
+        {
+            string[] parts = o.Split(';');
+            string idValue = ((string)f3IB4Zp2TawNjerikHp(parts, "IDYsr") ?? string.Empty).Replace("'", "''");
+            string secondValue = ((string)f3IB4Zp2TawNjerikHp(parts, StringTable.StringTable.zwj2Guw720(25816)) ?? string.Empty).Replace("'", "''");
+            string sql = string.Concat(StringTable.StringTable.zwj2Guw720(25264), idValue, StringTable.StringTable.zwj2Guw720(25520), secondValue);
+
+            DbLikeSQLite.OperationResult<DataTable> resultQuery = database.Query(sql);
+            if (!resultQuery.IsSuccess)
+            {
+                MessageDialog.ShowMessage("Không tìm thấy dữ liệu!", 48, "Thông báo lỗi");
+                return;
+            }
+
+            var data = resultQuery.Data;
+            Dictionary<string, string> columns = new Dictionary<string, string>();
+            columns.Add("TypeYsr", StringTable.StringTable.zwj2Guw720(25162));
+            columns.Add("IDYser", "IDYsr");
+            columns.Add(StringTable.StringTable.zwj2Guw720(6604), StringTable.StringTable.zwj2Guw720(6528));
+            columns.Add(StringTable.StringTable.zwj2Guw720(11436), StringTable.StringTable.zwj2Guw720(25826));
+            columns.Add(StringTable.StringTable.zwj2Guw720(11472), StringTable.StringTable.zwj2Guw720(25838));
+            columns.Add(StringTable.StringTable.zwj2Guw720(22014), StringTable.StringTable.zwj2Guw720(25850));
+            columns.Add(StringTable.StringTable.zwj2Guw720(14104), StringTable.StringTable.zwj2Guw720(25862));
+            columns.Add(StringTable.StringTable.zwj2Guw720(11666), StringTable.StringTable.zwj2Guw720(11682));
+
+            DataTable compared = CMod.procCompareDataLog(data, "IDYsr", StringTable.StringTable.zwj2Guw720(24382), StringTable.StringTable.zwj2Guw720(24400), StringTable.StringTable.zwj2Guw720(15848), columns, StringTable.StringTable.zwj2Guw720(11714));
+            if (compared.Rows.Count == 0)
+            {
+                MessageDialog.ShowMessage(StringTable.StringTable.zwj2Guw720(24420), 48, "Thông báo lỗi");
+                return;
+            }
+
+            DataRow[] changedRows = compared.Select(StringTable.StringTable.zwj2Guw720(25218));
+            if (changedRows.Length != 0)
+            {
+                Dictionary<string, string> typeNames = new Dictionary<string, string>();
+                typeNames.Add(StringTable.StringTable.zwj2Guw720(11140), StringTable.StringTable.zwj2Guw720(25238));
+                typeNames.Add("Jewelry", StringTable.StringTable.zwj2Guw720(25246));
+                typeNames.Add(StringTable.StringTable.zwj2Guw720(14740), StringTable.StringTable.zwj2Guw720(13144));
+                typeNames.Add(StringTable.StringTable.zwj2Guw720(23078), StringTable.StringTable.zwj2Guw720(25254));
+
+                string oldColumn = StringTable.StringTable.zwj2Guw720(24538);
+                string newColumn = StringTable.StringTable.zwj2Guw720(24548);
+                foreach (DataRow row in changedRows)
+                {
+                    string oldType = row[oldColumn].ToString();
+                    row[oldColumn] = typeNames.ContainsKey(oldType) ? typeNames[oldType] : "";
+                    string newType = row[newColumn].ToString();
+                    row[newColumn] = typeNames.ContainsKey(newType) ? typeNames[newType] : "";
+                }
+            }
+
+            new FmDataShow(compared).Show();
+        }
+
+        /// <summary>
+        /// HÀM SỬA THÔNG TIN SẢN PHẨM
+        /// </summary>
+        /// <param name="idSr"></param>
+        private void UpdateRecord(string idSr)
+        {
+            try
+            {
+                DbLikeSQLite.OperationResult<DataTable> resultQuery = database.Query(@"SELECT * FROM YsQrp WHERE IDYsr = @IDYsr", "@IDYsr", idSr);
+                if (!resultQuery.IsSuccess)
+                {
+                    MessageDialog.ShowMessage("Không tìm thấy dữ liệu!", 48, "Thông báo lỗi");
+                    return;
+                }
+
+                var data = resultQuery.Data;
+                if (data.Rows.Count == 0)
+                {
+                    MessageDialog.ShowMessage("Không tìm thấy dữ liệu!", 48, "Thông báo lỗi");
+                    return;
+                }
+                //check loại sp
+                var idLoaiSr = data.Rows[0]["TypeYsr"].ToString();
+                var loaiSp = StringTable.StringTable.zwj2Guw720(14740);
+                if (idLoaiSr == "Jewelry")
+                {
+                    if (MessageDialog.ShowMessage("Đây là sản phẩm tạm,\rBạn có muốn chuyển thành sản phẩm chính thức không?", 36, "Xác nhận") != DialogResult.OK) return;
+                    loaiSp = "Jewelry";
+
+                    data.Rows[0][StringTable.StringTable.zwj2Guw720(15848)] = StringTable.StringTable.zwj2Guw720(26176);
+                }
+                else
+                {
+                    if (MessageDialog.ShowMessage("Bạn có chắc muốn sửa thông tin sản phẩm không?", 36, "Xác nhận") != DialogResult.OK) return;
+                }
+                data.Rows[0]["TypeYsr"] = loaiSp;
+
+                Dictionary<string, string> dc = new Dictionary<string, string>();
+
+                List<string> strMap = new List<string>()
+                    {
+                        "IDYsr",
+                        "IDYser",
+                        "TypeYsr",
+                        "NameYsr",
+                        "YserOwner",
+                        "Collection",
+                        "CodeYsr",
+                        StringTable.StringTable.zwj2Guw720(11666),
+                        StringTable.StringTable.zwj2Guw720(15848),
+                    };
+
+                foreach (string strKey in strMap)
+                {
+                    dc.Add(strKey, data.Rows[0][strKey].ToString());
+                }
+
+                if (dataService == null) dataService = new TaskInvoiceService();
+
+                //Xử lý chỉnh sửa
+                var resultChange = dataService.YsdoMEdit(dc);
+                if (resultChange.Item1)
+                {
+                    MessageDialog.ShowMessage(@"Thay đổi thành công!", 64, "Thông báo lỗi");
+                    LoadReportData();
+                    modifiedFlag = 1;
+                }
+                else
+                {
+                    MessageDialog.ShowMessage("Thay đổi thất bại:" + resultChange.Item2, 16, "Thông báo lỗi");
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageDialog.ShowMessage("Thay đổi thất bại: " + ex.Message, 16, "Thông báo lỗi");
+            }
+        }
+
+        private Dictionary<string, string> ParseQueryString(string input)
+        {
+            var result = new Dictionary<string, string>();
+
+            if (string.IsNullOrEmpty(input))
+                return result;
+
+            var pairs = input.Split('&');
+
+            foreach (var pair in pairs)
+            {
+                var keyValue = pair.Split('=');
+                if (keyValue.Length == 2)
+                {
+                    var key = keyValue[0].Trim();
+                    var value = keyValue[1].Trim();
+                    result[key] = value;
+                }
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Hàm thêm nhóm sản phẩm
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void OnAddClick(object sender, EventArgs e)
+        {
+            new FmYsrp_AddP(filterKey).Show(); //Load lại danh sách sau khi thay đổi.
+            LoadReportData();
+            modifiedFlag = 1;
+        }
+
+        private void OnAddSClick(object sender, EventArgs e)
+        {
+            FmYsrp_AddS fmAdd = new FmYsrp_AddS(true, filterKey);
+            fmAdd.ShowDialog(); //Load lại danh sách sau khi thay đổi.
+            LoadReportData();
+            modifiedFlag = 1;
+        }
+
+        private void OnEditZxClick(object sender, EventArgs e)
+        {
+            var frmAdd = new FmYsrp_EditZx(filterKey);
+            frmAdd.Show(); //Load lại danh sách sau khi thay đổi.
+            LoadReportData();
+            modifiedFlag = 1;
+        }
+
+        private void OnEditSxClick(object sender, EventArgs e)
+        {
+            var frmEditSx = new FmYsrp_EditSx(filterKey);
+            frmEditSx.Show(); //Load lại danh sách sau khi thay đổi.
+            LoadReportData();
+            modifiedFlag = 1;
+        }
+    }
+}

@@ -1,0 +1,332 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using App.Dialogs;
+using DbLikeSQLite;
+using selveFen.Helpers;
+using AppContext = selveFen.Helpers.AppContext;
+
+namespace selveFen
+{
+    public partial class MainForm : Form
+    {
+        /// <summary>
+        /// 在铺满屏幕与原始尺寸之间切换窗体
+        /// </summary>
+        /// <param name="o"></param>
+        /// <param name="as_"></param>
+        private void ApplyWindowLayout(object o, EventArgs as_)
+        {
+            if (isExpanded)
+            {
+                // 恢复原始窗体尺寸
+                this.SetBounds(bounds.X, bounds.Y, bounds.Width, bounds.Height);
+                isExpanded = false;
+                toggleButton.Image = wRr9HDXhod.Images[1];
+            }
+            else
+            {
+                // 保存初始窗体状态（用于恢复）
+                bounds = this.Bounds;
+                Rectangle screenBounds = Screen.FromControl(this).Bounds;
+                this.SetBounds(screenBounds.X, screenBounds.Y, screenBounds.Width, screenBounds.Height);
+                isExpanded = true;
+                toggleButton.Image = wRr9HDXhod.Images[2];
+            }
+        }
+
+        /// <summary>
+        /// 窗体未铺满屏幕时切换为铺满
+        /// </summary>
+        /// <param name="o"></param>
+        /// <param name="as_"></param>
+        private void EnsureWindowExpanded(object o, EventArgs as_)
+        {
+            if (!isExpanded)
+            {
+                ApplyWindowLayout(null, null);
+            }
+        }
+
+        /// <summary>
+        /// 内容面板居中并设定圆角
+        /// </summary>
+        /// <param name="o"></param>
+        /// <param name="as_"></param>
+        private void RefreshContentPanel(object o, EventArgs as_)
+        {
+            PanelToCenter(contentPanel);
+            SetRoundCorner(contentPanel); //设定圆角
+        }
+
+        /// <summary>
+        /// 展开或收起左侧菜单，并设置按钮文字和提示
+        /// </summary>
+        /// <param name="o"></param>
+        /// <param name="as_"></param>
+        private void ApplyLocalizedTexts(object o, EventArgs as_)
+        {
+            if (isCollapsed)
+            {
+                // 展开左侧菜单：按钮显示文字，不再需要提示
+                leftPanel.Width = 220;
+                lke9rvIspk.Text = StringTable.StringTable.zwj2Guw720(3928);
+                helpTips.SetToolTip(lke9rvIspk, "");
+                browseButton.Text = StringTable.StringTable.zwj2Guw720(3940);
+                helpTips.SetToolTip(browseButton, "");
+                searchButton.Text = StringTable.StringTable.zwj2Guw720(3952);
+                helpTips.SetToolTip(searchButton, "");
+                printButton.Text = StringTable.StringTable.zwj2Guw720(3964);
+                helpTips.SetToolTip(printButton, "");
+                deleteButton.Text = StringTable.StringTable.zwj2Guw720(3976);
+                helpTips.SetToolTip(deleteButton, "");
+                pathLabel.Visible = true;
+                statusLabel.Visible = true;
+                hintLabel.Visible = true;
+                subtitleLabel.Visible = true;
+                actionButton.Text = StringTable.StringTable.zwj2Guw720(4020);
+                helpTips.SetToolTip(actionButton, StringTable.StringTable.zwj2Guw720(4040));
+                isCollapsed = false;
+            }
+            else
+            {
+                // 收起左侧菜单：按钮文字移到提示里
+                leftPanel.Width = 80;
+                lke9rvIspk.Text = "";
+                helpTips.SetToolTip(lke9rvIspk, StringTable.StringTable.zwj2Guw720(3928));
+                browseButton.Text = "";
+                helpTips.SetToolTip(browseButton, StringTable.StringTable.zwj2Guw720(3940));
+                searchButton.Text = "";
+                helpTips.SetToolTip(searchButton, StringTable.StringTable.zwj2Guw720(3952));
+                printButton.Text = "";
+                helpTips.SetToolTip(printButton, StringTable.StringTable.zwj2Guw720(3964));
+                deleteButton.Text = "";
+                helpTips.SetToolTip(deleteButton, StringTable.StringTable.zwj2Guw720(3976));
+                pathLabel.Visible = false;
+                statusLabel.Visible = false;
+                hintLabel.Visible = true;
+                subtitleLabel.Visible = false;
+                actionButton.Text = StringTable.StringTable.zwj2Guw720(3988);
+                helpTips.SetToolTip(actionButton, StringTable.StringTable.zwj2Guw720(4008));
+                isCollapsed = true;
+            }
+        }
+
+        private void ApplyDarkLabelColor(object o, EventArgs as_)
+        {
+            (o as Label).ForeColor = Color.DimGray;
+        }
+
+        private void ApplyLightLabelColor(object o, EventArgs as_)
+        {
+            (o as Label).ForeColor = Color.Gainsboro;
+        }
+
+        /// <summary>
+        /// 按记录表里的设置备份数据库，返回提示信息
+        /// </summary>
+        /// <returns></returns>
+        private string SynchronizeDatabase()
+        {
+            if (!AppContext.Instance.IsDatabaseAvailable)
+            {
+                return StringTable.StringTable.zwj2Guw720(4052);
+            }
+
+            DblikeSql dblike = AppContext.Instance.GetDbLikeSql();
+            OperationResult<DataTable> chk_dt = dblike.Query(StringTable.StringTable.zwj2Guw720(4070));
+            if (!chk_dt.IsSuccess)
+            {
+                return StringTable.StringTable.zwj2Guw720(4166);
+            }
+
+            //按键名整理记录
+            Dictionary<string, DataRow> o_chk_dict = new Dictionary<string, DataRow>();
+            foreach (DataRow dr in chk_dt.Data.Rows)
+            {
+                object keyValue = dr[StringTable.StringTable.zwj2Guw720(4190)];
+                string key = keyValue != null ? keyValue.ToString().Trim() : null;
+                if (string.IsNullOrEmpty(key))
+                {
+                    continue;
+                }
+                o_chk_dict[key] = dr;
+            }
+
+            if (!o_chk_dict.ContainsKey(StringTable.StringTable.zwj2Guw720(4202)))
+            {
+                return StringTable.StringTable.zwj2Guw720(4052);
+            }
+            object switchValue = o_chk_dict[StringTable.StringTable.zwj2Guw720(4202)][StringTable.StringTable.zwj2Guw720(4224)];
+            string switch_str = switchValue != null ? switchValue.ToString() : null;
+            if (string.Equals(switch_str, StringTable.StringTable.zwj2Guw720(4234)))
+            {
+                return StringTable.StringTable.zwj2Guw720(4052);
+            }
+
+            //备份目标路径
+            string targetPath = string.Empty;
+            if (o_chk_dict.ContainsKey(StringTable.StringTable.zwj2Guw720(4240)))
+            {
+                object pathValue = o_chk_dict[StringTable.StringTable.zwj2Guw720(4240)][StringTable.StringTable.zwj2Guw720(4224)];
+                targetPath = pathValue != null ? pathValue.ToString().Trim() : null;
+            }
+            if (string.IsNullOrEmpty(targetPath))
+            {
+                return StringTable.StringTable.zwj2Guw720(4258);
+            }
+
+            //备份间隔天数
+            int intervalDays = 30;
+            if (o_chk_dict.ContainsKey(StringTable.StringTable.zwj2Guw720(4282)))
+            {
+                object intervalValue = o_chk_dict[StringTable.StringTable.zwj2Guw720(4282)][StringTable.StringTable.zwj2Guw720(4224)];
+                int.TryParse(intervalValue != null ? intervalValue.ToString().Trim() : null, out intervalDays);
+            }
+
+            //上次备份时间
+            DateTime dt__dataCheck = new DateTime(2000, 1, 1);
+            if (o_chk_dict.ContainsKey(StringTable.StringTable.zwj2Guw720(4304)))
+            {
+                object dateValue = o_chk_dict[StringTable.StringTable.zwj2Guw720(4304)][StringTable.StringTable.zwj2Guw720(4224)];
+                DateTime.TryParse(dateValue != null ? dateValue.ToString().Trim() : null, out dt__dataCheck);
+            }
+
+            TimeSpan t_get = DateTime.Now - dt__dataCheck;
+            if (t_get.TotalDays < intervalDays)
+            {
+                return StringTable.StringTable.zwj2Guw720(4326);
+            }
+
+            string message;
+            try
+            {
+                if (BackupDatabaseTo(AppContext.Instance.DbPath, targetPath))
+                {
+                    string strSql = string.Format(StringTable.StringTable.zwj2Guw720(4370), DateTime.Now);
+                    if (dblike.Edit(strSql).IsSuccess)
+                    {
+                        message = StringTable.StringTable.zwj2Guw720(4522);
+                    }
+                    else
+                    {
+                        message = StringTable.StringTable.zwj2Guw720(4540);
+                    }
+                }
+                else
+                {
+                    message = StringTable.StringTable.zwj2Guw720(4348);
+                }
+            }
+            catch (Exception ex)
+            {
+                message = StringTable.StringTable.zwj2Guw720(4572) + ex.Message;
+            }
+            return message;
+        }
+
+        /// <summary>
+        /// 备份数据库
+        /// </summary>
+        /// <returns></returns>
+        private static bool BackupDatabaseTo(string sSourcePath, string sDestPath)
+        {
+            bool bRtn = false;
+            try
+            {
+                if (!File.Exists(sSourcePath))
+                {
+                    bRtn = false;
+                    return bRtn;
+                }
+
+                if (!Directory.Exists(sDestPath))
+                {
+                    Directory.CreateDirectory(sDestPath);
+                }
+
+                if (AppContext.Instance.GetDbLikeSql().BackupDatabase(sDestPath).IsSuccess)
+                {
+                    bRtn = true;
+                }
+                else
+                {
+                    bRtn = false;
+                }
+            }
+            catch
+            {
+                bRtn = false;
+            }
+            return bRtn;
+        }
+
+        /// <summary>
+        /// 发票清单查询
+        /// </summary>
+        /// <param name="o"></param>
+        /// <param name="as_"></param>
+        private void OpenInvoiceQuery(object o, EventArgs as_)
+        {
+            Button btn = o as Button;
+            ShowSelection(btn);
+
+            ReplaceContent(new selveFen.From.FmInvoiceQuery.FmInvoiceQuery());
+        }
+
+        /// <summary>
+        /// 收款单查询
+        /// </summary>
+        /// <param name="o"></param>
+        /// <param name="as_"></param>
+        private void OpenCollectionQuery(object o, EventArgs as_)
+        {
+            Button btn = o as Button;
+            ShowSelection(btn);
+
+            ReplaceContent(new selveFen.From.FmCollectionQuery.FmCollectionQuery());
+        }
+
+        /// <summary>
+        /// 使用系统默认浏览器打开帮助
+        /// </summary>
+        /// <param name="o"></param>
+        /// <param name="as_"></param>
+        private void OpenHelpLink(object o, EventArgs as_)
+        {
+            try
+            {
+                System.Diagnostics.Process.Start(StringTable.StringTable.zwj2Guw720(4592));
+            }
+            catch (System.Exception)
+            {
+                MessageDialog.ShowMessage(StringTable.StringTable.zwj2Guw720(4696), 48, StringTable.StringTable.zwj2Guw720(1904));
+            }
+        }
+
+        /// <summary>
+        /// 意见反馈
+        /// </summary>
+        /// <param name="o"></param>
+        /// <param name="as_"></param>
+        private void OpenFeedback(object o, EventArgs as_)
+        {
+            using (FmFeedback o_FmMessage = new FmFeedback())
+            {
+                o_FmMessage.ShowDialog();
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}

@@ -1,0 +1,270 @@
+using DbLikeSQLite;
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using System.Runtime.InteropServices;
+using App.Dialogs;
+using Strings = StringTable.StringTable;
+
+namespace selveFen.From.FmYSrp.Child
+{
+    public partial class FmYsrp_Info : Form
+    {
+        #region 方法
+        /// <summary>
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        [ComVisible(true)] // 允许 JavaScript 调用
+        public void HandleLink(string linkText)
+        {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new Action<string>(HandleLink), linkText);
+                return;
+            }
+
+            // 在这里处理从网页传过来的点击数据
+            GetAPP(linkText);
+        }
+
+        private void GetAPP(string inputString)
+        {
+            Debug.WriteLine(Strings.zwj2Guw720(42398) + inputString);
+            if (!inputString.Contains(Strings.zwj2Guw720(42344)))
+            {
+                MessageDialog.ShowMessage(Strings.zwj2Guw720(42356) + inputString, 16, Strings.zwj2Guw720(1904));
+                return;
+            }
+
+            string[] parts = inputString.Split(new[] { '?' });
+            string path = parts[0];
+            string[] queryParameters = parts[1].Split(new[] { '&' });
+            string action = queryParameters[0];
+            string jsondata = queryParameters[1];
+            Console.WriteLine(string.Concat(Strings.zwj2Guw720(42448), path, Strings.zwj2Guw720(42312), action, Strings.zwj2Guw720(42330), jsondata));
+
+            string actionName = action.ToLower();
+            if (actionName == Strings.zwj2Guw720(20084))
+            {
+                if (path.ToLower() == Strings.zwj2Guw720(42480))
+                {
+                    if (currentProfile == Strings.zwj2Guw720(23130))
+                    {
+                        MessageDialog.ShowMessage(Strings.zwj2Guw720(42496), 48, Strings.zwj2Guw720(1904));
+                        return;
+                    }
+                    Debug.WriteLine(Strings.zwj2Guw720(42540) + jsondata);
+                    if (new AddRecordForm(jsondata).ShowDialog() == DialogResult.OK)
+                    {
+                        LoadReportData();
+                    }
+                }
+                else if (path.ToLower() == Strings.zwj2Guw720(42570))
+                {
+                    Debug.WriteLine(Strings.zwj2Guw720(42586) + jsondata);
+                    ApplyFilter(jsondata);
+                }
+                else if (path.ToLower() == Strings.zwj2Guw720(42612))
+                {
+                    Debug.WriteLine(Strings.zwj2Guw720(42628) + jsondata);
+                    ShowCompareReport(jsondata);
+                }
+                else
+                {
+                    MessageDialog.ShowMessage(Strings.zwj2Guw720(42658) + path, 16, Strings.zwj2Guw720(1904));
+                }
+            }
+            else if (actionName == Strings.zwj2Guw720(20106))
+            {
+                if (path.ToLower() == Strings.zwj2Guw720(42480))
+                {
+                    if (currentProfile == Strings.zwj2Guw720(23130))
+                    {
+                        MessageDialog.ShowMessage(Strings.zwj2Guw720(42496), 48, Strings.zwj2Guw720(1904));
+                        return;
+                    }
+                    if (string.Equals(GetRecordStatus(jsondata), Strings.zwj2Guw720(4234)))
+                    {
+                        MessageDialog.ShowMessage(Strings.zwj2Guw720(42676), 48, Strings.zwj2Guw720(1904));
+                        return;
+                    }
+                    Debug.WriteLine(Strings.zwj2Guw720(42702) + jsondata);
+                    FmYsrp_AddP FmPiDan = new FmYsrp_AddP(jsondata.Split(';').ToList());
+                    if (FmPiDan.ShowDialog() != DialogResult.OK)
+                    {
+                        return;
+                    }
+                    LoadReportData();
+                }
+                else if (path.ToLower() == Strings.zwj2Guw720(42570))
+                {
+                    if (currentProfile == Strings.zwj2Guw720(23130))
+                    {
+                        MessageDialog.ShowMessage(Strings.zwj2Guw720(42496), 48, Strings.zwj2Guw720(1904));
+                        return;
+                    }
+                    Debug.WriteLine(Strings.zwj2Guw720(42734) + jsondata);
+                    ProcessSelection(jsondata);
+                }
+                else if (path.ToLower() == Strings.zwj2Guw720(42612))
+                {
+                    Console.WriteLine(Strings.zwj2Guw720(42758) + jsondata);
+                    CompareRecords(jsondata);
+                }
+                else
+                {
+                    MessageDialog.ShowMessage(Strings.zwj2Guw720(42658) + path, 16, Strings.zwj2Guw720(1904));
+                }
+            }
+            else if (actionName == Strings.zwj2Guw720(20144))
+            {
+                if (path.ToLower() == Strings.zwj2Guw720(42480))
+                {
+                    if (currentProfile == Strings.zwj2Guw720(23130))
+                    {
+                        MessageDialog.ShowMessage(Strings.zwj2Guw720(42496), 48, Strings.zwj2Guw720(1904));
+                        return;
+                    }
+                    Debug.WriteLine(Strings.zwj2Guw720(42790) + jsondata);
+                    FmYsrp_AddS FmSoc = new FmYsrp_AddS(false, jsondata);
+                    if (FmSoc.ShowDialog() == DialogResult.OK)
+                    {
+                        LoadReportData();
+                    }
+                }
+                else if (path.ToLower() == Strings.zwj2Guw720(42570))
+                {
+                    if (currentProfile == Strings.zwj2Guw720(23130))
+                    {
+                        MessageDialog.ShowMessage(Strings.zwj2Guw720(42496), 48, Strings.zwj2Guw720(1904));
+                        return;
+                    }
+                    Console.WriteLine(Strings.zwj2Guw720(42820) + jsondata);
+                    UpdateRecord(jsondata);
+                }
+                else if (path.ToLower() == Strings.zwj2Guw720(42612))
+                {
+                    Debug.WriteLine(Strings.zwj2Guw720(42846) + jsondata);
+                    ShowComparison(jsondata);
+                }
+                else
+                {
+                    MessageDialog.ShowMessage(Strings.zwj2Guw720(42658) + path, 16, Strings.zwj2Guw720(1904));
+                }
+            }
+            else
+            {
+                MessageDialog.ShowMessage(Strings.zwj2Guw720(42876) + action, 16, Strings.zwj2Guw720(1904));
+            }
+        }
+
+        private void LoadHtml(WebBrowser webBrowser, string html)
+        {
+            try
+            {
+                webBrowser.DocumentText = html;
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+                if (string.IsNullOrEmpty(webBrowser.DocumentText) || webBrowser.DocumentText == Strings.zwj2Guw720(42112))
+                {
+                    NavigationContext context = new NavigationContext();
+                    context.lVe6X8rDaC = Path.GetTempPath() + Strings.zwj2Guw720(42142);
+                    File.WriteAllText(context.lVe6X8rDaC, html, Encoding.GetEncoding(Strings.zwj2Guw720(42156)));
+                    webBrowser.Navigate(context.lVe6X8rDaC);
+                    raY7jFpo4msZfF0f3Qv(po9AEapHuU0HMVP3cFv(), new EventHandler(context.rIf6gVkUVg));
+                }
+            }
+            catch (Exception ex)
+            {
+                webBrowser.DocumentText = Strings.zwj2Guw720(42166) + ex.Message + Strings.zwj2Guw720(42222);
+            }
+        }
+
+        private void webBrowser_Navigating(object sender, WebBrowserNavigatingEventArgs e)
+        {
+            string url = e.Url.ToString();
+            if (url.StartsWith(Strings.zwj2Guw720(42262)))
+            {
+                e.Cancel = true;
+                OpenAppLink(url);
+            }
+        }
+
+        private void OpenAppLink(string inputString)
+        {
+            try
+            {
+                string[] parts = inputString.Substring(4).Split(new[] { '|' });
+                if (parts.Length < 2)
+                {
+                    MessageBox.Show(Strings.zwj2Guw720(42356) + inputString, Strings.zwj2Guw720(1904), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return;
+                }
+
+                string ywTypeName = parts[0];
+                string ywGUIDByTable = parts[1];
+                string GUIDByTable = parts.Length > 2 ? parts[2] : "";
+                Debug.WriteLine(string.Concat(Strings.zwj2Guw720(42274), ywTypeName, Strings.zwj2Guw720(42312), ywGUIDByTable, Strings.zwj2Guw720(42330), GUIDByTable));
+                GetAPP(string.Concat(ywTypeName, Strings.zwj2Guw720(42344), ywGUIDByTable, Strings.zwj2Guw720(42350), GUIDByTable));
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(Strings.zwj2Guw720(42378) + ex.Message, Strings.zwj2Guw720(2110), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+
+        private string FormatAmount(decimal amount)
+        {
+            if (amount == decimal.Zero)
+            {
+                return Strings.zwj2Guw720(42894);
+            }
+
+            string text = Math.Abs(amount).ToString(Strings.zwj2Guw720(12804));
+            if (amount < decimal.Zero)
+            {
+                return string.Concat(Strings.zwj2Guw720(36616), text, Strings.zwj2Guw720(42906));
+            }
+            return text;
+        }
+
+        private string FormatAmountText(string value)
+        {
+            if (string.IsNullOrEmpty(value))
+            {
+                return Strings.zwj2Guw720(42894);
+            }
+
+            decimal amount;
+            if (decimal.TryParse(value, out amount))
+            {
+                return FormatAmount(amount);
+            }
+            return value;
+        }
+
+        private string GetRecordStatus(string guid)
+        {
+            var result = database.Query(Strings.zwj2Guw720(42912) + guid?.Replace("'", "''") + Strings.zwj2Guw720(324));
+            if (result.StatusCode == 1 && result.Data.Rows.Count > 0)
+            {
+                return result.Data.Rows[0][Strings.zwj2Guw720(10900)].ToString();
+            }
+            return "";
+        }
+        #endregion
+    }
+}
