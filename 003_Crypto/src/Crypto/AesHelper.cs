@@ -11,6 +11,9 @@ namespace Crypto
     /// </summary>
     internal class AesHelper
     {
+        // RSA public key that licence signatures are verified with; its private half is kept nowhere.
+        public const string PublicXmlKey = "<RSAKeyValue><Modulus>tJa3vGuDdTae6+R9zb5w0KXAYnnrW1+0kGWAVh0HnWWcyitFXuJJMDU+K9WewNRsG3lm1a2Q3hu07N5Jz5kiYnUANcuB74S8SEfwjrJaNeypj5QxFvZL/JydBmLMl5ZFwRPmBg+vO0IHFet5H+d4OicNl4Ie0U0KEuIIP41CSvYsmSh//NxWBIBDV2RWM5+iSgl42TS8G4LMF391dCxtOpj80CXGSIjCL5l++RCGbpx3dkIhOCO2q4UplmaUSXUg+2qN/VJHrG5PWLqe8WjIy1lof46h+DaiHXJvGboChnz1DoFoqJVXY7KV9cjg/j/1oGeqTjVpw0EpkkXt37pR5Q==</Modulus><Exponent>AQAB</Exponent></RSAKeyValue>";
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string Encrypt(string o)
         {

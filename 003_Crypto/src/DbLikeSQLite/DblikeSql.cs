@@ -24,6 +24,20 @@ namespace DbLikeSQLite
         public bool IsConnected { get; private set; } = false;
         private bool _disposed = false;
 
+        private DblikeSql(string dbPath, string password, bool isbf)
+        {
+            debugEnabled = isbf;
+            connectionString = GetConnectionString(dbPath, password);
+            rollbackDbPath = dbPath;
+            dbPassword = password;
+            bfDbPath = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(dbPath)), "backup");
+            if (debugEnabled) Directory.CreateDirectory(bfDbPath);
+            RetryDelaysMs = new[] { 100, 300, 1000 };
+            StartTime = new TimeSpan(8, 0, 0);
+            EndTime = new TimeSpan(18, 0, 0);
+            ScanLatestBackupFileSize();
+        }
+
         public static OperationResult<DblikeSql> dbLink(string dbPath, string password = null, bool isbf = true)
         {
             string connStr = "";
@@ -559,7 +573,7 @@ namespace DbLikeSQLite
                     string vacuumSql;
                     if (!string.IsNullOrEmpty(dbPassword))
                     {
-                        vacuumSql = "VACUUM INTO '" + backupPath.Replace("'", "''") + "' KEY '" + dbPassword.Replace("'", "''") + "';";
+                        vacuumSql = "VACUUM INTO '" + backupPath.Replace("'", "''") + "';"; // VACUUM INTO keeps the open database's key; it takes no KEY clause
                     }
                     else
                     {
@@ -656,7 +670,7 @@ namespace DbLikeSQLite
                     string vacuumSql;
                     if (!string.IsNullOrEmpty(dbPassword))
                     {
-                        vacuumSql = "VACUUM INTO '" + backupPath.Replace("'", "''") + "' KEY '" + dbPassword.Replace("'", "''") + "';";
+                        vacuumSql = "VACUUM INTO '" + backupPath.Replace("'", "''") + "';"; // VACUUM INTO keeps the open database's key; it takes no KEY clause
                     }
                     else
                     {

@@ -63,6 +63,11 @@ namespace selveFen
         private Panel panelLed;
         private ToolTip toolTip;
 
+        public loginForm2()
+        {
+            InitializeComponent();
+        }
+
         // ============================
         // 窗体加载
         // ============================

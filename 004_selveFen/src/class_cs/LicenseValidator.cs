@@ -10,6 +10,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using selveFen.Functions.SelfMethod;
+using Crypto;
 
 namespace selveFen.Class
 {
@@ -42,7 +43,7 @@ namespace selveFen.Class
             new Lazy<Task<(bool, string, Dictionary<string, string>)>>(() => GetMachineinfoAsync());
 
         // NTP服务器地址列表
-        private static readonly string[] _ntpServers = new string[]
+        private static readonly string[] _ntpServers = Environment.GetEnvironmentVariable("SELVEFEN_NTP_SERVERS")?.Split(',') ?? new string[] // 设置 SELVEFEN_NTP_SERVERS（逗号分隔）时改用其中的服务器
         {
             "ntp.aliyun.com",        // 阿里云
             "ntp1.aliyun.com",       // 阿里云备用

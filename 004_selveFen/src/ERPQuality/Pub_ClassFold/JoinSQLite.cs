@@ -233,4 +233,7 @@ public class LicenseRecord
             _remark = value;
         }
     }
+    public string machineGuid { get; set; }
+    public string CPUId { get; set; }
+    public string disk { get; set; }
 }

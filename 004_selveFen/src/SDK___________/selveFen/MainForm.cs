@@ -12,6 +12,8 @@ using selveFen.From.FmHome;
 
 namespace selveFen
 {
+	using StringTable = global::StringTable.StringTable;
+
 	public partial class MainForm : Form
 	{
 		private List<Button> navButtons;

@@ -25,7 +25,7 @@ namespace selveFen
                 // 恢复原始窗体尺寸
                 this.SetBounds(bounds.X, bounds.Y, bounds.Width, bounds.Height);
                 isExpanded = false;
-                toggleButton.Image = wRr9HDXhod.Images[1];
+                toggleButton.Image = smallIcons.Images[1];
             }
             else
             {
@@ -34,7 +34,7 @@ namespace selveFen
                 Rectangle screenBounds = Screen.FromControl(this).Bounds;
                 this.SetBounds(screenBounds.X, screenBounds.Y, screenBounds.Width, screenBounds.Height);
                 isExpanded = true;
-                toggleButton.Image = wRr9HDXhod.Images[2];
+                toggleButton.Image = smallIcons.Images[2];
             }
         }
 
@@ -73,8 +73,8 @@ namespace selveFen
             {
                 // 展开左侧菜单：按钮显示文字，不再需要提示
                 leftPanel.Width = 220;
-                lke9rvIspk.Text = StringTable.StringTable.zwj2Guw720(3928);
-                helpTips.SetToolTip(lke9rvIspk, "");
+                homeButton.Text = StringTable.StringTable.zwj2Guw720(3928);
+                helpTips.SetToolTip(homeButton, "");
                 browseButton.Text = StringTable.StringTable.zwj2Guw720(3940);
                 helpTips.SetToolTip(browseButton, "");
                 searchButton.Text = StringTable.StringTable.zwj2Guw720(3952);
@@ -95,8 +95,8 @@ namespace selveFen
             {
                 // 收起左侧菜单：按钮文字移到提示里
                 leftPanel.Width = 80;
-                lke9rvIspk.Text = "";
-                helpTips.SetToolTip(lke9rvIspk, StringTable.StringTable.zwj2Guw720(3928));
+                homeButton.Text = "";
+                helpTips.SetToolTip(homeButton, StringTable.StringTable.zwj2Guw720(3928));
                 browseButton.Text = "";
                 helpTips.SetToolTip(browseButton, StringTable.StringTable.zwj2Guw720(3940));
                 searchButton.Text = "";
@@ -138,7 +138,7 @@ namespace selveFen
 
             DblikeSql dblike = AppContext.Instance.GetDbLikeSql();
             OperationResult<DataTable> chk_dt = dblike.Query(StringTable.StringTable.zwj2Guw720(4070));
-            if (!chk_dt.IsSuccess)
+            if (!chk_dt.Success)
             {
                 return StringTable.StringTable.zwj2Guw720(4166);
             }
@@ -207,7 +207,7 @@ namespace selveFen
                 if (BackupDatabaseTo(AppContext.Instance.DbPath, targetPath))
                 {
                     string strSql = string.Format(StringTable.StringTable.zwj2Guw720(4370), DateTime.Now);
-                    if (dblike.Edit(strSql).IsSuccess)
+                    if (dblike.Edit(strSql).Success)
                     {
                         message = StringTable.StringTable.zwj2Guw720(4522);
                     }
@@ -248,7 +248,7 @@ namespace selveFen
                     Directory.CreateDirectory(sDestPath);
                 }
 
-                if (AppContext.Instance.GetDbLikeSql().BackupDatabase(sDestPath).IsSuccess)
+                if (AppContext.Instance.GetDbLikeSql().BackupDatabase(sDestPath).Success)
                 {
                     bRtn = true;
                 }

@@ -94,7 +94,7 @@ namespace selveFen
                 {
                     SetBounds(bounds.X, bounds.Y, bounds.Width, bounds.Height);
                     isExpanded = false;
-                    toggleButton.Image = wRr9HDXhod.Images[1];
+                    toggleButton.Image = smallIcons.Images[1];
                     Point location = contentPanel.Location;
                     int x = location.X + contentPanel.Width / 2 + leftPanel.Width;
                     location = contentPanel.Location;
