@@ -157,7 +157,7 @@ namespace DbLikeSQLite
             }
         }
 
-        private DataSet ExecuteQueryWithRetry(string sql)
+        private DataSet ExecuteQueryWithRetry(string sql, string paramName = null, object paramValue = null)
         {
             if (string.IsNullOrEmpty(sql))
             {
@@ -178,6 +178,10 @@ namespace DbLikeSQLite
                         {
                             // 设置命令超时 (10s)
                             command.CommandTimeout = 10;
+                            if (paramName != null)
+                            {
+                                command.Parameters.AddWithValue(paramName, paramValue ?? DBNull.Value);
+                            }
                 
                             var dataSet = new DataSet();
                             int tableIndex = 0;
@@ -329,6 +333,31 @@ namespace DbLikeSQLite
             try
             {
                 var result = ExecuteQueryWithRetry(sql);
+                if (result.Tables.Count > 0)
+                {
+                    return OperationResult<DataTable>.Ok(result.Tables[0]);
+                }
+                return OperationResult<DataTable>.Ok(new DataTable());
+            }
+            catch (Exception ex)
+            {
+                WriteErrorLog("查询", sql, ex);
+                return OperationResult<DataTable>.Fail("查询失败: " + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// 执行带一个参数的SQL查询语句
+        /// </summary>
+        /// <param name="sql">要执行的SQL查询语句</param>
+        /// <param name="paramName">参数名（如 @ID）</param>
+        /// <param name="value">参数值</param>
+        /// <returns>查询结果，成功时包含DataTable，失败时包含错误信息</returns>
+        public OperationResult<DataTable> Query(string sql, string paramName, object value)
+        {
+            try
+            {
+                var result = ExecuteQueryWithRetry(sql, paramName, value);
                 if (result.Tables.Count > 0)
                 {
                     return OperationResult<DataTable>.Ok(result.Tables[0]);

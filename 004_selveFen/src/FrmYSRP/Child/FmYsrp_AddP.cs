@@ -17,7 +17,7 @@ namespace selveFen.From.FmYSrp.Child
             var licenseResult = await LicenseValidator.VerifyLicense(LicenseValidator.GetLicenseSavePath());
             if (!licenseResult.IsValid)
             {
-                MessageBoxHelper.MessageDialog.ShowMessage("授权验证失败：" + licenseResult.Message, 48, "提示");
+                MessageDialog.ShowMessage("授权验证失败：" + licenseResult.Message, 48, "提示");
                 return;
             }
 
@@ -44,26 +44,26 @@ namespace selveFen.From.FmYSrp.Child
                 {
                     if (row.Cells[cellName].Value == null || row.Cells[cellName].Value.ToString().Trim() == string.Empty)
                     {
-                        MessageBoxHelper.MessageDialog.ShowMessage(row.Cells[cellName].ErrorText + "\r\n" + "金额错误，请修正！", 48, "提示");
+                        MessageDialog.ShowMessage(row.Cells[cellName].ErrorText + "\r\n" + "金额错误，请修正！", 48, "提示");
                         return;
                     }
                 }
 
                 if (!DateTime.TryParse(row.Cells["deliveryDate"].Value.ToString(), out _))
                 {
-                    MessageBoxHelper.MessageDialog.ShowMessage("日期格式错误!请修改!", 48, "提示");
+                    MessageDialog.ShowMessage("日期格式错误!请修改!", 48, "提示");
                     return;
                 }
 
                 if (!double.TryParse(row.Cells["YIFAJE"].Value.ToString(), out var yifajeValue))
                 {
-                    MessageBoxHelper.MessageDialog.ShowMessage("已完成金额错误!请修改!", 48, "提示");
+                    MessageDialog.ShowMessage("已完成金额错误!请修改!", 48, "提示");
                     return;
                 }
 
                 if (Math.Round(yifajeValue, 2) != yifajeValue)
                 {
-                    MessageBoxHelper.MessageDialog.ShowMessage("已完成金额小数位数不能超过两位!请修改!", 48, "提示");
+                    MessageDialog.ShowMessage("已完成金额小数位数不能超过两位!请修改!", 48, "提示");
                     return;
                 }
 
@@ -83,7 +83,7 @@ namespace selveFen.From.FmYSrp.Child
 
             if (dt.Rows.Count <= 0)
             {
-                MessageBoxHelper.MessageDialog.ShowMessage("请输入要处理的运费！", 16, "提示");
+                MessageDialog.ShowMessage("请输入要处理的运费！", 16, "提示");
                 return;
             }
             if (!isRemoving && removedKeys.Count > 0)
@@ -125,20 +125,20 @@ namespace selveFen.From.FmYSrp.Child
                 dictionary.Add("bankno", "");
             }
 
-            if (MessageBoxHelper.MessageDialog.ShowMessage("是否保存运费信息！", 36, "提示") == System.Windows.Forms.DialogResult.OK)
+            if (MessageDialog.ShowMessage("是否保存运费信息！", 36, "提示") == System.Windows.Forms.DialogResult.OK)
             {
                 if (isRemoving)
                 {
                     var tuple = sqlHelper.YsInvoiceAdd(dictionary);
                     if (tuple.Item1)
                     {
-                        MessageBoxHelper.MessageDialog.ShowMessage("运费成功！", 64, "提示");
+                        MessageDialog.ShowMessage("运费成功！", 64, "提示");
                         this.DialogResult = System.Windows.Forms.DialogResult.OK;
                         Close();
                     }
                     else
                     {
-                        MessageBoxHelper.MessageDialog.ShowMessage("运费失败!" + tuple.Item2, 16, "提示");
+                        MessageDialog.ShowMessage("运费失败!" + tuple.Item2, 16, "提示");
                     }
                 }
                 else
@@ -146,13 +146,13 @@ namespace selveFen.From.FmYSrp.Child
                     var tuple = sqlHelper.YsInvoiceEdit(dictionary);
                     if (tuple.Item1)
                     {
-                        MessageBoxHelper.MessageDialog.ShowMessage("运费成功！", 64, "提示");
+                        MessageDialog.ShowMessage("运费成功！", 64, "提示");
                         this.DialogResult = System.Windows.Forms.DialogResult.OK;
                         Close();
                     }
                     else
                     {
-                        MessageBoxHelper.MessageDialog.ShowMessage("修改运费失败!" + tuple.Item2, 16, "提示");
+                        MessageDialog.ShowMessage("修改运费失败!" + tuple.Item2, 16, "提示");
                     }
                 }
             }

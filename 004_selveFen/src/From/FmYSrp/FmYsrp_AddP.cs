@@ -98,14 +98,5 @@ namespace selveFen.From.FmYSrp.Child
 
             pageGrid.Rows.RemoveAt(EA.RowIndex);
         }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
     }
 }

@@ -52,7 +52,7 @@ namespace selveFen.From.FmYSrp.Child
             }
             if (layoutPanel.RowStyles[3].Height > 0f
                 && statusMessageLabel.Text.StartsWith(StringTable.StringTable.zwj2Guw720(68450))
-                && agencyTextBox.Text.Trim() == string.Empty)
+                && statusTextBox.Text.Trim() == string.Empty)
             {
                 MessageDialog.ShowMessage(statusMessageLabel.Text.Trim() + StringTable.StringTable.zwj2Guw720(68456), 48, StringTable.StringTable.zwj2Guw720(1904));
                 return;
@@ -75,7 +75,7 @@ namespace selveFen.From.FmYSrp.Child
             data.Add(StringTable.StringTable.zwj2Guw720(53090), nameTextBox.Text.Trim());
             data.Add(StringTable.StringTable.zwj2Guw720(52972), codeTextBox.Text.Trim());
             data.Add(StringTable.StringTable.zwj2Guw720(53338), referenceTextBox.Text.Trim());
-            data.Add(StringTable.StringTable.zwj2Guw720(11036), agencyTextBox.Text.Trim());
+            data.Add(StringTable.StringTable.zwj2Guw720(11036), statusTextBox.Text.Trim());
             data.Add(StringTable.StringTable.zwj2Guw720(11010), detailTextBox.Text.Trim());
             data.Add(StringTable.StringTable.zwj2Guw720(11666), noteTextBox.Text.Trim());
             data.Add(StringTable.StringTable.zwj2Guw720(15848), emailTextBox.Text.Trim());

@@ -259,11 +259,37 @@ namespace selveFen.From.FmYSrp.Child
         private string GetRecordStatus(string guid)
         {
             var result = database.Query(Strings.zwj2Guw720(42912) + guid?.Replace("'", "''") + Strings.zwj2Guw720(324));
-            if (result.StatusCode == 1 && result.Data.Rows.Count > 0)
+            if (result.Success && result.Data.Rows.Count > 0)
             {
                 return result.Data.Rows[0][Strings.zwj2Guw720(10900)].ToString();
             }
             return "";
+        }
+
+        internal static void raY7jFpo4msZfF0f3Qv(object o, EventHandler handler)
+        {
+            ((AppDomain)o).ProcessExit += handler;
+        }
+
+        internal static object po9AEapHuU0HMVP3cFv()
+        {
+            return AppDomain.CurrentDomain;
+        }
+
+        /// <summary>
+        /// 临时 HTML 文件：程序退出时删除
+        /// </summary>
+        private sealed class NavigationContext
+        {
+            public string lVe6X8rDaC;
+
+            internal void rIf6gVkUVg(object sender, EventArgs e)
+            {
+                if (File.Exists(lVe6X8rDaC))
+                {
+                    File.Delete(lVe6X8rDaC);
+                }
+            }
         }
         #endregion
     }

@@ -80,7 +80,7 @@
 
             // 获取数据
             private void HandleLoad(object sender, EventArgs e) {
-                database = database ?? (NetAddress.GetBjtDbllSql());
+                database = database ?? (selveFen.Helpers.AppContext.Instance.csql);
                 if (dataAccess == null) {
                     dataAccess = new TaskInvoiceService();
                 }
@@ -143,11 +143,11 @@ WHERE 1 = 1 AND (删除 IS NULL OR 删除 != '是') ORDER BY 提成类型编码 
                 if (query.Success) {
                     lookupTable = query.Data;
                     // 所属客户
-                    categoryComboBox.Items.AddRange((object[])FennedexMethod.CMod.GetDataList("名称显示", lookupTable));
+                    categoryComboBox.Items.AddRange(FennedexMethod.CMod.GetDataList("名称显示", lookupTable).ToArray());
                     // 头寸
-                    accountComboBox.Items.AddRange((object[])FennedexMethod.CMod.GetDataList("头寸", lookupTable));
-                    statusComboBox.Items.AddRange((object[])FennedexMethod.CMod.GetDataList("状态", lookupTable));
-                    groupComboBox.Items.AddRange((object[])FennedexMethod.CMod.GetDataList("资源岗位", lookupTable));
+                    accountComboBox.Items.AddRange(FennedexMethod.CMod.GetDataList("头寸", lookupTable).ToArray());
+                    statusComboBox.Items.AddRange(FennedexMethod.CMod.GetDataList("状态", lookupTable).ToArray());
+                    groupComboBox.Items.AddRange(FennedexMethod.CMod.GetDataList("资源岗位", lookupTable).ToArray());
                 }
                 messageLabel.Text = "";
                 emailLabel.Text = "";
@@ -156,7 +156,7 @@ WHERE 1 = 1 AND (删除 IS NULL OR 删除 != '是') ORDER BY 提成类型编码 
                 statusComboBox.Text = "暂存";
 
                 if (!isNewRecord) {
-                    LoadRecordAsync(recordId, ysType);
+                    LoadRecord(recordId, ysType);
                     return;
                 }
                 errorLabel.Visible = false;

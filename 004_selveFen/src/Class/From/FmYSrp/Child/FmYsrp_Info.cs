@@ -18,12 +18,12 @@ namespace selveFen.From.FmYSrp.Child
         private void CompareRecords(string o)
         {
             string[] parts = o.Split(';');
-            string idValue = ((string)f3IB4Zp2TawNjerikHp(parts, "IDYsr") ?? string.Empty).Replace("'", "''");
-            string secondValue = ((string)f3IB4Zp2TawNjerikHp(parts, StringTable.StringTable.zwj2Guw720(21576)) ?? string.Empty).Replace("'", "''");
+            string idValue = (string)CMod.cToSqlwhin(parts, "IDYsr") ?? string.Empty;
+            string secondValue = (string)CMod.cToSqlwhin(parts, StringTable.StringTable.zwj2Guw720(21576)) ?? string.Empty;
             string sql = string.Concat(StringTable.StringTable.zwj2Guw720(24558), idValue, StringTable.StringTable.zwj2Guw720(24840), secondValue);
 
             DbLikeSQLite.OperationResult<DataTable> resultQuery = database.Query(sql);
-            if (!resultQuery.IsSuccess)
+            if (!resultQuery.Success)
             {
                 MessageDialog.ShowMessage("Không tìm thấy dữ liệu!", 48, "Thông báo lỗi");
                 return;
@@ -74,12 +74,12 @@ namespace selveFen.From.FmYSrp.Child
         private void ShowComparison(string o)
         {
             string[] parts = o.Split(';');
-            string idValue = ((string)f3IB4Zp2TawNjerikHp(parts, "IDYsr") ?? string.Empty).Replace("'", "''");
-            string secondValue = ((string)f3IB4Zp2TawNjerikHp(parts, StringTable.StringTable.zwj2Guw720(25816)) ?? string.Empty).Replace("'", "''");
+            string idValue = (string)CMod.cToSqlwhin(parts, "IDYsr") ?? string.Empty;
+            string secondValue = (string)CMod.cToSqlwhin(parts, StringTable.StringTable.zwj2Guw720(25816)) ?? string.Empty;
             string sql = string.Concat(StringTable.StringTable.zwj2Guw720(25264), idValue, StringTable.StringTable.zwj2Guw720(25520), secondValue);
 
             DbLikeSQLite.OperationResult<DataTable> resultQuery = database.Query(sql);
-            if (!resultQuery.IsSuccess)
+            if (!resultQuery.Success)
             {
                 MessageDialog.ShowMessage("Không tìm thấy dữ liệu!", 48, "Thông báo lỗi");
                 return;
@@ -135,7 +135,7 @@ namespace selveFen.From.FmYSrp.Child
             try
             {
                 DbLikeSQLite.OperationResult<DataTable> resultQuery = database.Query(@"SELECT * FROM YsQrp WHERE IDYsr = @IDYsr", "@IDYsr", idSr);
-                if (!resultQuery.IsSuccess)
+                if (!resultQuery.Success)
                 {
                     MessageDialog.ShowMessage("Không tìm thấy dữ liệu!", 48, "Thông báo lỗi");
                     return;

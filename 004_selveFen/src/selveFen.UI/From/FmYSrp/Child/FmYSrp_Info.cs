@@ -9,6 +9,8 @@ using DbLikeSQLite;
 
 namespace selveFen.From.FmYSrp.Child
 {
+    using StringTable = global::StringTable.StringTable;
+
     [System.Runtime.InteropServices.ComVisible(true)]
     public partial class FmYsrp_Info : Form
     {
@@ -38,7 +40,7 @@ namespace selveFen.From.FmYSrp.Child
             webBrowser1.ObjectForScripting = this;
             webBrowser1.ScriptErrorsSuppressed = true;
             webBrowser1.AllowNavigation = true;
-            webBrowser1.Navigating += new WebBrowserNavigatingEventHandler(browser_Navigating);
+            webBrowser1.Navigating += new WebBrowserNavigatingEventHandler(webBrowser_Navigating);
             this.filterKey = id;
         }
 
@@ -87,7 +89,7 @@ namespace selveFen.From.FmYSrp.Child
 
             var result = database.Query(sqlArr);
 
-            if (!result.Result)
+            if (!result.Success)
             {
                 statusLabel.Text = result.Message;
                 return;
@@ -104,7 +106,7 @@ namespace selveFen.From.FmYSrp.Child
             reportCode = dataRow[StringTable.Get(10936)].ToString();
 
             DataSet dataSet = result.Data;
-            string html = BuildReport(dataSet);
+            string html = BuildExportText(dataSet);
             LoadHtml(webBrowser1, html);
 
             modifiedFlag++;

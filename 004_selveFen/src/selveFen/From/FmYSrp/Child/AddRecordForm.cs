@@ -23,7 +23,7 @@ namespace selveFen.From.FmYSrp.Child
                 this.amountTextBox.Text = ysz["GYSMC"].ToString();
                 this.statusComboBox.Text = ysz["LXR"].ToString();
                 this.noteTextBox.Text = ysz["Sjh"].ToString();
-                this.ANHOIM54gB.Text = ysz[""].ToString();
+                this.statusTextBox.Text = ysz[""].ToString();
                 this.accountComboBox.Text = ysz["ZY"].ToString();
                 this.categoryComboBox.Text = ysz["Name"].ToString();
                 this.dueDatePicker.Value = Convert.ToDateTime(ysz["YSSJ"].ToString());

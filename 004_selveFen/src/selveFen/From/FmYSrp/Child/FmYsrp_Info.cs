@@ -13,7 +13,7 @@ namespace selveFen.From.FmYSrp.Child
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(FmYsrp_Info));
             this.buttonPanel = new Panel();
-            this.s9Phix6tdI = new WebBrowser();
+            this.webBrowser1 = new WebBrowser();
             this.printButton = new Button();
             this.exportButton = new Button();
             this.statusLabel = new Label();
@@ -28,7 +28,7 @@ namespace selveFen.From.FmYSrp.Child
             // 
             this.buttonPanel.BackColor = Color.FromArgb(245, 247, 250);
             this.buttonPanel.BorderStyle = BorderStyle.FixedSingle;
-            this.buttonPanel.Controls.Add(this.s9Phix6tdI);
+            this.buttonPanel.Controls.Add(this.webBrowser1);
             this.buttonPanel.Controls.Add(this.printButton);
             this.buttonPanel.Controls.Add(this.exportButton);
             this.buttonPanel.Controls.Add(this.statusLabel);
@@ -47,11 +47,11 @@ namespace selveFen.From.FmYSrp.Child
             // 
             // browser_Doc
             // 
-            this.s9Phix6tdI.Location = new Point(21, 123);
-            this.s9Phix6tdI.MinimumSize = new Size(20, 20);
-            this.s9Phix6tdI.Name = "browser_Doc";
-            this.s9Phix6tdI.Size = new Size(805, 740);
-            this.s9Phix6tdI.TabIndex = 14;
+            this.webBrowser1.Location = new Point(21, 123);
+            this.webBrowser1.MinimumSize = new Size(20, 20);
+            this.webBrowser1.Name = "browser_Doc";
+            this.webBrowser1.Size = new Size(805, 740);
+            this.webBrowser1.TabIndex = 14;
             // 
             // btn_Cancel
             // 

@@ -154,14 +154,5 @@ namespace selveFen.From.FmYSrp.Child
         return ((OperationResult<DataTable>) o).Success;
       }
     }
-
-    [StructLayout(LayoutKind.Auto)]
-    private partial struct DynamicCallSites : IAsyncStateMachine
-    {
-      public int State;
-      public AsyncVoidMethodBuilder Builder;
-      public AddRecordForm Form;
-      private TaskAwaiter<selveFen.Class.LicenseVerifyResult> LicenseAwaiter;
-    }
   }
 }

@@ -7,6 +7,7 @@ namespace selveFen.From.FmYSrp.Child
     using System.Text;
     using System.Windows.Forms;
     using FennedexMethod;
+    using StringTable = global::StringTable.StringTable;
 
     public partial class FmYsrp_Info : Form
     {
@@ -121,7 +122,7 @@ namespace selveFen.From.FmYSrp.Child
             if (e.Button == MouseButtons.Left)
             {
                 this.isDragging = true;
-                this.PiKhfRaw2Y = new Point(e.X, e.Y);
+                this._kpoint = new Point(e.X, e.Y);
             }
         }
 
@@ -132,7 +133,7 @@ namespace selveFen.From.FmYSrp.Child
                 return;
             }
             Point location = this.PointToScreen(new Point(e.X, e.Y));
-            location.Offset(-this.PiKhfRaw2Y.X, -this.PiKhfRaw2Y.Y);
+            location.Offset(-this._kpoint.X, -this._kpoint.Y);
             this.Location = location;
         }
 
