@@ -164,7 +164,7 @@ namespace selveFen.Class
                 }
                 else
                 {
-                    return Tuple.Create(false, status.Data.ToString());
+                    return Tuple.Create(false, status.Message);
                 }
 
             }
@@ -405,7 +405,7 @@ namespace selveFen.Class
                 }
                 else
                 {
-                    return Tuple.Create(false, status.Data.ToString());
+                    return Tuple.Create(false, status.Message);
                 }
             }
             catch (Exception ex)
@@ -557,7 +557,7 @@ namespace selveFen.Class
                 }
                 else
                 {
-                    return Tuple.Create(false, status.Data.ToString());
+                    return Tuple.Create(false, status.Message);
                 }
             }
             catch (Exception ex)
@@ -742,7 +742,7 @@ namespace selveFen.Class
                 }
                 else
                 {
-                    return Tuple.Create(false, status.Data.ToString());
+                    return Tuple.Create(false, status.Message);
                 }
             }
             catch (Exception ex)
@@ -831,6 +831,7 @@ namespace selveFen.Class
                 saveHashtable["DoCode"] = dict["ColD"];
                 saveHashtable["DoAmount"] = dict["ColF"];
                 saveHashtable["DoTaxRate"] = dict["ColI"];
+                saveHashtable["DoTax"] = Math.Round(tranTaxesParse * (double)tranTaxRateParse, 2).ToString("F2");
                 saveHashtable["YsDocDate"] = dt.Rows[0]["DocDate"].ToString();
                 if (dict.ContainsKey("CANCEL_NOTE") && !string.IsNullOrWhiteSpace(dict["CANCEL_NOTE"]))
                 {
@@ -862,7 +863,7 @@ namespace selveFen.Class
                 }
                 else
                 {
-                    return Tuple.Create(false, saveResult.Data.ToString());
+                    return Tuple.Create(false, saveResult.Message);
                 }
             }
             catch (Exception ex)
@@ -942,10 +943,11 @@ namespace selveFen.Class
                 sqlList.Clear();
                 foreach (var key in dict.Keys)
                 {
-                    if (key != "ID" && fieldList.IndexOf(key) != -1 && dict[key].ToString() != dr[key].ToString())
+                    string col = key == "ColB" ? "DoDate" : key == "ColD" ? "DoCode" : key == "ColF" ? "DoAmount" : key == "ColI" ? "DoTaxRate" : key;
+                    if (key != "ID" && fieldList.IndexOf(key) != -1 && dict[key].ToString() != dr[col].ToString())
                     {
-                        saveHashtable[key] = dict[key];
-                        editHashtable[key] = dr[key];
+                        saveHashtable[col] = dict[key];
+                        editHashtable[col] = dr[col];
                         if (key == "ColF" && invoTaxes - double.Parse(dr["DoAmount"].ToString()) + double.Parse(dict["ColF"].ToString()) > double.Parse(dt.Rows[0]["TranAmites"].ToString()))
                         {
                             return Tuple.Create(false, "新增金额已大于应收总金额");
@@ -991,7 +993,7 @@ namespace selveFen.Class
                 }
                 else
                 {
-                    return Tuple.Create(false, status.Data.ToString());
+                    return Tuple.Create(false, status.Message);
                 }
             }
             catch (Exception ex)
@@ -1025,7 +1027,7 @@ namespace selveFen.Class
                 var result = csql.Query(saveRecord);
                 if (!result.Success)
                 {
-                    return Tuple.Create(false, result.Data.ToString());
+                    return Tuple.Create(false, result.Message);
                 }
                 DataSet ds = result.Data;
                 if (ds.Tables[0].Rows.Count <= 0)
@@ -1222,7 +1224,7 @@ namespace selveFen.Class
                 {
                     var status = csql.Edit(saveRecord);
                     if (status.Success) { return Tuple.Create(true, ""); }
-                    else { return Tuple.Create(false, status.Data.ToString()); }
+                    else { return Tuple.Create(false, status.Message); }
                 }
                 else
                 {
@@ -1448,7 +1450,7 @@ namespace selveFen.Class
                 var status = csql.Edit(saveRecord);
                 if (!status.Success)
                 {
-                    return Tuple.Create(false, status.Data.ToString());
+                    return Tuple.Create(false, status.Message);
                 }
                 Tuple<bool, string> taskResult = F5Taskinfo(dict["ID"].ToString(), "YsTaskEdit");
                 if (!taskResult.Item1)
