@@ -32,3 +32,6 @@ CREATE TABLE tblYsdoMDatalog(EditEndTime TEXT, ID INTEGER, SupSta TEXT, FID TEXT
  DoAmount REAL, DoTaxRate REAL, DoTax REAL, YsDocDate TEXT, CANCEL_NOTE TEXT,
  CreaterID TEXT, CreateUserID TEXT, CreateTime TEXT, UpdaterID TEXT, UpdateUserID TEXT, UpdateTime TEXT,
  OpType TEXT, EditSource TEXT);
+-- The receipt form (FmYsrp_EditZx) reads a task through this view
+CREATE VIEW v_YsBillPayTask AS SELECT ID IDKEY, OpType Type, ID Code, ProvideUnit ClientDwName, DocDate BillDate,
+ ClientUnit HouseID, InvoiceDate, TaskRemind Remark, InvoiceIn BcodeAmt FROM tblYs;

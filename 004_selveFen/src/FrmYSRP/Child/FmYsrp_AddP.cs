@@ -6,6 +6,7 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using selveFen.Class;
+using Strings = StringTable.StringTable;
 
 namespace selveFen.From.FmYSrp.Child
 {
@@ -23,13 +24,13 @@ namespace selveFen.From.FmYSrp.Child
 
             DataTable dt = new DataTable();
             {
-                dt.Columns.Add("autoid", typeof(string));//主键
-                dt.Columns.Add("isDel", typeof(string));
-                dt.Columns.Add("idYs", typeof(string));
-                dt.Columns.Add("yingShouNo", typeof(string));
-                dt.Columns.Add("deliveryDate", typeof(string));
-                dt.Columns.Add("draweeAmount", typeof(string));
-                dt.Columns.Add("yingfeiid", typeof(string));
+                dt.Columns.Add("ID", typeof(string));//主键
+                dt.Columns.Add("SupSta", typeof(string));
+                dt.Columns.Add("InvoiceSN", typeof(string));
+                dt.Columns.Add("InvoicCode", typeof(string));
+                dt.Columns.Add("InvoiceTime", typeof(string));
+                dt.Columns.Add("InvoiomTranAmount", typeof(string));
+                dt.Columns.Add("InvoiomTranTax", typeof(string));
             }
 
             foreach (DataGridViewRow row in this.pageGrid.Rows)
@@ -39,7 +40,7 @@ namespace selveFen.From.FmYSrp.Child
                     continue; // 跳过新行占位符
                 }
 
-                string[] requiredCells = { "idYs", "yingShouNo", "deliveryDate", "YIFAJE", "yingfeiid" };
+                string[] requiredCells = { Strings.zwj2Guw720(13018), Strings.zwj2Guw720(11366), Strings.zwj2Guw720(11328), Strings.zwj2Guw720(11396), Strings.zwj2Guw720(13072) };
                 foreach (string cellName in requiredCells)
                 {
                     if (row.Cells[cellName].Value == null || row.Cells[cellName].Value.ToString().Trim() == string.Empty)
@@ -49,13 +50,13 @@ namespace selveFen.From.FmYSrp.Child
                     }
                 }
 
-                if (!DateTime.TryParse(row.Cells["deliveryDate"].Value.ToString(), out _))
+                if (!DateTime.TryParse(row.Cells[Strings.zwj2Guw720(11328)].Value.ToString(), out _))
                 {
                     MessageDialog.ShowMessage("日期格式错误!请修改!", 48, "提示");
                     return;
                 }
 
-                if (!double.TryParse(row.Cells["YIFAJE"].Value.ToString(), out var yifajeValue))
+                if (!double.TryParse(row.Cells[Strings.zwj2Guw720(11396)].Value.ToString(), out var yifajeValue))
                 {
                     MessageDialog.ShowMessage("已完成金额错误!请修改!", 48, "提示");
                     return;
@@ -68,15 +69,15 @@ namespace selveFen.From.FmYSrp.Child
                 }
 
                 DataRow dtr = dt.NewRow();
-                dtr["idYs"] = row.Cells["idYs"].Value.ToString();
-                dtr["yingShouNo"] = row.Cells["yingShouNo"].Value.ToString();
-                dtr["deliveryDate"] = row.Cells["deliveryDate"].Value.ToString();
-                dtr["draweeAmount"] = yifajeValue;
-                dtr["yingfeiid"] = row.Cells["yingfeiid"].Value.ToString();
-                dtr["isDel"] = "0";
+                dtr["InvoiceSN"] = row.Cells[Strings.zwj2Guw720(13018)].Value.ToString();
+                dtr["InvoicCode"] = row.Cells[Strings.zwj2Guw720(11366)].Value.ToString();
+                dtr["InvoiceTime"] = row.Cells[Strings.zwj2Guw720(11328)].Value.ToString();
+                dtr["InvoiomTranAmount"] = yifajeValue;
+                dtr["InvoiomTranTax"] = row.Cells[Strings.zwj2Guw720(13072)].Value.ToString();
+                dtr["SupSta"] = "1";
                 if (!isRemoving)
                 {
-                    dtr["autoid"] = row.Cells["autoid"].Value.ToString();
+                    dtr["ID"] = row.Cells[Strings.zwj2Guw720(5912)].Value.ToString();
                 }
                 dt.Rows.Add(dtr);
             }
@@ -88,41 +89,41 @@ namespace selveFen.From.FmYSrp.Child
             }
             if (!isRemoving && removedKeys.Count > 0)
             {
-                System.Data.DataTable dtYFd = database.Query("SELECT cph from Ws_YTKH_YunFei where autoid in('" + string.Join("','", removedKeys.Select(k => k?.Replace("'", "''"))) + "')").Data;
+                System.Data.DataTable dtYFd = database.Query("SELECT * from tblYsInvoice where ID in('" + string.Join("','", removedKeys.Select(k => k?.Replace("'", "''"))) + "')").Data;
                 foreach (System.Data.DataRow dr in dtYFd.Rows)
                 {
                     DataRow drNew = dt.NewRow();
-                    drNew["autoid"] = dr["autoid"].ToString();
-                    drNew["idYs"] = dr["idYs"].ToString();
-                    drNew["yingShouNo"] = dr["yingShouNo"].ToString();
-                    drNew["deliveryDate"] = Convert.ToDateTime(dr["deliveryDate"]).ToString("yyyy-MM-dd");
-                    drNew["draweeAmount"] = dr["draweeAmount"].ToString();
-                    drNew["yingfeiid"] = dr["yingfeiid"].ToString();
-                    drNew["isDel"] = "1";
+                    drNew["ID"] = dr["ID"].ToString();
+                    drNew["InvoiceSN"] = dr["InvoiceSN"].ToString();
+                    drNew["InvoicCode"] = dr["InvoicCode"].ToString();
+                    drNew["InvoiceTime"] = Convert.ToDateTime(dr["InvoiceTime"]).ToString("yyyy-MM-dd");
+                    drNew["InvoiomTranAmount"] = dr["InvoiomTranAmount"].ToString();
+                    drNew["InvoiomTranTax"] = dr["InvoiomTranTax"].ToString();
+                    drNew["SupSta"] = "2";
                     dt.Rows.Add(drNew);
                 }
             }
 
             Dictionary<string, string> dictionary = new Dictionary<string, string>();
-            dictionary.Add("autoid", currentPageId);
+            dictionary.Add("ID", currentPageId);
             string tableJson = CMod.cObjToJson(dt);
-            dictionary.Add("jsonTable", tableJson);
+            dictionary.Add("invoJsonData", tableJson);
 
             if (pageIdBox.Text.Trim() != string.Empty)
             {
-                dictionary.Add("huDan", pageIdBox.Text.Trim());
+                dictionary.Add("CANCEL_NOTE", pageIdBox.Text.Trim());
             }
             else
             {
-                dictionary.Add("huDan", "");
+                dictionary.Add("CANCEL_NOTE", "");
             }
             if (extraBox.Text.Trim() != string.Empty)
             {
-                dictionary.Add("bankno", extraBox.Text.Trim());
+                dictionary.Add("EditSource", extraBox.Text.Trim());
             }
             else
             {
-                dictionary.Add("bankno", "");
+                dictionary.Add("EditSource", "");
             }
 
             if (MessageDialog.ShowMessage("是否保存运费信息！", 36, "提示") == System.Windows.Forms.DialogResult.OK)

@@ -305,15 +305,15 @@ namespace selveFen.From.FmYSrp.Child
 
             if (txtNote.Text.Trim() == string.Empty)
             {
-                MessageDialog.ShowMessage("", 64, "错误");
+                MessageDialog.ShowMessage("请输入收款说明", 64, "错误");
                 txtNote.Focus();
                 return;
             }
 
             var _inParams = new Dictionary<string, string>();
-            _inParams.Add("租约ID", keyID);
-            _inParams.Add("旧发票号码", val.ToString("#,##0.00"));
-            _inParams.Add("中文描述", txtNote.Text.Trim());
+            _inParams.Add("ID", keyID);
+            _inParams.Add("InvoiceIn", val.ToString("0.00"));
+            _inParams.Add("EditSource", txtNote.Text.Trim());
             if (MessageDialog.ShowMessage("确认要收款！！", 36, "青禾提醒！！") != DialogResult.OK)
             {
                 return;
@@ -326,7 +326,7 @@ namespace selveFen.From.FmYSrp.Child
                 return;
             }
 
-            MessageDialog.ShowMessage("", 64, "错误");
+            MessageDialog.ShowMessage("收款成功", 64, "提示");
             DialogResult = DialogResult.OK;
             Close();
         }
@@ -383,7 +383,7 @@ namespace selveFen.From.FmYSrp.Child
             this.lblCode.Name = "lblCode";
             this.lblCode.Size = new Size(94, 38);
             this.lblCode.TabIndex = 3;
-            this.lblCode.Text = "";
+            this.lblCode.Text = "任务编号";
             this.lblCode.TextAlign = ContentAlignment.MiddleRight;
             // 
             // lblSection
@@ -396,7 +396,7 @@ namespace selveFen.From.FmYSrp.Child
             this.lblSection.Name = "lblSection";
             this.lblSection.Size = new Size(94, 38);
             this.lblSection.TabIndex = 3;
-            this.lblSection.Text = "";
+            this.lblSection.Text = "收款";
             this.lblSection.TextAlign = ContentAlignment.MiddleRight;
             // 
             // lblClient
@@ -409,7 +409,7 @@ namespace selveFen.From.FmYSrp.Child
             this.lblClient.Name = "lblClient";
             this.lblClient.Size = new Size(94, 38);
             this.lblClient.TabIndex = 3;
-            this.lblClient.Text = "";
+            this.lblClient.Text = "客户";
             this.lblClient.TextAlign = ContentAlignment.MiddleRight;
             // 
             // lblHouse
@@ -422,7 +422,7 @@ namespace selveFen.From.FmYSrp.Child
             this.lblHouse.Name = "lblHouse";
             this.lblHouse.Size = new Size(199, 38);
             this.lblHouse.TabIndex = 3;
-            this.lblHouse.Text = "";
+            this.lblHouse.Text = "单位";
             this.lblHouse.TextAlign = ContentAlignment.MiddleRight;
             // 
             // lblRemark
@@ -435,7 +435,7 @@ namespace selveFen.From.FmYSrp.Child
             this.lblRemark.Name = "lblRemark";
             this.lblRemark.Size = new Size(199, 38);
             this.lblRemark.TabIndex = 3;
-            this.lblRemark.Text = "";
+            this.lblRemark.Text = "备注";
             this.lblRemark.TextAlign = ContentAlignment.MiddleRight;
             // 
             // lblBillDate
@@ -448,7 +448,7 @@ namespace selveFen.From.FmYSrp.Child
             this.lblBillDate.Name = "lblBillDate";
             this.lblBillDate.Size = new Size(94, 38);
             this.lblBillDate.TabIndex = 3;
-            this.lblBillDate.Text = "";
+            this.lblBillDate.Text = "单据日期";
             this.lblBillDate.TextAlign = ContentAlignment.MiddleRight;
             // 
             // txtRemark
@@ -473,7 +473,7 @@ namespace selveFen.From.FmYSrp.Child
             this.lblHeader.Name = "lblHeader";
             this.lblHeader.Size = new Size(94, 38);
             this.lblHeader.TabIndex = 3;
-            this.lblHeader.Text = "";
+            this.lblHeader.Text = "任务";
             this.lblHeader.TextAlign = ContentAlignment.MiddleRight;
             // 
             // btnClose
@@ -502,7 +502,7 @@ namespace selveFen.From.FmYSrp.Child
             this.lblAmount.Name = "lblAmount";
             this.lblAmount.Size = new Size(94, 38);
             this.lblAmount.TabIndex = 3;
-            this.lblAmount.Text = "";
+            this.lblAmount.Text = "收款金额";
             this.lblAmount.TextAlign = ContentAlignment.MiddleRight;
             // 
             // txtAmount
@@ -571,7 +571,7 @@ namespace selveFen.From.FmYSrp.Child
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new Size(170, 65);
             this.btnCancel.TabIndex = 5;
-            this.btnCancel.Text = "";
+            this.btnCancel.Text = "取消";
             this.btnCancel.UseVisualStyleBackColor = true;
             this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
             // 
@@ -586,7 +586,7 @@ namespace selveFen.From.FmYSrp.Child
             this.btnSave.Name = "btnSave";
             this.btnSave.Size = new Size(170, 65);
             this.btnSave.TabIndex = 5;
-            this.btnSave.Text = "";
+            this.btnSave.Text = "确认收款";
             this.btnSave.UseVisualStyleBackColor = false;
             this.btnSave.Click += new EventHandler(this.btnSave_Click);
             // 
@@ -656,7 +656,7 @@ namespace selveFen.From.FmYSrp.Child
             this.lblInvoiceDate.Name = "lblInvoiceDate";
             this.lblInvoiceDate.Size = new Size(199, 38);
             this.lblInvoiceDate.TabIndex = 3;
-            this.lblInvoiceDate.Text = "";
+            this.lblInvoiceDate.Text = "开票日期";
             this.lblInvoiceDate.TextAlign = ContentAlignment.MiddleRight;
             // 
             // lblNote
@@ -669,7 +669,7 @@ namespace selveFen.From.FmYSrp.Child
             this.lblNote.Name = "lblNote";
             this.lblNote.Size = new Size(94, 38);
             this.lblNote.TabIndex = 3;
-            this.lblNote.Text = "";
+            this.lblNote.Text = "收款说明";
             this.lblNote.TextAlign = ContentAlignment.MiddleRight;
             // 
             // txtNote
@@ -713,7 +713,7 @@ namespace selveFen.From.FmYSrp.Child
             this.lblTitle.Name = "lblTitle";
             this.lblTitle.Size = new Size(129, 37);
             this.lblTitle.TabIndex = 0;
-            this.lblTitle.Text = "";
+            this.lblTitle.Text = "收款";
             // 
             // panelMain
             // 

@@ -134,7 +134,7 @@ namespace selveFen.From.FmYSrp.Child
         {
             try
             {
-                DbLikeSQLite.OperationResult<DataTable> resultQuery = database.Query(@"SELECT * FROM YsQrp WHERE IDYsr = @IDYsr", "@IDYsr", idSr);
+                DbLikeSQLite.OperationResult<DataTable> resultQuery = database.Query(@"SELECT ID, FID, SupSta, DoDate ColB, DoCode ColD, DoAmount ColF, DoTaxRate ColI, CANCEL_NOTE, EditSource FROM tblYsdoM WHERE ID = @IDYsr", "@IDYsr", idSr);
                 if (!resultQuery.Success)
                 {
                     MessageDialog.ShowMessage("Không tìm thấy dữ liệu!", 48, "Thông báo lỗi");
@@ -148,34 +148,34 @@ namespace selveFen.From.FmYSrp.Child
                     return;
                 }
                 //check loại sp
-                var idLoaiSr = data.Rows[0]["TypeYsr"].ToString();
+                var idLoaiSr = data.Rows[0]["SupSta"].ToString();
                 var loaiSp = StringTable.StringTable.zwj2Guw720(14740);
                 if (idLoaiSr == "Jewelry")
                 {
                     if (MessageDialog.ShowMessage("Đây là sản phẩm tạm,\rBạn có muốn chuyển thành sản phẩm chính thức không?", 36, "Xác nhận") != DialogResult.OK) return;
                     loaiSp = "Jewelry";
 
-                    data.Rows[0][StringTable.StringTable.zwj2Guw720(15848)] = StringTable.StringTable.zwj2Guw720(26176);
+                    data.Rows[0]["EditSource"] = StringTable.StringTable.zwj2Guw720(26176);
                 }
                 else
                 {
                     if (MessageDialog.ShowMessage("Bạn có chắc muốn sửa thông tin sản phẩm không?", 36, "Xác nhận") != DialogResult.OK) return;
                 }
-                data.Rows[0]["TypeYsr"] = loaiSp;
+                data.Rows[0]["SupSta"] = loaiSp;
 
                 Dictionary<string, string> dc = new Dictionary<string, string>();
 
                 List<string> strMap = new List<string>()
                     {
-                        "IDYsr",
-                        "IDYser",
-                        "TypeYsr",
-                        "NameYsr",
-                        "YserOwner",
-                        "Collection",
-                        "CodeYsr",
-                        StringTable.StringTable.zwj2Guw720(11666),
-                        StringTable.StringTable.zwj2Guw720(15848),
+                        "ID",
+                        "FID",
+                        "SupSta",
+                        "ColB",
+                        "ColD",
+                        "ColF",
+                        "ColI",
+                        "CANCEL_NOTE",
+                        "EditSource",
                     };
 
                 foreach (string strKey in strMap)
@@ -191,7 +191,6 @@ namespace selveFen.From.FmYSrp.Child
                 {
                     MessageDialog.ShowMessage(@"Thay đổi thành công!", 64, "Thông báo lỗi");
                     LoadReportData();
-                    modifiedFlag = 1;
                 }
                 else
                 {
@@ -234,33 +233,29 @@ namespace selveFen.From.FmYSrp.Child
         /// <param name="e"></param>
         private void OnAddClick(object sender, EventArgs e)
         {
-            new FmYsrp_AddP(filterKey).Show(); //Load lại danh sách sau khi thay đổi.
+            if (new FmYsrp_AddP(filterKey).ShowDialog() != DialogResult.OK) return; //Load lại danh sách sau khi thay đổi.
             LoadReportData();
-            modifiedFlag = 1;
         }
 
         private void OnAddSClick(object sender, EventArgs e)
         {
             FmYsrp_AddS fmAdd = new FmYsrp_AddS(true, filterKey);
-            fmAdd.ShowDialog(); //Load lại danh sách sau khi thay đổi.
+            if (fmAdd.ShowDialog() != DialogResult.OK) return; //Load lại danh sách sau khi thay đổi.
             LoadReportData();
-            modifiedFlag = 1;
         }
 
         private void OnEditZxClick(object sender, EventArgs e)
         {
             var frmAdd = new FmYsrp_EditZx(filterKey);
-            frmAdd.Show(); //Load lại danh sách sau khi thay đổi.
+            if (frmAdd.ShowDialog() != DialogResult.OK) return; //Load lại danh sách sau khi thay đổi.
             LoadReportData();
-            modifiedFlag = 1;
         }
 
         private void OnEditSxClick(object sender, EventArgs e)
         {
             var frmEditSx = new FmYsrp_EditSx(filterKey);
-            frmEditSx.Show(); //Load lại danh sách sau khi thay đổi.
+            if (frmEditSx.ShowDialog() != DialogResult.OK) return; //Load lại danh sách sau khi thay đổi.
             LoadReportData();
-            modifiedFlag = 1;
         }
     }
 }

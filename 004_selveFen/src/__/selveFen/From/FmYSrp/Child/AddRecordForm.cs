@@ -106,7 +106,7 @@ namespace selveFen.From.FmYSrp.Child
                 return;
             }
             ShowMoneyInWords(codeTextBox, emailLabel);
-            if (nameTextBox.Text.Trim() != string.Empty && statusComboBox.Text.Trim() != string.Empty)
+            if (decimal.TryParse(nameTextBox.Text.Trim(), out num) && num != 0 && statusComboBox.Text.Trim() != string.Empty)
             {
                 num = Convert.ToDecimal(nameTextBox.Text.Trim());
                 amount = Convert.ToDouble(Convert.ToDecimal(codeTextBox.Text.Trim()) / num);

@@ -55,7 +55,7 @@ namespace selveFen.From.FmYSrp.Child
                         return;
                     }
                     dicTwo = new Dictionary<string, string>();
-                    dicTwo.Add("Dev_Code", filterKey);
+                    dicTwo.Add("ID", filterKey);
                     dicTwo.Add("Flag", "Add");
                     dicTwo.Add("TaskFlag", "Add");
                     if (dataService == null)
@@ -67,7 +67,6 @@ namespace selveFen.From.FmYSrp.Child
                     {
                         MessageDialog.ShowMessage("Thành công!", 64, "Lỗi");
                         LoadReportData();
-                        modifiedFlag = 1;
                         return;
                     }
                     MessageDialog.ShowMessage("" + resultInvoice.Item2, 16, "Lỗi");
@@ -80,7 +79,7 @@ namespace selveFen.From.FmYSrp.Child
                 }
 
                 dicOne = new Dictionary<string, string>();
-                dicOne.Add("Dev_Code", filterKey);
+                dicOne.Add("ID", filterKey);
                 dicOne.Add("Flag", "Remove");
                 dicOne.Add("TaskFlag", "Remove");
                 if (dataService == null)
@@ -95,7 +94,6 @@ namespace selveFen.From.FmYSrp.Child
                 }
                 MessageDialog.ShowMessage("Thành công!", 64, "Lỗi");
                 LoadReportData();
-                modifiedFlag = 1;
             }
             catch (Exception ex)
             {
@@ -138,9 +136,9 @@ namespace selveFen.From.FmYSrp.Child
                 dt.Rows.Cast<DataRow>().ToList().ForEach(collector.Collect);
 
                 var dicOne = new Dictionary<string, string>();
-                dicOne.Add("Dev_Code", filterKey);
-                dicOne.Add("Json", JsonConvert.SerializeObject(dt));
-                dicOne.Add("Mode", collector.SelectedCode == "Edit" ? "Update" : "Insert");
+                dicOne.Add("ID", filterKey);
+                dicOne.Add("invoJsonData", JsonConvert.SerializeObject(dt));
+                dicOne.Add("EditSource", collector.SelectedCode == "Edit" ? "Update" : "Insert");
 
                 var result = dataService.YsInvoiceEdit(dicOne);
                 if (!result.Item1)
@@ -149,7 +147,6 @@ namespace selveFen.From.FmYSrp.Child
                     return;
                 }
                 MessageDialog.ShowMessage("Thành công!", 64, "Lỗi");
-                modifiedFlag = 1;
                 LoadReportData();
             }
             catch (Exception ex)
