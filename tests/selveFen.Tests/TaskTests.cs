@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DbLikeSQLite;
 using selveFen.Class;
+using selveFen.From.FmYSrp.Child;
 using Xunit;
 
 namespace selveFen.Tests
@@ -130,6 +131,63 @@ namespace selveFen.Tests
             Assert.Equal(100.0, task["DoAmount"]);
             Assert.Equal(13.0, task["DoTax"]);
             Assert.Equal("D1,D2", task["DoCode"]);
+        }
+
+        private static T F<T>(object form, string name) => DialogAnswerer.Field<T>(form, name);
+
+        private static DialogResult Save(Form form, string handler, DialogAnswerer answers)
+        {
+            Ui.Call(form, handler, null, EventArgs.Empty);
+            Ui.Pump(100);
+            return form.DialogResult;
+        }
+
+        [Fact]
+        public void ReceiptsAndExecutionRecordsThroughTheirForms()
+        {
+            var db = TestBook.Open(editMode: true);
+            string id = AddTask(new TaskInvoiceService());
+            using (var answers = new DialogAnswerer())
+            {
+                var zx = new FmYsrp_EditZx(id);
+                zx.Show();
+                Assert.Equal(id, F<TextBox>(zx, "txtCode").Text);
+                F<TextBox>(zx, "txtAmount").Text = "20";
+                F<TextBox>(zx, "txtNote").Text = "收到定金";
+                Assert.Equal(DialogResult.OK, Save(zx, "btnSave_Click", answers));
+                Assert.Equal(20.0, Task(db, id)["InvoiceIn"]);
+                var log = db.Query("select * from tblYsEditLog where YsID='" + id + "'").Data;
+                Assert.Equal("InvoiceIn//20.00/收到定金", string.Join("/", log.Rows[0]["FieldName"], log.Rows[0]["OldValue"], log.Rows[0]["NewValue"], log.Rows[0]["CANCEL_NOTE"]));
+
+                var add = new FmYsrp_AddS(true, id);
+                add.Show();
+                F<TextBox>(add, "txtCode").Text = "D1";
+                F<TextBox>(add, "txtAmount").Text = "30";
+                Assert.Equal("叁拾元整", F<Label>(add, "lblAmountUpper").Text);
+                F<TextBox>(add, "txtTaxRate").Text = "0.13";
+                Assert.Equal(DialogResult.OK, Save(add, "btnSave_Click", answers));
+                string execId = db.Query("select ID from tblYsdoM where FID='" + id + "'").Data.Rows[0][0].ToString();
+
+                var edit = new FmYsrp_AddS(false, execId);
+                edit.Show();
+                Assert.Equal("30", F<TextBox>(edit, "txtAmount").Text);
+                F<TextBox>(edit, "txtAmount").Text = "35";
+                Assert.Equal(DialogResult.None, Save(edit, "btnSave_Click", answers));
+                Assert.Equal("请输入修改原因", answers.Last);
+                F<TextBox>(edit, "txtEditSource").Text = "金额有误";
+                Assert.Equal(DialogResult.OK, Save(edit, "btnSave_Click", answers));
+
+                var sx = new FmYsrp_EditSx(id);
+                sx.Show();
+                F<DataTable>(sx, "dtDoM").Rows[0]["DoCode"] = "D9";
+                F<TextBox>(sx, "txtEditSource").Text = "单号有误";
+                Assert.Equal(DialogResult.OK, Save(sx, "btnSave_Click", answers));
+            }
+            var exec = db.Query("select * from tblYsdoM where FID='" + id + "'").Data.Rows[0];
+            Assert.Equal("35/D9/单号有误", exec["DoAmount"] + "/" + exec["DoCode"] + "/" + exec["EditSource"]);
+            Assert.Equal(2, db.Query("select * from tblYsdoMDatalog").Data.Rows.Count);
+            var task = Task(db, id);
+            Assert.Equal("35/D9/1", task["DoAmount"] + "/" + task["DoCode"] + "/" + task["DoSta"]);
         }
     }
 }

@@ -59,6 +59,7 @@ namespace selveFen.From.FmYSrp.Child
                 return;
             }
             dtDoM = result.Data;
+            dtDoM.AcceptChanges();
             dgvDoM.DataSource = dtDoM;
             dgvDoM.Columns["ID"].ReadOnly = true;
             dgvDoM.Columns["FID"].ReadOnly = true;
