@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
+using System.Text;
 using System.Linq;
 using System.Windows.Forms;
 using DbLikeSQLite;
@@ -135,6 +137,39 @@ namespace selveFen.Tests
 
         private static T F<T>(object form, string name) => DialogAnswerer.Field<T>(form, name);
 
+        private static string S(int id) => global::StringTable.StringTable.zwj2Guw720(id);
+
+        /// <summary>Acts on each form of type T that opens while it is alive (modal loops pump its timer), then closes it.</summary>
+        private sealed class FormCloser<T> : IDisposable where T : Form
+        {
+            private readonly Timer timer = new Timer { Interval = 40 };
+            public int Seen;
+
+            public FormCloser(Action<T> act)
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (T form in Application.OpenForms.OfType<T>().Where(f => f.Visible).ToList())
+                    {
+                        timer.Stop();
+                        Seen++;
+                        act(form);
+                        if (form.Visible) form.Close();
+                        timer.Start();
+                    }
+                };
+                timer.Start();
+            }
+
+            public void Dispose() => timer.Dispose();
+        }
+
+        /// <summary>The page FmYsrp_Info hands the browser: under Mono the control keeps no DocumentText, so LoadHtml writes it to its temp file.</summary>
+        private static string Page() => File.ReadAllText(Path.GetTempPath() + S(42142), Encoding.GetEncoding(S(42156)));
+
+        private static void Link(FmYsrp_Info info, string verb, string kind, string data) =>
+            Ui.Call(info, "webBrowser_Navigating", null, new WebBrowserNavigatingEventArgs(new Uri(S(42262) + verb + "|" + kind + "|" + data), ""));
+
         private static DialogResult Save(Form form, string handler, DialogAnswerer answers)
         {
             Ui.Call(form, handler, null, EventArgs.Empty);
@@ -188,6 +223,93 @@ namespace selveFen.Tests
             Assert.Equal(2, db.Query("select * from tblYsdoMDatalog").Data.Rows.Count);
             var task = Task(db, id);
             Assert.Equal("35/D9/1", task["DoAmount"] + "/" + task["DoCode"] + "/" + task["DoSta"]);
+        }
+
+        [Fact]
+        public void TaskDetailBuildsItsPageFollowsLinksAndReloadsAfterItsForms()
+        {
+            var db = TestBook.Open(editMode: true);
+            var s = new TaskInvoiceService();
+            string id = AddTask(s);
+            Assert.True(s.YsInvoiceAdd(D("ID", id, "invoJsonData", Invoices("40"), "CANCEL_NOTE", "")).Item1);
+            string invoiceId = db.Query("select ID from tblYsInvoice where FID='" + id + "'").Data.Rows[0][0].ToString();
+            DataTable shown = null;
+            using (var answers = new DialogAnswerer())
+            using (var addS = new FormCloser<FmYsrp_AddS>(f =>
+            {
+                F<TextBox>(f, "txtCode").Text = "DO-7";
+                F<TextBox>(f, "txtAmount").Text = "30";
+                F<TextBox>(f, "txtTaxRate").Text = "0.13";
+                Ui.Call(f, "btnSave_Click", null, EventArgs.Empty);
+            }))
+            using (var cancelled = new FormCloser<FmYsrp_EditZx>(f => { }))
+            using (var invoiceForm = new FormCloser<FmYsrp_AddP>(f => Assert.Equal("C40-0", F<DataGridView>(f, "pageGrid").Rows[0].Cells[S(11366)].Value)))
+            using (var logs = new FormCloser<FmDataShow>(f => shown = F<DataTable>(f, "dataTable")))
+            {
+                var info = new FmYsrp_Info(id);
+                info.Show();
+                Ui.Pump(100);
+                string page = Page();
+                Assert.Contains("C40-0", page);
+                Assert.Contains(S(42262) + S(42480), page);
+                Assert.True(F<Button>(info, "nextButton").Visible);
+
+                Ui.Call(info, "OnEditZxClick", null, EventArgs.Empty);
+                Assert.Equal(1, cancelled.Seen);
+                Ui.Call(info, "OnAddSClick", null, EventArgs.Empty);
+                Assert.Equal(1, addS.Seen);
+                Assert.Contains("DO-7", Page());
+
+                string execId = db.Query("select ID from tblYsdoM where FID='" + id + "'").Data.Rows[0][0].ToString();
+                Assert.True(s.YsdoMEdit(D("ID", execId, "FID", id, "SupSta", "1", "ColB", "2026-01-07", "ColD", "DO-8", "ColF", "30", "ColI", "0.13", "CANCEL_NOTE", "", "EditSource", "单号有误")).Item1);
+                Link(info, S(42612), S(20144), execId);
+                Ui.Pump(200);
+                Assert.Equal(1, logs.Seen);
+                DataRow code = shown.Select("修改项='" + S(25826) + "'")[0];
+                Assert.Equal("DO-7/DO-8/单号有误", code[S(24538)] + "/" + code[S(24548)] + "/" + code["修改原因"]);
+
+                Link(info, S(42480), S(20106), invoiceId);
+                Assert.Equal(1, invoiceForm.Seen);
+                Link(info, "nosuch", S(20084), id);
+                Assert.Equal(S(42658) + "nosuch", answers.Last);
+
+                Ui.Call(info, "OnOkClicked", null, EventArgs.Empty);
+                Assert.Equal(DialogResult.OK, info.DialogResult);
+                Assert.False(info.Visible);
+            }
+        }
+
+        [Fact]
+        public void InvoiceFormTotalsItsGridAndSavesOnlyBehindTheLicence()
+        {
+            TestBook.Open(editMode: true);
+            var s = new TaskInvoiceService();
+            string id = AddTask(s);
+            Assert.True(s.YsInvoiceAdd(D("ID", id, "invoJsonData", Invoices("40"), "CANCEL_NOTE", "")).Item1);
+            using (var answers = new DialogAnswerer())
+            {
+                var form = new FmYsrp_AddP(id);
+                form.Show();
+                Ui.Pump(100);
+                Assert.Equal(S(12820) + 60m.ToString(S(12804)) + S(12838), F<Label>(form, "totalLabel").Text);
+                var grid = F<DataGridView>(form, "pageGrid");
+                Assert.False(grid.ReadOnly);
+                grid.Rows.Add();
+                var cells = grid.Rows[0].Cells;
+                cells[S(13018)].Value = "1";
+                cells[S(11366)].Value = "C-9";
+                cells[S(11328)].Value = "2026-01-09";
+                cells[S(11396)].Value = "20.5";
+                cells[S(13072)].Value = "0";
+                Ui.Call(form, "UpdateTotalLabel", null, null);
+                Assert.Equal("合计:20.5元   贰拾元伍角  ", F<Label>(form, "statusLabel2").Text);
+
+                Ui.Call(form, "butenter_Click", null, EventArgs.Empty);
+                Ui.Pump(1000);
+                Assert.Equal("授权验证失败：授权文件缺失(由试用期改变)", answers.Last);
+                Assert.Equal(DialogResult.None, form.DialogResult);
+                form.Close();
+            }
         }
     }
 }
