@@ -311,5 +311,40 @@ namespace selveFen.Tests
                 form.Close();
             }
         }
+
+        [Fact]
+        public void TaskFormLoadsForEditAndSavesOnlyBehindTheLicence()
+        {
+            var db = TestBook.Open(editMode: true);
+            var s = new TaskInvoiceService();
+            string id = AddTask(s);
+            using (var answers = new DialogAnswerer())
+            {
+                var add = new AddRecordForm();
+                add.Show();
+                Assert.False(F<TextBox>(add, "emailTextBox").Visible);
+                Ui.Call(add, "saveButton_Click", null, EventArgs.Empty);
+                Ui.Pump(1000);
+                Assert.Equal(S(67798) + "授权文件缺失(由试用期改变)", answers.Last);
+                Assert.Equal(DialogResult.None, add.DialogResult);
+                add.Close();
+
+                var edit = new AddRecordForm(id);
+                edit.Show();
+                Ui.Pump(300);
+                DataRow task = Task(db, id);
+                Assert.Equal(task[S(12770)].ToString(), F<ComboBox>(edit, "categoryComboBox").Text);
+                Assert.Equal(task[S(11036)].ToString(), F<TextBox>(edit, "statusTextBox").Text);
+                edit.Close();
+            }
+
+            // Below the licence check the form hands its fields to YsTaskEdit under the same keys, with the ID and the edit reason
+            var r = s.YsTaskEdit(D(S(5912), id, "TaxRate", "5", "InvoiceIn", "10", S(15848), "调整"));
+            Assert.True(r.Item1, r.Item2);
+            Assert.Equal(105.0, Task(db, id)["TranAmites"]);
+            Assert.Equal(2, db.Query("select * from tblYsDatalog where ID='" + id + "'").Data.Rows.Count);
+            var log = db.Query("select FieldName, OldValue, NewValue, CANCEL_NOTE from tblYsEditLog order by ID").Data;
+            Assert.Equal("TaxRate||5|调整;InvoiceIn||10|调整", string.Join(";", log.Rows.Cast<DataRow>().Select(x => string.Join("|", x.ItemArray))));
+        }
     }
 }
