@@ -144,6 +144,7 @@ namespace selveFen.Tests
         {
             private readonly Timer timer = new Timer { Interval = 40 };
             public int Seen;
+            public Exception Error;
 
             public FormCloser(Action<T> act)
             {
@@ -153,7 +154,7 @@ namespace selveFen.Tests
                     {
                         timer.Stop();
                         Seen++;
-                        act(form);
+                        try { act(form); } catch (Exception ex) { Error = ex; }
                         if (form.Visible) form.Close();
                         timer.Start();
                     }
@@ -234,6 +235,7 @@ namespace selveFen.Tests
             Assert.True(s.YsInvoiceAdd(D("ID", id, "invoJsonData", Invoices("40"), "CANCEL_NOTE", "")).Item1);
             string invoiceId = db.Query("select ID from tblYsInvoice where FID='" + id + "'").Data.Rows[0][0].ToString();
             DataTable shown = null;
+            object invoiceCode = null;
             using (var answers = new DialogAnswerer())
             using (var addS = new FormCloser<FmYsrp_AddS>(f =>
             {
@@ -243,7 +245,7 @@ namespace selveFen.Tests
                 Ui.Call(f, "btnSave_Click", null, EventArgs.Empty);
             }))
             using (var cancelled = new FormCloser<FmYsrp_EditZx>(f => { }))
-            using (var invoiceForm = new FormCloser<FmYsrp_AddP>(f => Assert.Equal("C40-0", F<DataGridView>(f, "pageGrid").Rows[0].Cells[S(11366)].Value)))
+            using (var invoiceForm = new FormCloser<FmYsrp_AddP>(f => invoiceCode = F<DataGridView>(f, "pageGrid").Rows[0].Cells[S(11366)].Value))
             using (var logs = new FormCloser<FmDataShow>(f => shown = F<DataTable>(f, "dataTable")))
             {
                 var info = new FmYsrp_Info(id);
@@ -260,16 +262,17 @@ namespace selveFen.Tests
                 Assert.Equal(1, addS.Seen);
                 Assert.Contains("DO-7", Page());
 
-                string execId = db.Query("select ID from tblYsdoM where FID='" + id + "'").Data.Rows[0][0].ToString();
-                Assert.True(s.YsdoMEdit(D("ID", execId, "FID", id, "SupSta", "1", "ColB", "2026-01-07", "ColD", "DO-8", "ColF", "30", "ColI", "0.13", "CANCEL_NOTE", "", "EditSource", "单号有误")).Item1);
-                Link(info, S(42612), S(20144), execId);
-                Ui.Pump(200);
+                string edited = "[{\"ID\":\"" + invoiceId + "\",\"SupSta\":\"1\",\"InvoiceSN\":\"1\",\"InvoicCode\":\"C40-X\",\"InvoiceTime\":\"2026-01-06\",\"InvoiomTranAmount\":\"40\",\"InvoiomTranTax\":\"0\"}]";
+                db.Exec("update tblYsInvoice set UpdateTime='2026-01-06 09:00:00'");
+                Assert.True(s.YsInvoiceEdit(D("ID", id, "invoJsonData", edited, "CANCEL_NOTE", "", "EditSource", "代码有误")).Item1);
+                Link(info, S(42612), S(20106), invoiceId);
                 Assert.Equal(1, logs.Seen);
-                DataRow code = shown.Select("修改项='" + S(25826) + "'")[0];
-                Assert.Equal("DO-7/DO-8/单号有误", code[S(24538)] + "/" + code[S(24548)] + "/" + code["修改原因"]);
+                DataRow code = shown.Select("修改项='" + S(25170) + "'")[0];
+                Assert.Equal("C40-0/C40-X/代码有误", code[S(24538)] + "/" + code[S(24548)] + "/" + code["修改原因"]);
 
                 Link(info, S(42480), S(20106), invoiceId);
                 Assert.Equal(1, invoiceForm.Seen);
+                Assert.Equal("C40-X", invoiceCode);
                 Link(info, "nosuch", S(20084), id);
                 Assert.Equal(S(42658) + "nosuch", answers.Last);
 

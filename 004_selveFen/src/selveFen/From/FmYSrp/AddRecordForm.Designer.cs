@@ -73,11 +73,11 @@ namespace selveFen.From.FmYSrp.Child
             this.ownerLabel.Text = "单位";
             this.dateCaptionLabel.Text = "日期";
             this.amountLabel.Text = "天数";
-            this.statusLabel.Text = "状态";
-            this.infoLabel.Text = "分组";
-            this.nameLabel.Text = "类型";
+            this.statusLabel.Text = "对接人";
+            this.infoLabel.Text = "收款日期";
+            this.nameLabel.Text = "税率";
             this.codeLabel.Text = "金额";
-            this.referenceLabel.Text = "单价";
+            this.referenceLabel.Text = "订金";
             this.noteLabel.Text = "备注";
             this.errorLabel.Text = "修改原因";
             this.statusMessageLabel.Text = "费用";

@@ -18,8 +18,8 @@ namespace selveFen.From.FmYSrp.Child
         private void CompareRecords(string o)
         {
             string[] parts = o.Split(';');
-            string idValue = (string)CMod.cToSqlwhin(parts, "IDYsr") ?? string.Empty;
-            string secondValue = (string)CMod.cToSqlwhin(parts, StringTable.StringTable.zwj2Guw720(21576)) ?? string.Empty;
+            string idValue = ((string)f3IB4Zp2TawNjerikHp(parts, "IDYsr") ?? string.Empty).Replace("'", "''");
+            string secondValue = ((string)f3IB4Zp2TawNjerikHp(parts, StringTable.StringTable.zwj2Guw720(21576)) ?? string.Empty).Replace("'", "''");
             string sql = string.Concat(StringTable.StringTable.zwj2Guw720(24558), idValue, StringTable.StringTable.zwj2Guw720(24840), secondValue);
 
             DbLikeSQLite.OperationResult<DataTable> resultQuery = database.Query(sql);
@@ -74,8 +74,8 @@ namespace selveFen.From.FmYSrp.Child
         private void ShowComparison(string o)
         {
             string[] parts = o.Split(';');
-            string idValue = (string)CMod.cToSqlwhin(parts, "IDYsr") ?? string.Empty;
-            string secondValue = (string)CMod.cToSqlwhin(parts, StringTable.StringTable.zwj2Guw720(25816)) ?? string.Empty;
+            string idValue = ((string)f3IB4Zp2TawNjerikHp(parts, "IDYsr") ?? string.Empty).Replace("'", "''");
+            string secondValue = ((string)f3IB4Zp2TawNjerikHp(parts, StringTable.StringTable.zwj2Guw720(25816)) ?? string.Empty).Replace("'", "''");
             string sql = string.Concat(StringTable.StringTable.zwj2Guw720(25264), idValue, StringTable.StringTable.zwj2Guw720(25520), secondValue);
 
             DbLikeSQLite.OperationResult<DataTable> resultQuery = database.Query(sql);
@@ -155,7 +155,7 @@ namespace selveFen.From.FmYSrp.Child
                     if (MessageDialog.ShowMessage("Đây là sản phẩm tạm,\rBạn có muốn chuyển thành sản phẩm chính thức không?", 36, "Xác nhận") != DialogResult.OK) return;
                     loaiSp = "Jewelry";
 
-                    data.Rows[0]["EditSource"] = StringTable.StringTable.zwj2Guw720(26176);
+                    data.Rows[0][StringTable.StringTable.zwj2Guw720(15848)] = StringTable.StringTable.zwj2Guw720(26176);
                 }
                 else
                 {
@@ -174,8 +174,8 @@ namespace selveFen.From.FmYSrp.Child
                         "ColD",
                         "ColF",
                         "ColI",
-                        "CANCEL_NOTE",
-                        "EditSource",
+                        StringTable.StringTable.zwj2Guw720(11666),
+                        StringTable.StringTable.zwj2Guw720(15848),
                     };
 
                 foreach (string strKey in strMap)
@@ -201,6 +201,19 @@ namespace selveFen.From.FmYSrp.Child
             {
                 MessageDialog.ShowMessage("Thay đổi thất bại: " + ex.Message, 16, "Thông báo lỗi");
             }
+        }
+
+        /// <summary>
+        /// 链接数据（以 ; 分隔）中取键的值：形如 键=值 的一项给出其值，没有时取全部编号
+        /// </summary>
+        private static object f3IB4Zp2TawNjerikHp(string[] parts, string key)
+        {
+            foreach (string part in parts)
+            {
+                if (part.StartsWith(key + "="))
+                    return part.Substring(key.Length + 1);
+            }
+            return string.Join(";", parts);
         }
 
         private Dictionary<string, string> ParseQueryString(string input)

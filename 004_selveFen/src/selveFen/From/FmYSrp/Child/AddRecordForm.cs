@@ -23,7 +23,7 @@ namespace selveFen.From.FmYSrp.Child
                 this.amountTextBox.Text = ysz["GYSMC"].ToString();
                 this.statusComboBox.Text = ysz["LXR"].ToString();
                 this.noteTextBox.Text = ysz["Sjh"].ToString();
-                this.statusTextBox.Text = ysz[StringTable.StringTable.zwj2Guw720(11036)].ToString();
+                this.statusTextBox.Text = ysz["FYJE"].ToString();
                 this.accountComboBox.Text = ysz["ZY"].ToString();
                 this.categoryComboBox.Text = ysz["Name"].ToString();
                 this.dueDatePicker.Value = Convert.ToDateTime(ysz["YSSJ"].ToString());
