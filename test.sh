@@ -7,7 +7,7 @@ dotnet build selveFen.sln -c Release -nologo -v q
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 log=$(mktemp)
 set +e
-SELVEFEN_NTP_SERVERS=127.0.0.1 xvfb-run -a mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
+XDG_CONFIG_HOME=$(mktemp -d) SELVEFEN_NTP_SERVERS=127.0.0.1 xvfb-run -a mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
     tests/selveFen.Tests/bin/Release/net48/selveFen.Tests.dll -noshadow "$@" 2>&1 | tee "$log"
 status=${PIPESTATUS[0]}
 set -e
