@@ -142,11 +142,11 @@ namespace selveFen.From.FmHome
                 var amt = Convert.ToDecimal(row["Balance"]);
                 var dueDate = Convert.ToDateTime(row["DueDate"]);
                 var overdueDays = (today.Date - dueDate.Date).Days;
-                if (overdueDays <= 0) continue;
+                if (overdueDays <= 0) { aging[0].Amount += amt; aging[0].Count++; continue; }
                 if (amt <= 0) continue;
-                if (overdueDays <= 30) { aging[0].Amount += amt; aging[0].Count++; }
-                else if (overdueDays <= 60) { aging[1].Amount += amt; aging[1].Count++; }
-                else if (overdueDays <= 90) { aging[2].Amount += amt; aging[2].Count++; }
+                if (overdueDays <= 30) { aging[1].Amount += amt; aging[1].Count++; }
+                else if (overdueDays <= 60) { aging[2].Amount += amt; aging[2].Count++; }
+                else if (overdueDays <= 90) { aging[3].Amount += amt; aging[3].Count++; }
                 else { aging[3].Amount += amt; aging[3].Count++; }
             }
             data.AgingData = aging;
