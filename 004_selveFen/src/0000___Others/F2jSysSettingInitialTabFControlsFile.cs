@@ -92,7 +92,7 @@ namespace selveFen.From.FmSysSet
                     ));
             }
 
-            if (!database.Edit(v7v))
+            if (!database.Edit(v7v).Success)
             {
                 MessageDialog.ShowMessage(selveFen.Fmscctrl.FormApp.AppMsgOrLog(FwAppAset.C65AppName.MsgBoxTitle), 48, "列表更新失败");
                 return;

@@ -206,5 +206,21 @@ namespace selveFen.From.FmSysSet
             }
             isDirty = true;
         }
+
+        /// <summary>
+        /// 内容为空的提示之后，由定时器把焦点交回该文本框
+        /// </summary>
+        private class EditContext
+        {
+            public TextBox textBox;
+            public System.Windows.Forms.Timer timer;
+
+            public void OnTick(object o, EventArgs e)
+            {
+                timer.Stop();
+                timer.Dispose();
+                textBox.Focus();
+            }
+        }
     }
 }
