@@ -27,10 +27,10 @@ namespace selveFen.From.FmSysSet
                 DataRow row = rows[0];
                 valueTextBox.Text = row[StringTable.StringTable.Get(43468)].ToString();
                 descriptionTextBox.Text = row[StringTable.StringTable.Get(43484)].ToString();
-                codeTextBox.Text = row[StringTable.StringTable.Get(43494)].ToString();
+                databasePathTextBox.Text = row[StringTable.StringTable.Get(43494)].ToString();
                 nameTextBox.Text = row[StringTable.StringTable.Get(43512)].ToString();
             }
-            TextBox[] detailBoxes = new TextBox[] { firstDetailTextBox, commentTextBox, thirdDetailTextBox };
+            TextBox[] detailBoxes = new TextBox[] { firstDetailTextBox, commentTextBox, secondDetailTextBox };
             ComboBox[] comboBoxes = new ComboBox[] { nameCombo, categoryComboBox, formatComboBox };
             TextBox[] labelBoxes = new TextBox[] { firstLabelTextBox, prefixTextBox, suffixTextBox };
             TextBox[] valueBoxes = new TextBox[] { firstValueTextBox, pathTextBox, thirdValueTextBox };
@@ -105,7 +105,7 @@ namespace selveFen.From.FmSysSet
                 return;
             }
             DataTable table = result.Data;
-            if (table.Select(string.Concat(new string[] { StringTable.StringTable.Get(43610), descriptionTextBox.Text.Trim(), StringTable.StringTable.Get(43662), codeTextBox.Text.Trim(), StringTable.StringTable.Get(43696), nameTextBox.Text.Trim(), StringTable.StringTable.Get(324) })).Length == 0)
+            if (table.Select(string.Concat(new string[] { StringTable.StringTable.Get(43610), descriptionTextBox.Text.Trim(), StringTable.StringTable.Get(43662), databasePathTextBox.Text.Trim(), StringTable.StringTable.Get(43696), nameTextBox.Text.Trim(), StringTable.StringTable.Get(324) })).Length == 0)
             {
                 loadedKeys.Add(StringTable.StringTable.Get(43722));
             }
@@ -163,7 +163,7 @@ namespace selveFen.From.FmSysSet
                 string itemKey = key.ToString();
                 if (itemKey == StringTable.StringTable.Get(43722))
                 {
-                    statements.Add(string.Concat(new string[] { StringTable.StringTable.Get(43956), codeTextBox.Text.Trim(), StringTable.StringTable.Get(44020), nameTextBox.Text.Trim(), StringTable.StringTable.Get(44038), descriptionTextBox.Text.Trim(), StringTable.StringTable.Get(44056), userName, StringTable.StringTable.Get(44092), time, StringTable.StringTable.Get(44124), key, StringTable.StringTable.Get(324) }));
+                    statements.Add(string.Concat(new string[] { StringTable.StringTable.Get(43956), databasePathTextBox.Text.Trim(), StringTable.StringTable.Get(44020), nameTextBox.Text.Trim(), StringTable.StringTable.Get(44038), descriptionTextBox.Text.Trim(), StringTable.StringTable.Get(44056), userName, StringTable.StringTable.Get(44092), time, StringTable.StringTable.Get(44124), key, StringTable.StringTable.Get(324) }));
                 }
                 else if (itemKey == StringTable.StringTable.Get(43522))
                 {

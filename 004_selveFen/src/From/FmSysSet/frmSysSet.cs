@@ -29,7 +29,7 @@ namespace selveFen.From.FmSysSet
         private Label nameLabel;
         private Label codeLabel;
         private TextBox nameTextBox;
-        private TextBox codeTextBox;
+        private TextBox databasePathTextBox;
         private TextBox descriptionTextBox;
         private TextBox valueTextBox;
         private Label typeLabel;
@@ -64,7 +64,7 @@ namespace selveFen.From.FmSysSet
         private ComboBox columnComboBox;
         private ComboBox keyComboBox;
         private Label tableLabel;
-        private Label columnLabel;
+        private Label headerFooterLabel;
         private Label keyLabel;
         private Label filterLabel;
         private Button refreshButton;
@@ -92,7 +92,7 @@ namespace selveFen.From.FmSysSet
         private Label captionLabel;
         private Button cancelButton;
         private TextBox commentTextBox;
-        private TextBox remarkTextBox;
+        private TextBox secondDetailTextBox;
         private Button testButton;
         private Button resetButton;
         private Button applyButton;
@@ -110,12 +110,12 @@ namespace selveFen.From.FmSysSet
             //连接数据库
             if (database == null)
             {
-                database = (DblikeSql)PubLoad.g_dbLinkSQLite;
+                database = (DblikeSql)selveFen.Helpers.AppContext.Instance.csql;
             }
 
             mainTabs.SelectedIndex = 1;
 
-            InitializeOptions();
+            LoadSettings();
 
             //从系统配置中读取各个业务模块是否在使用的变量
             RefreshItems();
