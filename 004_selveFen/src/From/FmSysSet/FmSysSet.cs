@@ -41,17 +41,17 @@ namespace selveFen.From.FmSysSet
         {
 
             ComboBox cbo = (ComboBox)o;
-            string Value = cbo.SelectedValue.ToString();
+            string Value = cbo.AccessibleName;
             int index = cbo.SelectedIndex;
             string zhi = index.ToString();
 
-            if (!database.Edit("UPDATE Sys_Config Set cValue='" + zhi + "' where configName='" + Value.Replace("'", "''") + "'").Success)
+            if (!database.Edit("UPDATE t_parameter Set VALUE='" + zhi + "' where COD='" + Value.Replace("'", "''") + "'").Success)
             {
                 MessageDialog.ShowMessage("保存失败！", 48, "提示");
                 return;
             }
 
-            switch (cbo.Name)
+            switch (Value)
             {
                 case "printName":
                     string textState = "是";
@@ -60,7 +60,7 @@ namespace selveFen.From.FmSysSet
                         textState = "否";
                     foreach (ListViewItem x in this.itemsList.Items)
                     {
-                        if (x.Text == "textName")
+                        if (x.Tag.ToString() == "textName")
                             x.SubItems[1].Text = textState;
                     }
                     break;
@@ -71,7 +71,7 @@ namespace selveFen.From.FmSysSet
                         picState = "否";
                     foreach (ListViewItem x in this.itemsList.Items)
                     {
-                        if (x.Text == "picName")
+                        if (x.Tag.ToString() == "picName")
                             x.SubItems[1].Text = picState;
                     }
                     break;
@@ -86,7 +86,7 @@ namespace selveFen.From.FmSysSet
                     };
                     foreach (ListViewItem x in this.itemsList.Items)
                     {
-                        if (list.IndexOf(x.Text) >= 0)
+                        if (list.IndexOf(x.Tag.ToString()) >= 0)
                             x.SubItems[1].Text = labelState;
                     }
                     break;
@@ -110,7 +110,7 @@ namespace selveFen.From.FmSysSet
 
                     var pin = Path.GetDirectoryName(openFileDialog.FileName);
                     pathBox.Text = pin;
-                    if (!database.Edit("UPDATE Sys_Config Set cValue='" + pin.Replace("'", "''") + "' where configName='bQlistPath'").Success)
+                    if (!database.Edit("UPDATE t_parameter Set VALUE='" + pin.Replace("'", "''") + "' where COD='bQlistPath'").Success)
                     {
                         MessageDialog.ShowMessage("未成功打开！", 48, "提示");
                         return;
@@ -127,9 +127,9 @@ namespace selveFen.From.FmSysSet
             ComboBox cbo = (ComboBox)o;
             zhi = cbo.Text.Trim();
 
-            Value = cbo.SelectedValue.ToString();
+            Value = cbo.AccessibleName;
 
-            if (!database.Edit("UPDATE Sys_Config Set cValue='" + zhi.Replace("'", "''") + "' where configName='" + Value.Replace("'", "''") + "'").Success)
+            if (!database.Edit("UPDATE t_parameter Set VALUE='" + zhi.Replace("'", "''") + "' where COD='" + Value.Replace("'", "''") + "'").Success)
             {
                 MessageDialog.ShowMessage("保存失败！", 48, "提示");
                 return;
@@ -179,7 +179,7 @@ namespace selveFen.From.FmSysSet
             Boolean ss = true;
             for (int i = 0; i < itemsList.Items.Count; i++)
             {
-                if (itemsList.Items[i].Text.ToString() == path)
+                if (itemsList.Items[i].Tag.ToString() == path)
                 {
                     itemsList.Items[i].SubItems[2].Text = "绑定";
                     ss = false;

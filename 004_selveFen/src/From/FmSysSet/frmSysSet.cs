@@ -127,8 +127,8 @@ namespace selveFen.From.FmSysSet
         private void RefreshItems()
         {
             List<String> cmdText = new List<String>();
-            cmdText.Add("select * from t_parameter where COD='F5showcoms'; ");
-            cmdText.Add("select * from t_parameter where COD='stockparty'; ");
+            cmdText.Add("select * from t_parameter; ");
+            cmdText.Add("select * from Mskjsh1 order by Px; ");
 
             OperationResult<DataSet> sqlret = database.Query(cmdText);
 
@@ -154,11 +154,11 @@ namespace selveFen.From.FmSysSet
                 }
             }
 
-            if (sd1.ContainsKey("<param1>"))
+            if (sd1.ContainsKey("printName"))
             {
-                DataRow rr = sd1["<param1>"];
+                DataRow rr = sd1["printName"];
 
-                if (rr["VALUE"].ToString() == "<valueA>" || rr["VALUE"].ToString() == "1" || rr["VALUE"].ToString() == "<valueB>")
+                if (rr["VALUE"].ToString() == "0" || rr["VALUE"].ToString() == "1" || rr["VALUE"].ToString() == "2")
                 {
                     keyComboBox.SelectedIndex = int.Parse(rr["VALUE"].ToString());
                 }
@@ -168,11 +168,11 @@ namespace selveFen.From.FmSysSet
                 }
             }
 
-            if (sd1.ContainsKey("<param2>"))
+            if (sd1.ContainsKey("printPic"))
             {
-                DataRow rr = sd1["<param2>"];
+                DataRow rr = sd1["printPic"];
 
-                if (rr["VALUE"].ToString() == "<valueA>" || rr["VALUE"].ToString() == "1" || rr["VALUE"].ToString() == "<valueB>")
+                if (rr["VALUE"].ToString() == "0" || rr["VALUE"].ToString() == "1" || rr["VALUE"].ToString() == "2")
                 {
                     columnComboBox.SelectedIndex = int.Parse(rr["VALUE"].ToString());
                 }
@@ -187,7 +187,7 @@ namespace selveFen.From.FmSysSet
             {
                 DataRow rr = sd1["F5showcoms"];
 
-                if (rr["VALUE"].ToString() == "<valueA>" || rr["VALUE"].ToString() == "1")
+                if (rr["VALUE"].ToString() == "0" || rr["VALUE"].ToString() == "1")
                 {
                     tableComboBox.SelectedIndex = int.Parse(rr["VALUE"].ToString());
                 }
@@ -202,23 +202,23 @@ namespace selveFen.From.FmSysSet
 
             foreach (DataRow w1 in ds.Tables[1].Rows)
             {
-                String cod = w1["COD"].ToString();
+                String cod = w1["ModuleName"].ToString();
 
-                ListViewItem lv_item = new ListViewItem(w1["<nameColumn>"].ToString());
+                ListViewItem lv_item = new ListViewItem(w1["F3cmname"].ToString());
                 lv_item.Tag = cod;
 
-                if (w1["<flagColumn>"].ToString() == "<valueA>" || w1["<flagColumn>"].ToString() == "1")
+                if (w1["flid"].ToString() == "0" || w1["flid"].ToString() == "1")
                 {
-                    lv_item.SubItems.Add(w1["<flagColumn>"].ToString() == "1" ? "<flagYes>" : "<flagNo>");
+                    lv_item.SubItems.Add(w1["flid"].ToString() == "1" ? "是" : "否");
                 }
                 else
                 {
-                    lv_item.SubItems.Add("<flagUnknown>");
+                    lv_item.SubItems.Add("");
                 }
 
-                if (w1["<markColumn>"].ToString() == "1" || w1["<markColumn>"].ToString() == "<valueA>")
+                if (w1["Mrsz"].ToString() == "1" || w1["Mrsz"].ToString() == "0")
                 {
-                    lv_item.SubItems.Add(w1["<markColumn>"].ToString() == "1" ? "<mark>" : "");
+                    lv_item.SubItems.Add(w1["Mrsz"].ToString() == "1" ? "绑定" : "");
                 }
 
                 items.Add(lv_item);
@@ -227,11 +227,11 @@ namespace selveFen.From.FmSysSet
             itemsList.Items.Clear();
             itemsList.Items.AddRange(items.ToArray());
 
-            if (sd1.ContainsKey("<param4>"))
+            if (sd1.ContainsKey("printLabel"))
             {
-                DataRow rr = sd1["<param4>"];
+                DataRow rr = sd1["printLabel"];
 
-                if (rr["VALUE"].ToString() == "<valueA>" || rr["VALUE"].ToString() == "1")
+                if (rr["VALUE"].ToString() == "0" || rr["VALUE"].ToString() == "1")
                 {
                     defaultComboBox.SelectedIndex = int.Parse(rr["VALUE"].ToString());
                 }
@@ -241,9 +241,9 @@ namespace selveFen.From.FmSysSet
                 }
             }
 
-            if (sd1.ContainsKey("<param5>"))
+            if (sd1.ContainsKey("bQlistPath"))
             {
-                DataRow rr = sd1["<param5>"];
+                DataRow rr = sd1["bQlistPath"];
 
                 pathBox.Text = rr["VALUE"].ToString();
             }

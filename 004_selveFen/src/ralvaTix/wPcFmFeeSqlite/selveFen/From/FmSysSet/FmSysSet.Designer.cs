@@ -673,7 +673,7 @@ namespace selveFen.From.FmSysSet
             //
             // tableComboBox
             //
-            this.tableComboBox.AccessibleName = "";
+            this.tableComboBox.AccessibleName = "F5showcoms";
             this.tableComboBox.BackColor = System.Drawing.Color.White;
             this.tableComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.tableComboBox.FormattingEnabled = true;
@@ -688,7 +688,7 @@ namespace selveFen.From.FmSysSet
             //
             // columnComboBox
             //
-            this.columnComboBox.AccessibleName = "[不打印至一线]";
+            this.columnComboBox.AccessibleName = "printPic";
             this.columnComboBox.BackColor = System.Drawing.Color.White;
             this.columnComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.columnComboBox.FormattingEnabled = true;
@@ -704,7 +704,7 @@ namespace selveFen.From.FmSysSet
             //
             // keyComboBox
             //
-            this.keyComboBox.AccessibleName = "[仅打印选中的资料室]";
+            this.keyComboBox.AccessibleName = "printName";
             this.keyComboBox.BackColor = System.Drawing.Color.White;
             this.keyComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.keyComboBox.FormattingEnabled = true;
@@ -874,7 +874,7 @@ namespace selveFen.From.FmSysSet
             //
             // targetComboBox
             //
-            this.targetComboBox.AccessibleName = "";
+            this.targetComboBox.AccessibleName = "stockparty";
             this.targetComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.targetComboBox.FormattingEnabled = true;
             this.targetComboBox.Items.AddRange(new object[] {
@@ -903,7 +903,7 @@ namespace selveFen.From.FmSysSet
             //
             // defaultComboBox
             //
-            this.defaultComboBox.AccessibleName = "[不打印至一线]";
+            this.defaultComboBox.AccessibleName = "printLabel";
             this.defaultComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.defaultComboBox.FormattingEnabled = true;
             this.defaultComboBox.Items.AddRange(new object[] {
