@@ -76,15 +76,15 @@ namespace selveFen.From.FmSysSet
                 ListViewItem listviewitem1 = itemsList.Items[j];
                 var moduleName = listviewitem1.Tag.ToString();
 
-                string myflid = "";
-                if (listviewitem1.SubItems[1].Text.EndsWith(AppAset.C65AppName.mskjsh1ModuleName))
+                string myflid = "0";
+                if (listviewitem1.SubItems[1].Text.EndsWith("是"))
                     myflid = AppAset.C65AppName.mskjsh1ModuleName;
 
-                string myMrsz = "";
-                if (listviewitem1.SubItems[2].Text.EndsWith(AppAset.C65AppName.mskjsh1ModuleName))
+                string myMrsz = "0";
+                if (listviewitem1.SubItems[2].Text.EndsWith("绑定"))
                     myMrsz = AppAset.C65AppName.mskjsh1ModuleName;
 
-                v7v.Add(string.Format(@"update Mskjsh1 set Px={0}, flid='{1}' ,Mrsz='{2}' ,F3cmname='{3}'   where ModuleName='{3}'",
+                v7v.Add(string.Format(@"update Mskjsh1 set Px={0}, flid='{1}' ,Mrsz='{2}'   where ModuleName='{3}'",
                     j,
                     myflid,
                     myMrsz,
