@@ -17,16 +17,16 @@ namespace selveFen.From.FmSysSet
             EditContext context = new EditContext();
             context.textBox = (TextBox)o;
             ComboBox cbo = null;
-            if (context.textBox.Name == "txtName")
+            if (context.textBox.Name == "firstLabelTextBox" || context.textBox.Name == "firstValueTextBox")
                 cbo = nameCombo;
-            else if (context.textBox.Name == "txtCategory")
+            else if (context.textBox.Name == "prefixTextBox" || context.textBox.Name == "pathTextBox")
                 cbo = categoryComboBox;
-            else if (context.textBox.Name == "txtFormat")
+            else if (context.textBox.Name == "suffixTextBox" || context.textBox.Name == "thirdValueTextBox")
                 cbo = formatComboBox;
 
             if (context.textBox.Text.Trim() != "")
                 return;
-            if (cbo.Text != "计数器")
+            if (cbo != null && cbo.Text != "是")
                 return;
 
             MessageDialog.ShowMessage("内容不能为空！", 48, "提示");

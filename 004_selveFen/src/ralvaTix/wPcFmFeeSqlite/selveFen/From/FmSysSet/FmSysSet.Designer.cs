@@ -328,8 +328,8 @@ namespace selveFen.From.FmSysSet
             this.nameCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.nameCombo.FormattingEnabled = true;
             this.nameCombo.Items.AddRange(new object[] {
-            "图片独上行",
-            "图片独立上行"});
+            "是",
+            "否"});
             this.nameCombo.Location = new System.Drawing.Point(133, 52);
             this.nameCombo.Name = "nameCombo";
             this.nameCombo.Size = new System.Drawing.Size(189, 32);
@@ -341,8 +341,8 @@ namespace selveFen.From.FmSysSet
             this.categoryComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.categoryComboBox.FormattingEnabled = true;
             this.categoryComboBox.Items.AddRange(new object[] {
-            "图片独上行",
-            "图片独立上行"});
+            "是",
+            "否"});
             this.categoryComboBox.Location = new System.Drawing.Point(328, 52);
             this.categoryComboBox.Name = "categoryComboBox";
             this.categoryComboBox.Size = new System.Drawing.Size(189, 32);
@@ -354,8 +354,8 @@ namespace selveFen.From.FmSysSet
             this.formatComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.formatComboBox.FormattingEnabled = true;
             this.formatComboBox.Items.AddRange(new object[] {
-            "图片独上行",
-            "图片独立上行"});
+            "是",
+            "否"});
             this.formatComboBox.Location = new System.Drawing.Point(523, 52);
             this.formatComboBox.Name = "formatComboBox";
             this.formatComboBox.Size = new System.Drawing.Size(192, 32);
