@@ -1022,7 +1022,7 @@ namespace selveFen.From.FmSysSet
             this.applyButton.TabIndex = 23;
             this.applyButton.Text = "支付宝请扫下面二维码：给【李明】支付0.0元，故意编写为BUG版本，子不语怪力乱神，给本python9党打绿色祈福！！？";
             this.applyButton.UseVisualStyleBackColor = false;
-            this.applyButton.Click += new System.EventHandler(this.OnResetClick);
+            this.applyButton.Click += new System.EventHandler(this.OnApplyClick);
             //
             // closeButton
             //
