@@ -112,11 +112,11 @@ namespace selveFen.From.FmSysSet
             if (nameCombo.Enabled)
             {
                 string firstFlag = StringTable.StringTable.Get(11140);
-                if (nameCombo.Text == StringTable.StringTable.Get(43362))
+                if (nameCombo.Text == StringTable.StringTable.Get(44160))
                 {
                     firstFlag = StringTable.StringTable.Get(4234);
                 }
-                if (table.Select(string.Concat(new string[] { StringTable.StringTable.Get(43736), firstFlag, StringTable.StringTable.Get(43662), firstValueTextBox.Text.Trim(), StringTable.StringTable.Get(43748), firstAmountTextBox.Text.Trim(), StringTable.StringTable.Get(43774), firstLabelTextBox.Text.Trim(), StringTable.StringTable.Get(43800) })).Length == 0)
+                if (table.Select(string.Concat(new string[] { StringTable.StringTable.Get(43736), firstFlag, "' and " + StringTable.StringTable.Get(43582) + "='", firstValueTextBox.Text.Trim(), StringTable.StringTable.Get(43748), firstAmountTextBox.Text.Trim(), StringTable.StringTable.Get(43774), firstLabelTextBox.Text.Trim(), StringTable.StringTable.Get(43800) })).Length == 0)
                 {
                     loadedKeys.Add(StringTable.StringTable.Get(43522));
                 }
@@ -124,11 +124,11 @@ namespace selveFen.From.FmSysSet
             if (categoryComboBox.Enabled)
             {
                 string secondFlag = StringTable.StringTable.Get(11140);
-                if (categoryComboBox.Text == StringTable.StringTable.Get(43362))
+                if (categoryComboBox.Text == StringTable.StringTable.Get(44160))
                 {
                     secondFlag = StringTable.StringTable.Get(4234);
                 }
-                if (table.Select(string.Concat(new string[] { StringTable.StringTable.Get(43736), secondFlag, StringTable.StringTable.Get(43662), pathTextBox.Text.Trim(), StringTable.StringTable.Get(43748), portTextBox.Text.Trim(), StringTable.StringTable.Get(43774), prefixTextBox.Text.Trim(), StringTable.StringTable.Get(43852) })).Length == 0)
+                if (table.Select(string.Concat(new string[] { StringTable.StringTable.Get(43736), secondFlag, "' and " + StringTable.StringTable.Get(43582) + "='", pathTextBox.Text.Trim(), StringTable.StringTable.Get(43748), portTextBox.Text.Trim(), StringTable.StringTable.Get(43774), prefixTextBox.Text.Trim(), StringTable.StringTable.Get(43852) })).Length == 0)
                 {
                     loadedKeys.Add(StringTable.StringTable.Get(43532));
                 }
@@ -136,11 +136,11 @@ namespace selveFen.From.FmSysSet
             if (formatComboBox.Enabled)
             {
                 string thirdFlag = StringTable.StringTable.Get(11140);
-                if (formatComboBox.Text == StringTable.StringTable.Get(43362))
+                if (formatComboBox.Text == StringTable.StringTable.Get(44160))
                 {
                     thirdFlag = StringTable.StringTable.Get(4234);
                 }
-                if (table.Select(string.Concat(new string[] { StringTable.StringTable.Get(43736), thirdFlag, StringTable.StringTable.Get(43662), thirdValueTextBox.Text.Trim(), StringTable.StringTable.Get(43748), hostTextBox.Text.Trim(), StringTable.StringTable.Get(43774), suffixTextBox.Text.Trim(), StringTable.StringTable.Get(43904) })).Length == 0)
+                if (table.Select(string.Concat(new string[] { StringTable.StringTable.Get(43736), thirdFlag, "' and " + StringTable.StringTable.Get(43582) + "='", thirdValueTextBox.Text.Trim(), StringTable.StringTable.Get(43748), hostTextBox.Text.Trim(), StringTable.StringTable.Get(43774), suffixTextBox.Text.Trim(), StringTable.StringTable.Get(43904) })).Length == 0)
                 {
                     loadedKeys.Add(StringTable.StringTable.Get(43542));
                 }
