@@ -108,6 +108,9 @@ INSERT INTO IWTV_version(Category, Entry, Value) VALUES ('TEST', 'NETPATH', '');
 
 INSERT INTO t_parameter(COD, VALUE) VALUES
  ('F5showcoms', '0'),
+ ('printName', '0'),
+ ('printPic', '0'),
+ ('printLabel', '0'),
  ('stockparty', ''),
  ('bQlistPath', '');
 
