@@ -29,7 +29,7 @@ namespace selveFen
                 selveFen.From.FmSysSet.FmSysSet settingsPage = current as selveFen.From.FmSysSet.FmSysSet;
                 if (settingsPage != null)
                 {
-                    settingsPage.Validate();
+                    settingsPage.BeforeClose(); // 离开设置页时保存，并得知报表页是否需要刷新
                     refreshView = settingsPage.Io_F5showcoms;
                 }
 
