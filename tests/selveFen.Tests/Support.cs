@@ -61,6 +61,10 @@ namespace selveFen.Tests
         public readonly List<string> Messages = new List<string>();
         public DialogResult Answer { get; set; }
 
+        /// <summary>When set, other modal windows that open are recorded in Opened and closed too.</summary>
+        public bool CloseOtherDialogs { get; set; }
+        public readonly List<Form> Opened = new List<Form>();
+
         public DialogAnswerer(DialogResult answer = DialogResult.OK)
         {
             Answer = answer;
@@ -72,6 +76,11 @@ namespace selveFen.Tests
                     {
                         Messages.Add(Field<Label>(form, "messageLabel").Text);
                         form.DialogResult = Answer;
+                        form.Close();
+                    }
+                    else if (CloseOtherDialogs && form.Modal && form.Visible)
+                    {
+                        Opened.Add(form);
                         form.Close();
                     }
                 }
