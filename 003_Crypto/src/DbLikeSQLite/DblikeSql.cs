@@ -803,7 +803,7 @@ namespace DbLikeSQLite
                     return OperationResult<bool>.Ok(true);
                 }
                 
-                return OperationResult<bool>.Fail($"表 '{tableName}' 不存在: {(exists ? "存在" : "不存在")}");
+                return OperationResult<bool>.Ok(false);
             }
             catch (Exception ex)
             {
@@ -942,12 +942,12 @@ namespace DbLikeSQLite
                     return OperationResult<bool>.Fail("原表名和新表名不能相同");
                 }
                 
-                if (!TableExists(oldName).Success)
+                if (!TableExists(oldName).Data)
                 {
                     return OperationResult<bool>.Fail($"表 '{oldName}' 不存在，无法重命名");
                 }
                 
-                if (TableExists(newName).Success)
+                if (TableExists(newName).Data)
                 {
                     return OperationResult<bool>.Fail($"新表名 '{newName}' 已存在，无法重命名");
                 }
@@ -1193,7 +1193,7 @@ namespace DbLikeSQLite
                 }
 
                 // Check if table exists
-                if (!TableExists(tableName).Success)
+                if (!TableExists(tableName).Data)
                 {
                     return OperationResult<bool>.Fail($"表 '{tableName}' 不存在");
                 }
@@ -1276,7 +1276,7 @@ namespace DbLikeSQLite
                 }
 
                 // 检查表是否存在
-                if (!TableExists(tableName).Success)
+                if (!TableExists(tableName).Data)
                 {
                     return OperationResult<bool>.Fail($"表 '{tableName}' 不存在");
                 }
@@ -1487,7 +1487,7 @@ namespace DbLikeSQLite
                     return OperationResult<bool>.Fail($"索引 '{indexName}' 已存在，无法创建");
                 }
                 
-                if(!TableExists(tableName).Success)
+                if(!TableExists(tableName).Data)
                 {
                     return OperationResult<bool>.Fail($"表 '{tableName}' 不存在");
                 }
@@ -1570,7 +1570,7 @@ namespace DbLikeSQLite
                     return OperationResult<DataTable>.Fail($"表名 '{tableName}' 包含非法字符");
                 }
                 
-                if(!TableExists(tableName).Success)
+                if(!TableExists(tableName).Data)
                 {
                     return OperationResult<DataTable>.Fail($"表 '{tableName}' 不存在");
                 }
