@@ -1212,12 +1212,16 @@ namespace DbLikeSQLite
                 }
 
                 bool isRename = !oldColumnName.Equals(newColumnName, StringComparison.OrdinalIgnoreCase);
+                var columnRows = Query($"PRAGMA table_info({tableName});").Data.Rows.Cast<DataRow>().ToList();
+                Func<DataRow, bool> isOld = r => string.Equals(r["name"] as string, oldColumnName, StringComparison.OrdinalIgnoreCase);
+                var columnDefinitions = columnRows.Select(r => isOld(r) ? newColumnDefinition : $"{r["name"]} {r["type"]}"
+                    + (r["notnull"] as long? == 1 ? " NOT NULL" : "") + (r["dflt_value"] is string d ? " DEFAULT " + d : "") + (r["pk"] as long? == 1 ? " PRIMARY KEY" : ""));
 
                 // Build all SQL statements for transaction execution
                 var sqlStatements = new List<string>();
-                sqlStatements.Add($"CREATE TABLE {tableName}_new ({newColumnDefinition});");
+                sqlStatements.Add($"CREATE TABLE {tableName}_new ({string.Join(", ", columnDefinitions)});");
                 sqlStatements.Add(isRename
-                    ? $"INSERT INTO {tableName}_new ({newColumnName}) SELECT {oldColumnName} FROM {tableName};"
+                    ? $"INSERT INTO {tableName}_new ({string.Join(", ", columnRows.Select(r => isOld(r) ? newColumnName : r["name"]))}) SELECT {string.Join(", ", columnRows.Select(r => r["name"]))} FROM {tableName};"
                     : $"INSERT INTO {tableName}_new SELECT * FROM {tableName};");
                 sqlStatements.Add($"DROP TABLE {tableName};");
                 sqlStatements.Add($"ALTER TABLE {tableName}_new RENAME TO {tableName};");
@@ -1335,9 +1339,7 @@ namespace DbLikeSQLite
                     if (defaultValue != null && defaultValue != DBNull.Value && 
                         !string.IsNullOrEmpty(defaultValue.ToString()))
                     {
-                        bool hasQuotes = colType.Equals("TEXT", StringComparison.OrdinalIgnoreCase);
-                        constraints += hasQuotes ? $" DEFAULT '{defaultValue.ToString().Replace("'", "''")}'" : 
-                                                 $" DEFAULT {defaultValue}";
+                        constraints += $" DEFAULT {defaultValue}"; // dflt_value is the default as written, quotes included
                     }
                     
                     // 添加主键约束
