@@ -324,6 +324,8 @@ namespace FennedexMethod
         {
             if (string.IsNullOrWhiteSpace(dxs))
                 return "零元整";
+            if (dxs.StartsWith("-"))
+                return "负" + CStringToUpMoney(dxs.Substring(1));
 
             // 清理输入格式
             dxs = dxs.Replace(",", ""); // 移除千位分隔符
@@ -357,6 +359,8 @@ namespace FennedexMethod
 
             // 清理多余零
             result = CleanupZeros(result);
+            if (result.StartsWith("元"))
+                result = "零" + result; // 整数部分为零: 清理去掉了"零元"的零
 
             return result;
         }
@@ -393,7 +397,7 @@ namespace FennedexMethod
                     }
 
                     // 特殊单位处理
-                    if (unit == "元" || unit == "万" || unit == "亿")
+                    if (unit == "元" || unit == "亿" || unit == "万" && integerPart.Substring(Math.Max(0, i - 3), Math.Min(i, 3)).Trim('0') != "")
                     {
                         part = unit;
                     }
