@@ -691,10 +691,10 @@ namespace FennedexMethod
 
             foreach (DataRow dr in drs)
             {
-                string val = dr[dbKey].ToString().Trim().ToUpper();
+                string val = dr[Key].ToString().Trim().ToUpper();
                 if (symbol != "")
                 {
-                    string[] vals = dr[dbKey].ToString().Trim().ToUpper().Split(new char[] { ';' });
+                    string[] vals = dr[Key].ToString().Trim().ToUpper().Split(new char[] { ';' });
                     for (int ii = 0, jj = vals.Length - 1; ii <= jj; ii++)
                     {
                         if (ls.IndexOf(vals[ii]) < 0)
@@ -717,7 +717,7 @@ namespace FennedexMethod
 
             if (ls.Count > 0)
             {
-                return cToSqlwhin(ls, Key);
+                return cToSqlwhin(ls, dbKey);
             }
             else return "";
 
@@ -747,10 +747,10 @@ namespace FennedexMethod
 
             foreach (DataRow dr in dt.Rows)
             {
-                string val = dr[dbKey].ToString().Trim().ToUpper();
+                string val = dr[Key].ToString().Trim().ToUpper();
                 if (symbol != "")
                 {
-                    string[] vals = dr[dbKey].ToString().Trim().ToUpper().Split(new char[] { ';' });
+                    string[] vals = dr[Key].ToString().Trim().ToUpper().Split(new char[] { ';' });
                     for (int ii = 0, jj = vals.Length - 1; ii <= jj; ii++)
                     {
                         if (ls.IndexOf(vals[ii]) < 0)
@@ -773,7 +773,7 @@ namespace FennedexMethod
 
             if (ls.Count > 0)
             {
-                return cToSqlwhin(ls, Key);
+                return cToSqlwhin(ls, dbKey);
             }
             else return "";
 
