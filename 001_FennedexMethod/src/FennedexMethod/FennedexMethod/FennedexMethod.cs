@@ -77,7 +77,7 @@ namespace FennedexMethod
                     {
                         iskeynull.Add(editid);
                     }
-                    Dictionary<string, string> dic3 = DataTableCheckKey(dt, lschekey);
+                    Dictionary<string, string> dic3 = DataTableCheckKey(dt, iskeynull);
                     if (dic3["bool"] != "1")
                     {
                         ngdictf(dict,"dt " + dic3["ng"].ToString());
