@@ -300,6 +300,7 @@ namespace FennedexMethod
         public static string cTimeToUnix(DateTime t, bool isMilliseconds = false)
         {
             DateTime startTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            t = t.ToUniversalTime(); // 本地时间先转成 UTC 再与 UTC 纪元相减
             if (isMilliseconds)
                 return Convert.ToInt64((t - startTime).TotalMilliseconds).ToString();
             else
