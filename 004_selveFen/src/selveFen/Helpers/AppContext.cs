@@ -38,7 +38,7 @@ namespace selveFen.Helpers
             AppName = appName;
             _dbPath = dbPath;
             DbPassword = dbPassword;
-            IsLoc = !string.IsNullOrEmpty(location);
+            IsLoc = string.IsNullOrEmpty(location);   // 未指定远程位置即本地账套
             UserName = userName;
             UserId = userId;
             IsEdit = isEdit && isAdmin;   // 升级(编辑)模式须有数据库管理权限
