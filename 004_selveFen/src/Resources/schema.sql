@@ -162,3 +162,5 @@ INSERT INTO ColumnLayout(c4s2aXLE, csTgefhi, ccDUXDIE, cJcUwyB9) VALUES
  ('UpdateTime', 34, 0, 0),
  ('OpType', 35, 0, 0),
  ('EditSource', 36, 0, 0);
+CREATE VIEW v_YsBillPayTask AS SELECT ID IDKEY, OpType Type, ID Code, ProvideUnit ClientDwName, DocDate BillDate,
+ ClientUnit HouseID, InvoiceDate, TaskRemind Remark, InvoiceIn BcodeAmt FROM tblYs;
