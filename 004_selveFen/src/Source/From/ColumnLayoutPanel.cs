@@ -39,7 +39,7 @@ namespace Sqlite.From.Reports
                 return;
             }
 
-            List<string> selectedIds = ControlUtil.SelectedDataGrid(ResultGrid, StringTable.StringTable.Get(5912));
+            List<string> selectedIds = WelviLor.CCtrl.SelectedDataGrid(ResultGrid, StringTable.StringTable.Get(5912));
             if (selectedIds.Count == 0)
             {
                 MessageDialog.ShowMessage(StringTable.StringTable.Get(8070), (int)MessageBoxIcon.Warning, StringTable.StringTable.Get(1904));
@@ -65,7 +65,7 @@ namespace Sqlite.From.Reports
                 return;
             }
 
-            List<string> selectedIds = ControlUtil.SelectedDataGrid(ResultGrid, StringTable.StringTable.Get(5912));
+            List<string> selectedIds = WelviLor.CCtrl.SelectedDataGrid(ResultGrid, StringTable.StringTable.Get(5912));
             if (selectedIds.Count == 0)
             {
                 MessageDialog.ShowMessage(StringTable.StringTable.Get(8070), (int)MessageBoxIcon.Warning, StringTable.StringTable.Get(1904));

@@ -17,7 +17,7 @@ namespace Sqlite.From.Reports
     {
         private void ShowRowDetails(object sender, EventArgs e)
         {
-            List<Int32> listcell4 = ControlUtil.SelectedDataGrid(ResultGrid);
+            List<Int32> listcell4 = WelviLor.CCtrl.SelectedDataGrid(ResultGrid);
             if (listcell4.Count == 0)
             {
                 MessageDialog.ShowMessage("任务编号为null不能更新!!", 48, "警告");
@@ -224,7 +224,7 @@ namespace Sqlite.From.Reports
                     return;
                 }
                 string strChange = string.Empty;
-                if (cDFileEidtXls.cDataToXls(dtlabel, columnDict, filepath, ref strChange, true, $"工序客户信息导出时间:{DateTime.Now}×打印人:{LoginID}) "))
+                if (cDFileEidtXls.cDataToXls(dtlabel, columnDict, filepath, ref strChange, true, $"工序客户信息导出时间:{DateTime.Now}×打印人:{selveFen.Helpers.AppContext.Instance.UserName}) "))
                 {
                     MessageDialog.ShowMessage("导出Excel成功!!,保存路径:" + filepath, 128, "提示");
                     Process.Start(@"生产计划排程", $"Excel文件位置：{filepath}");
@@ -267,7 +267,7 @@ namespace Sqlite.From.Reports
         private void InsertTaskInfo(object o, EventArgs @as)
         {
 
-            List<string> list = ControlUtil.SelectedDataGrid(ResultGrid, "任务编号");
+            List<string> list = WelviLor.CCtrl.SelectedDataGrid(ResultGrid, "任务编号");
             if (list.Count == 0)
             {
                 MessageDialog.ShowMessage("任务编号为null不能更新!!", 48, "警告");
@@ -310,7 +310,7 @@ namespace Sqlite.From.Reports
         /// <param name="as"></param>
         private async void RefreshAsync(object o, EventArgs @as)
         {
-            List<int> list = ControlUtil.SelectedDataGrid(ResultGrid);
+            List<int> list = WelviLor.CCtrl.SelectedDataGrid(ResultGrid);
             string ywc = ResultGrid.Rows[list[0]].Cells["任务编号"].Value.ToString();
             try
             {

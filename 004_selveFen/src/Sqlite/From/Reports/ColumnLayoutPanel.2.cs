@@ -140,7 +140,7 @@ namespace Sqlite.From.Reports
         /// <summary>
         /// 列配置类
         /// </summary>
-        public class ColumnConfig
+        public partial class ColumnConfig
         {
             public int DisplayOrder { get; set; }
             public bool IsFrozen { get; set; }

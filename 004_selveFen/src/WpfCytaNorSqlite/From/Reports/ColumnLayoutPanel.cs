@@ -123,13 +123,13 @@ namespace Sqlite.From.Reports
         [MethodImpl(MethodImplOptions.NoInlining)] internal static void SetColumnStyleAt(object o, int @as, object by) { ((TableLayoutColumnStyleCollection)o)[@as] = (ColumnStyle)by; }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static void SetContextMenuStrip(object o, object @as) { ((Control)o).ContextMenuStrip = (ContextMenuStrip)@as; }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static int ConvertToInt(object o) { return Convert.ToInt32(o); }
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static void SetSortCode(object o, int value) { ((ColumnConfig)o).SortCode = value; }
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static void SetIsShow(object o, bool value) { ((ColumnConfig)o).IsShow = value; }
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static void SetIsLock(object o, bool value) { ((ColumnConfig)o).IsLock = value; }
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static void SetSortCode(object o, int value) { ((ColumnConfig)o).DisplayOrder = value; }
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static void SetIsShow(object o, bool value) { ((ColumnConfig)o).IsDisplay = value; }
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static void SetIsLock(object o, bool value) { ((ColumnConfig)o).IsFrozen = value; }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static object GetGridColumnName(object o) { return ((DataGridViewColumn)o).Name; }
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static bool GetIsShow(object o) { return ((ColumnConfig)o).IsShow; }
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static bool GetIsLock(object o) { return ((ColumnConfig)o).IsLock; }
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static int GetSortCode(object o) { return ((ColumnConfig)o).SortCode; }
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static bool GetIsShow(object o) { return ((ColumnConfig)o).IsDisplay; }
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static bool GetIsLock(object o) { return ((ColumnConfig)o).IsFrozen; }
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static int GetSortCode(object o) { return ((ColumnConfig)o).DisplayOrder; }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static int GetColumnListCount(object o) { return ((List<DataGridViewColumn>)o).Count; }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static void SetDisplayIndex(object o, int @as) { ((DataGridViewColumn)o).DisplayIndex = @as; }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static void SetBandVisible(object o, bool @as) { ((DataGridViewBand)o).Visible = @as; }

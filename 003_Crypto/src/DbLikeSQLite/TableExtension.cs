@@ -1,0 +1,34 @@
+using System.Data;
+using System.Threading.Tasks;
+
+namespace DbLikeSQLite.Extension
+{
+    /// <summary>
+    /// 表格扩展：报表面板以别名引用其中的时间、导出帮助类
+    /// </summary>
+    public static class TableExtension
+    {
+        public static class timeHelpers
+        {
+        }
+
+        public static class outHelpers
+        {
+        }
+    }
+}
+
+namespace DbLikeSQLite
+{
+    public partial class DblikeSql
+    {
+        /// <summary>
+        /// 在后台线程执行查询并返回结果表（刷新用）；查询失败时返回 null
+        /// </summary>
+        /// <param name="sql">要执行的SQL查询语句</param>
+        public Task<DataTable> F5QueryAsync(string sql)
+        {
+            return Task.Run(() => Query(sql).Data);
+        }
+    }
+}
