@@ -78,7 +78,10 @@ CREATE TABLE Mskjsh1(ModuleName TEXT PRIMARY KEY, F3cmname TEXT, Px INTEGER NOT 
 CREATE TABLE ColumnLayout(c4s2aXLE TEXT PRIMARY KEY, csTgefhi INTEGER NOT NULL DEFAULT 0,
  ccDUXDIE INTEGER NOT NULL DEFAULT 0, cJcUwyB9 INTEGER NOT NULL DEFAULT 1);
 
-CREATE TABLE Header(Tipe TEXT, NoPenjualan TEXT, NoPembelian TEXT);
+-- The panel fills its customer list from Header's 'Penjualan' rows and its supplier list from the 'Pembelian' rows:
+-- Header is the ledger's customers (ClientUnit) and suppliers (ProvideUnit).
+CREATE VIEW Header AS SELECT 'Penjualan' AS Tipe, ClientUnit AS NoPenjualan, NULL AS NoPembelian FROM tblYs WHERE ifnull(ClientUnit, '') <> ''
+ UNION ALL SELECT 'Pembelian', NULL, ProvideUnit FROM tblYs WHERE ifnull(ProvideUnit, '') <> '';
 
 -- The panel counts "Item where Static = 'Non' and (VColumnText06 is null or VColumnText06 = '')" and adds the
 -- ledger's filters: Item is the ledger itself, with the panel's two extra columns and three date aliases.

@@ -110,10 +110,10 @@ namespace Sqlite.From.Reports
             {
                 try
                 {
-                    List<string> items = CMod.GetDataList("SELECT DISTINCT NoPenjualan FROM Header Where Tipe = 'Penjualan' ORDER BY NoPenjualan DESC", dt.Data);
+                    List<string> items = CMod.GetDataList("NoPenjualan", database.Query("SELECT DISTINCT NoPenjualan FROM Header Where Tipe = 'Penjualan' ORDER BY NoPenjualan DESC").Data);
                     CustomerComboBox.Items.AddRange(items.ToArray());
 
-                    items = CMod.GetDataList("SELECT DISTINCT NoPembelian FROM Header Where Tipe = 'Pembelian' ORDER BY NoPembelian DESC", dt.Data);
+                    items = CMod.GetDataList("NoPembelian", database.Query("SELECT DISTINCT NoPembelian FROM Header Where Tipe = 'Pembelian' ORDER BY NoPembelian DESC").Data);
                     SupplierComboBox.Items.AddRange(items.ToArray());
                 }
                 catch (Exception) { }

@@ -238,7 +238,7 @@ namespace Sqlite.From.Reports
             {
                 database = selveFen.Helpers.AppContext.Instance.csql;
             }
-            OperationResult<DataTable> queryResult = database.Query("");
+            OperationResult<DataTable> queryResult = database.Query("select c4s2aXLE, csTgefhi, ccDUXDIE, cJcUwyB9 from ColumnLayout order by csTgefhi");
             if (!queryResult.Success || queryResult.Data == null)
             {
                 return;

@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using DbLikeSQLite;
+using Sqlite.From.Reports;
+using Xunit;
+
+namespace selveFen.Tests
+{
+    public class ReportPanelTests
+    {
+        private static T F<T>(object target, string name) => DialogAnswerer.Field<T>(target, name);
+
+        private static string Day(int days) => DateTime.Today.AddDays(days).ToString("yyyy-MM-dd");
+
+        /// <summary>Five ledger tasks: id, SupSta/DoSta, supplier, customer, DocDate, TaskDate, void note, contact (created today).</summary>
+        private static void Seed(DblikeSql db)
+        {
+            var rows = new[]
+            {
+                new[] { "T-A", "0", "0", "甲", "客户一", "2026-01-05", Day(0), "", "1.5万" },
+                new[] { "T-B", "1", "2", "乙", "客户一", "2026-02-10", Day(0), "", "2亿" },
+                new[] { "T-C", "2", "1", "甲", "客户二", "2026-02-28", Day(-100), "", "100" },
+                new[] { "T-D", "3", "3", "乙", "客户二", "2026-02-15", Day(-100), "", "abc" },
+                new[] { "T-E", "0", "0", "甲", "客户三", "2026-03-01", Day(-40), "作废", "" },
+            };
+            db.Exec(rows.Select(r => "insert into tblYs(ID,SupSta,DoSta,ProvideUnit,ClientUnit,DocDate,TaskDate,CANCEL_NOTE,TaskMate," +
+                "CreateTime,TranTaxRate,TranAmount,SsAmount,TranAmites,TranTaxes) values('" + string.Join("','", r) + "','" + Day(0) + " 09:00:00',0.13,100,0,100,13)").ToArray());
+        }
+
+        /// <summary>Shows the panel on a form; its Load (OnLoadData) runs as the designer wires it.</summary>
+        private static Form Host(out ColumnLayoutPanel panel)
+        {
+            var host = new Form { Width = 1200, Height = 700 };
+            panel = new ColumnLayoutPanel { Dock = DockStyle.Fill };
+            host.Controls.Add(panel);
+            host.Show();
+            Ui.Pump(100);
+            return host;
+        }
+
+        private static string Search(ColumnLayoutPanel panel, string type)
+        {
+            F<ComboBox>(panel, "YearComboBox").Text = type;
+            Ui.Call(panel, "OnSearchClick", F<Button>(panel, "SearchButton"), EventArgs.Empty);
+            return Ids(panel);
+        }
+
+        private static string Ids(ColumnLayoutPanel panel) =>
+            string.Join(",", F<DataGridView>(panel, "ResultGrid").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["ID"].Value).OrderBy(v => v));
+
+        [Fact]
+        public void LoadStartsAtTheMonthsFirstFillsTheListsAndLaysOutTheColumns()
+        {
+            var db = TestBook.Open();
+            Seed(db);
+            db.Exec("update ColumnLayout set csTgefhi=-1, ccDUXDIE=1 where c4s2aXLE='ClientUnit'", "update ColumnLayout set cJcUwyB9=0 where c4s2aXLE='DoSta'");
+            using (Host(out var panel))
+            {
+                Assert.Equal(new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1), F<DateTimePicker>(panel, "StartDatePicker").Value);
+                Assert.Equal("客户二,客户三,客户一", string.Join(",", F<ComboBox>(panel, "CustomerComboBox").Items.Cast<string>()));
+                Assert.Equal("甲,乙", string.Join(",", F<ComboBox>(panel, "SupplierComboBox").Items.Cast<string>()));
+                var columns = F<DataGridView>(panel, "ResultGrid").Columns.Cast<DataGridViewColumn>().OrderBy(c => c.DisplayIndex).ToList();
+                // Mono's DisplayIndex setter does not shift the other columns, so only the frozen-first and hidden-last
+                // grouping is checked here, not the order within each group.
+                Assert.Equal("ClientUnit,ID", string.Join(",", columns.Take(2).Select(c => c.Name).OrderBy(n => n)));
+                Assert.True(columns.Take(2).All(c => c.Frozen && c.Visible) && !columns.Skip(2).Any(c => c.Frozen));
+                Assert.Equal("CreateTime,CreateUserID,DoSta,UpdateTime", string.Join(",", columns.Skip(28).Where(c => !c.Visible).Select(c => c.Name).OrderBy(n => n)));
+            }
+        }
+    }
+}
