@@ -70,5 +70,70 @@ namespace selveFen.Tests
                 Assert.Equal("CreateTime,CreateUserID,DoSta,UpdateTime", string.Join(",", columns.Skip(28).Where(c => !c.Visible).Select(c => c.Name).OrderBy(n => n)));
             }
         }
+
+        [Fact]
+        public void SearchAndQuickRangesFilterTheRowsWithTheirCount()
+        {
+            var db = TestBook.Open();
+            Seed(db);
+            using (Host(out var panel))
+            {
+                var enable = F<CheckBox>(panel, "EnableCheckBox");
+                enable.Checked = true;
+                Assert.True(F<DateTimePicker>(panel, "StartDatePicker").Enabled && F<DateTimePicker>(panel, "EndDatePicker").Enabled);
+                Assert.Equal("单据日期", F<ComboBox>(panel, "CategoryComboBox").Text);
+                enable.Checked = false;
+                Assert.False(F<ComboBox>(panel, "CategoryComboBox").Enabled || F<DateTimePicker>(panel, "StartDatePicker").Enabled);
+
+                Assert.Equal("T-A,T-B,T-C,T-D", Search(panel, "全部"));
+                Assert.Equal("Total Pemasukan\r\n4", F<Button>(panel, "SummaryButton").Text);
+                enable.Checked = true;
+                F<DateTimePicker>(panel, "StartDatePicker").Value = new DateTime(2026, 2, 1);
+                F<DateTimePicker>(panel, "EndDatePicker").Value = new DateTime(2026, 2, 28);
+                Assert.Equal("T-B,T-C,T-D", Search(panel, "全部"));
+                F<ComboBox>(panel, "CustomerComboBox").Text = "客户二";
+                Assert.Equal("T-C,T-D", Search(panel, "全部"));
+                F<ComboBox>(panel, "SupplierComboBox").Text = "甲";
+                Assert.Equal("T-C", Search(panel, "全部"));
+                Assert.Equal("Total Pemasukan\r\n1", F<Button>(panel, "SummaryButton").Text);
+
+                var quick = new Dictionary<string, string>
+                {
+                    { "ThisMonthButton", "T-A" }, { "LastWeekButton", "T-C,T-E" }, { "LastYearButton", "T-C" },
+                    { "LastMonthButton", "T-A" }, { "LastQuarterButton", "T-C" },
+                };
+                foreach (var q in quick)
+                {
+                    Ui.Call(panel, "OnQuickRangeClick", F<Button>(panel, q.Key), EventArgs.Empty);
+                    Assert.Equal(q.Key + ":" + q.Value, q.Key + ":" + Ids(panel));
+                }
+            }
+        }
+
+        [Fact]
+        public void TypeOptionsAndDateColumnsEachSelectTheirRows()
+        {
+            var db = TestBook.Open();
+            Seed(db);
+            var dates = new[] { "DocDate", "ReceiveDate", "TaskDate", "DoDate", "InvoiceDate" };
+            db.Exec(dates.Select(c => "insert into tblYs(ID,SupSta,DoSta," + c + ",TranTaxRate,TranAmount,SsAmount,TranAmites,TranTaxes) values('R-" + c + "','1','1','2001-05-15',0,1,0,1,0)").ToArray());
+            using (Host(out var panel))
+            {
+                var expected = new[] { "T-A,T-B,T-E", "T-A,T-C,T-E", "T-C", "T-B", "T-A,T-E", "T-E" };
+                var types = F<ComboBox>(panel, "YearComboBox").Items.Cast<string>().ToList();
+                for (int i = 0; i < expected.Length; i++)
+                    Assert.Equal(types[i] + ":" + expected[i], types[i] + ":" + string.Join(",", Search(panel, types[i]).Split(',').Where(id => id.StartsWith("T-"))));
+
+                F<CheckBox>(panel, "EnableCheckBox").Checked = true;
+                F<DateTimePicker>(panel, "StartDatePicker").Value = new DateTime(2001, 5, 15);
+                F<DateTimePicker>(panel, "EndDatePicker").Value = new DateTime(2001, 5, 15);
+                var category = F<ComboBox>(panel, "CategoryComboBox");
+                for (int i = 0; i < dates.Length; i++)
+                {
+                    category.SelectedIndex = i;
+                    Assert.Equal(category.Text + ":R-" + dates[i], category.Text + ":" + Search(panel, "全部"));
+                }
+            }
+        }
     }
 }

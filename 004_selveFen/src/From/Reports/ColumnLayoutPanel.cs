@@ -192,13 +192,13 @@ namespace Sqlite.From.Reports
                 }
 
                 if (SupplierComboBox.Text.Trim().Length > 0)
-                    filterStd.Add("c.Nama = '" + SupplierComboBox.Text.Trim().Replace("'", "''") + "' ");
+                    filterStd.Add("ProvideUnit = '" + SupplierComboBox.Text.Trim().Replace("'", "''") + "' ");
 
-                string q = "SELECT COUNT(Static) as 'Total Pemasukan' FROM Item where Static = 'Non' and (VColumnText06 is null or VColumnText06 = '')";
+                string q = "SELECT * FROM Item where Static = 'Non' and (VColumnText06 is null or VColumnText06 = '')";
 
                 if (filterStd.Count > 0)
                 {
-                    q += "Where " + string.Join(" And ", filterStd.ToArray());
+                    q += " and " + string.Join(" And ", filterStd.ToArray());
                 }
 
                 OperationResult<DataTable> dt = database.Query(q);
@@ -221,7 +221,7 @@ namespace Sqlite.From.Reports
             try
             {
                 Button btn = (Button)o;
-                string q = "SELECT COUNT(Static) as 'Total Pemasukan' FROM Item where Static = 'Non' and (VColumnText06 is null or VColumnText06 = '')";
+                string q = "SELECT * FROM Item where Static = 'Non' and (VColumnText06 is null or VColumnText06 = '')";
                 string bt = btn.Text;
 
                 if (bt == (string)BoxInt(7512))
