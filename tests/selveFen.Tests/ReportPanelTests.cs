@@ -135,5 +135,34 @@ namespace selveFen.Tests
                 }
             }
         }
+
+        [Fact]
+        public void SelectedCellsShowSumAverageAndCount()
+        {
+            var db = TestBook.Open();
+            Seed(db);
+            using (Host(out var panel))
+            {
+                Search(panel, "全部");
+                var grid = F<DataGridView>(panel, "ResultGrid");
+                grid.ClearSelection();
+                foreach (DataGridViewRow row in grid.Rows)
+                    row.Cells["TaskMate"].Selected = true;
+                Ui.Call(panel, "InvokeOnUiThread", grid, EventArgs.Empty);
+                Assert.Equal("总和：2亿1万5100|平均值：6667万1700|总数量：4", string.Join("|", F<TextBox>(panel, "NoteTextBox").Lines.Where(l => l != "")));
+                grid.ClearSelection();
+                Ui.Call(panel, "InvokeOnUiThread", grid, EventArgs.Empty);
+                Assert.Equal("没有统计数据", F<TextBox>(panel, "NoteTextBox").Text);
+            }
+        }
+
+        [Fact]
+        public void UnitValuesAndLargeNumbersReadAndFormatInWanAndYi()
+        {
+            var panel = new ColumnLayoutPanel();
+            var parsed = new[] { "1亿5000", "3千", "2.5万元", "1.5百万", "万" }.Select(v => (double)Ui.Call(panel, "ParseUnitValue", v)).ToList();
+            Assert.Equal(new[] { 100005000, 3000, 25000, 1500000, double.NaN }, parsed);
+            Assert.Equal("1亿2345万6789.5", ColumnLayoutPanel.TrimEndZeroAfterDot((string)Ui.Call(panel, "FormatWithUnits", 123456789.5, 4)));
+        }
     }
 }

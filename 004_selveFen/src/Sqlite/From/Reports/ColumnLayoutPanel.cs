@@ -115,7 +115,7 @@ namespace Sqlite.From.Reports
                 return double.NaN;
             }
             // 2. 清洗单位文本
-            string cleanedStr = text.Replace("万元", "");
+            string cleanedStr = text.Replace("万元", "万");
             // 中文单位及其倍数
             var unitDict = new Dictionary<string, double>
             {
