@@ -1,14 +1,60 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DbLikeSQLite;
+using NPOI.SS.UserModel;
 using Sqlite.From.Reports;
 using Xunit;
 
 namespace selveFen.Tests
 {
+    /// <summary>
+    /// Closes the modal forms a panel action opens (task forms with OK, after Before has run) and answers the
+    /// file dialog with SaveAs; records the names of the forms it closed.
+    /// </summary>
+    public sealed class ModalCloser : IDisposable
+    {
+        private readonly Timer timer = new Timer { Interval = 30 };
+        public readonly List<string> Closed = new List<string>();
+        private readonly HashSet<Form> handled = new HashSet<Form>();
+        public Action Before { get; set; }
+        public string SaveAs { get; set; }
+
+        public ModalCloser()
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList().Where(f => f.Visible && handled.Add(f)))
+                {
+                    var owner = form.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(form) as FileDialog;
+                    if (owner != null)
+                    {
+                        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner)).Text = SaveAs;
+                        typeof(FileDialog).GetMethod("OnClickOpenSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, new object[] { null, EventArgs.Empty });
+                    }
+                    else if (form.GetType().Namespace?.StartsWith("selveFen.From") == true)
+                    {
+                        Before?.Invoke();
+                        Closed.Add(form.GetType().Name);
+                        form.DialogResult = DialogResult.OK;
+                        form.Close();
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        public void Dispose()
+        {
+            timer.Stop();
+            timer.Dispose();
+        }
+    }
+
     public class ReportPanelTests
     {
         private static T F<T>(object target, string name) => DialogAnswerer.Field<T>(target, name);
@@ -163,6 +209,56 @@ namespace selveFen.Tests
             var parsed = new[] { "1亿5000", "3千", "2.5万元", "1.5百万", "万" }.Select(v => (double)Ui.Call(panel, "ParseUnitValue", v)).ToList();
             Assert.Equal(new[] { 100005000, 3000, 25000, 1500000, double.NaN }, parsed);
             Assert.Equal("1亿2345万6789.5", ColumnLayoutPanel.TrimEndZeroAfterDot((string)Ui.Call(panel, "FormatWithUnits", 123456789.5, 4)));
+        }
+
+        [Fact]
+        public void ExportWritesTheGridToXlsxAndXlsAndReportsAFileItCannotWrite()
+        {
+            var db = TestBook.Open();
+            Seed(db);
+            string dir = TestBook.NewFolder();
+            using (var answers = new DialogAnswerer())
+            using (var modal = new ModalCloser())
+            using (Host(out var panel))
+            {
+                Search(panel, "全部");
+                var grid = F<DataGridView>(panel, "ResultGrid");
+                foreach (string ext in new[] { ".xlsx", ".xls" })
+                {
+                    modal.SaveAs = Path.Combine(dir, "台账" + ext);
+                    Ui.Call(panel, "ExportToExcel", F<Button>(panel, "ExportButton"), EventArgs.Empty);
+                    Assert.Equal("导出Excel成功!!,保存路径:" + modal.SaveAs, answers.Last);
+                    using (var book = WorkbookFactory.Create(modal.SaveAs))
+                    {
+                        ISheet sheet = book.GetSheetAt(0);
+                        Assert.StartsWith("工序客户信息导出时间:", sheet.GetRow(0).GetCell(0).StringCellValue);
+                        Assert.Contains("打印人:admin", sheet.GetRow(0).GetCell(0).StringCellValue);
+                        var headers = sheet.GetRow(1).Cells.Select(c => c.StringCellValue).ToList();
+                        Assert.Equal(grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText.ToLower()), headers);
+                        Assert.True(book.GetFontAt(sheet.GetRow(1).GetCell(0).CellStyle.FontIndex).IsBold);
+                        for (int r = 0; r < grid.Rows.Count; r++)
+                            for (int c = 0; c < grid.Columns.Count; c++)
+                            {
+                                object value = ((DataRowView)grid.Rows[r].DataBoundItem)[grid.Columns[c].DataPropertyName];
+                                ICell cell = sheet.GetRow(r + 2).GetCell(c);
+                                object read = value is double || value is long ? (object)cell.NumericCellValue : cell.StringCellValue;
+                                Assert.Equal(value is DBNull ? "" : value is long ? Convert.ToDouble(value) : value, read);
+                                if (value is double)
+                                    Assert.Equal("0.00", cell.CellStyle.GetDataFormatString());
+                                if (!(value is DBNull))
+                                    Assert.Equal(NPOI.SS.UserModel.BorderStyle.Thin, cell.CellStyle.BorderBottom);
+                            }
+                    }
+                }
+                foreach (string bad in new[] { "台账.csv", "台账.xlsb" })
+                {
+                    modal.SaveAs = Path.Combine(dir, bad);
+                    Ui.Call(panel, "ExportToExcel", F<Button>(panel, "ExportButton"), EventArgs.Empty);
+                    Assert.StartsWith("导出Excel失败!!", answers.Last);
+                    Assert.Contains(bad.EndsWith(".csv") ? "不支持的文件格式：.csv" : "cannot write .xlsb", answers.Last);
+                    Assert.False(File.Exists(modal.SaveAs));
+                }
+            }
         }
     }
 }

@@ -227,7 +227,6 @@ namespace Sqlite.From.Reports
                 if (cDFileEidtXls.cDataToXls(dtlabel, columnDict, filepath, ref strChange, true, $"工序客户信息导出时间:{DateTime.Now}×打印人:{selveFen.Helpers.AppContext.Instance.UserName}) "))
                 {
                     MessageDialog.ShowMessage("导出Excel成功!!,保存路径:" + filepath, 128, "提示");
-                    Process.Start(@"生产计划排程", $"Excel文件位置：{filepath}");
                 }
                 else
                 {
