@@ -260,5 +260,54 @@ namespace selveFen.Tests
                 }
             }
         }
+
+        [Fact]
+        public void RowActionsOpenTheTaskReloadTheRowRecomputeAndAdd()
+        {
+            var db = TestBook.Open();
+            Seed(db);
+            using (var answers = new DialogAnswerer())
+            using (var modal = new ModalCloser())
+            using (Host(out var panel))
+            {
+                Search(panel, "全部");
+                var grid = F<DataGridView>(panel, "ResultGrid");
+                Func<string, DataGridViewRow> row = id => grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["ID"].Value == id);
+                Action<string> select = id => grid.CurrentCell = row(id).Cells["ID"];
+                select("T-A");
+                modal.Before = () => db.Exec("update tblYs set TaskRemind='已核对' where ID='T-A'");
+                Ui.Call(panel, "ShowRowDetails", grid, new DataGridViewCellEventArgs(0, row("T-A").Index));
+                Assert.Equal("FmYsrp_Info", modal.Closed.Single());
+                Assert.Equal("已核对", row("T-A").Cells["TaskRemind"].Value);
+
+                db.Exec("update tblYs set TaskRemind='已复核' where ID='T-A'");
+                Ui.Call(panel, "RefreshAsync", F<ToolStripMenuItem>(panel, "RefreshMenuItem"), EventArgs.Empty);
+                Ui.Pump();
+                Assert.Equal("已复核", row("T-A").Cells["TaskRemind"].Value);
+
+                Ui.Call(panel, "InsertTaskInfo", F<ToolStripMenuItem>(panel, "PrintMenuItem"), EventArgs.Empty);
+                Assert.Equal(13.0, db.Query("select SsAmount from tblYs where ID='T-A'").Data.Rows[0][0]);
+
+                modal.Before = null;
+                foreach (string action in new[] { "OpenAddForm", "OpenAddPForm", "OpenAddSForm" })
+                    Ui.Call(panel, action);
+                Ui.Pump();
+                Assert.Equal("FmYsrp_Info,AddRecordForm,FmYsrp_AddP,FmYsrp_AddS", string.Join(",", modal.Closed));
+                select("T-D");
+                Ui.Call(panel, "OpenAddPForm");
+                Assert.Equal("所选任务已全部开票或已关闭，不能再开票！", answers.Last);
+                Ui.Call(panel, "OpenAddSForm");
+                Assert.Equal("所选任务已全部收款或已关闭，不能再收款！", answers.Last);
+
+                TestBook.Open(editMode: true);
+                foreach (string action in new[] { "OpenAddForm", "OpenAddPForm", "OpenAddSForm" })
+                {
+                    Ui.Call(panel, action);
+                    Ui.Pump(100);
+                    Assert.Equal(action + ":授权验证失败，无法使用该功能", action + ":" + answers.Last);
+                }
+                Assert.Equal(4, modal.Closed.Count);
+            }
+        }
     }
 }

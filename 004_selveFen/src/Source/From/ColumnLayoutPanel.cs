@@ -47,7 +47,7 @@ namespace Sqlite.From.Reports
             }
 
             OperationResult<DataTable> result = database.Query(StringTable.StringTable.Get(67548) + string.Join(StringTable.StringTable.Get(12352), selectedIds) + StringTable.StringTable.Get(67628));
-            if (!result.Success || result.Data.Rows.Count > 0)
+            if (result.Success && result.Data.Rows.Count > 0)
             {
                 new FmYsrp_AddP(selectedIds[0]).ShowDialog();
             }
@@ -73,7 +73,7 @@ namespace Sqlite.From.Reports
             }
 
             OperationResult<DataTable> result = database.Query(StringTable.StringTable.Get(67548) + string.Join(StringTable.StringTable.Get(12352), selectedIds) + StringTable.StringTable.Get(67712));
-            if (!result.Success || result.Data.Rows.Count > 0)
+            if (result.Success && result.Data.Rows.Count > 0)
             {
                 FmYsrp_AddS form = new FmYsrp_AddS(true, selectedIds[0]);
                 form.ShowDialog();

@@ -23,13 +23,13 @@ namespace Sqlite.From.Reports
                 MessageDialog.ShowMessage("任务编号为null不能更新!!", 48, "警告");
                 return;
             }
-            string text = ResultGrid.Rows[listcell4[0]].Cells["任务编号"].Value?.ToString();
+            string text = ResultGrid.Rows[listcell4[0]].Cells["ID"].Value?.ToString();
 
             if (new FmYsrp_Info(text).ShowDialog() != DialogResult.OK) return;
 
             try
             {
-                DataTable tbls = this.database.Query($@"select * from TBtask2000 where 任务编号 ='{text?.Replace("'", "''")}'").Data;
+                DataTable tbls = this.database.Query($@"select * from tblYs where ID ='{text?.Replace("'", "''")}'").Data;
                 F5DataGridViewRowShow(ResultGrid, listcell4[0], tbls);
             }
             catch (Exception)
@@ -266,7 +266,7 @@ namespace Sqlite.From.Reports
         private void InsertTaskInfo(object o, EventArgs @as)
         {
 
-            List<string> list = WelviLor.CCtrl.SelectedDataGrid(ResultGrid, "任务编号");
+            List<string> list = WelviLor.CCtrl.SelectedDataGrid(ResultGrid, "ID");
             if (list.Count == 0)
             {
                 MessageDialog.ShowMessage("任务编号为null不能更新!!", 48, "警告");
@@ -310,10 +310,10 @@ namespace Sqlite.From.Reports
         private async void RefreshAsync(object o, EventArgs @as)
         {
             List<int> list = WelviLor.CCtrl.SelectedDataGrid(ResultGrid);
-            string ywc = ResultGrid.Rows[list[0]].Cells["任务编号"].Value.ToString();
+            string ywc = ResultGrid.Rows[list[0]].Cells["ID"].Value.ToString();
             try
             {
-                DataTable dt = await database.F5QueryAsync($@"select * from TBtask2000 where 任务编号='{ywc.Replace("'", "''")}'");
+                DataTable dt = await database.F5QueryAsync($@"select * from tblYs where ID='{ywc.Replace("'", "''")}'");
                 F5DataGridViewRowShow(ResultGrid, list[0], dt);
             }
             catch (Exception)
