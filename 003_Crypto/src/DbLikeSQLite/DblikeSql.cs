@@ -832,7 +832,7 @@ namespace DbLikeSQLite
                     return OperationResult<bool>.Ok(true);
                 }
                 
-                return OperationResult<bool>.Fail($"表 '{tableName}' 不存在: {(exists ? "存在" : "不存在")}");
+                return OperationResult<bool>.Ok(false);
             }
             catch (Exception ex)
             {
@@ -971,12 +971,12 @@ namespace DbLikeSQLite
                     return OperationResult<bool>.Fail("原表名和新表名不能相同");
                 }
                 
-                if (!TableExists(oldName).Success)
+                if (!TableExists(oldName).Data)
                 {
                     return OperationResult<bool>.Fail($"表 '{oldName}' 不存在，无法重命名");
                 }
                 
-                if (TableExists(newName).Success)
+                if (TableExists(newName).Data)
                 {
                     return OperationResult<bool>.Fail($"新表名 '{newName}' 已存在，无法重命名");
                 }
@@ -1222,7 +1222,7 @@ namespace DbLikeSQLite
                 }
 
                 // Check if table exists
-                if (!TableExists(tableName).Success)
+                if (!TableExists(tableName).Data)
                 {
                     return OperationResult<bool>.Fail($"表 '{tableName}' 不存在");
                 }
@@ -1241,12 +1241,16 @@ namespace DbLikeSQLite
                 }
 
                 bool isRename = !oldColumnName.Equals(newColumnName, StringComparison.OrdinalIgnoreCase);
+                var columnRows = Query($"PRAGMA table_info({tableName});").Data.Rows.Cast<DataRow>().ToList();
+                Func<DataRow, bool> isOld = r => string.Equals(r["name"] as string, oldColumnName, StringComparison.OrdinalIgnoreCase);
+                var columnDefinitions = columnRows.Select(r => isOld(r) ? newColumnDefinition : $"{r["name"]} {r["type"]}"
+                    + (r["notnull"] as long? == 1 ? " NOT NULL" : "") + (r["dflt_value"] is string d ? " DEFAULT " + d : "") + (r["pk"] as long? == 1 ? " PRIMARY KEY" : ""));
 
                 // Build all SQL statements for transaction execution
                 var sqlStatements = new List<string>();
-                sqlStatements.Add($"CREATE TABLE {tableName}_new ({newColumnDefinition});");
+                sqlStatements.Add($"CREATE TABLE {tableName}_new ({string.Join(", ", columnDefinitions)});");
                 sqlStatements.Add(isRename
-                    ? $"INSERT INTO {tableName}_new ({newColumnName}) SELECT {oldColumnName} FROM {tableName};"
+                    ? $"INSERT INTO {tableName}_new ({string.Join(", ", columnRows.Select(r => isOld(r) ? newColumnName : r["name"]))}) SELECT {string.Join(", ", columnRows.Select(r => r["name"]))} FROM {tableName};"
                     : $"INSERT INTO {tableName}_new SELECT * FROM {tableName};");
                 sqlStatements.Add($"DROP TABLE {tableName};");
                 sqlStatements.Add($"ALTER TABLE {tableName}_new RENAME TO {tableName};");
@@ -1305,7 +1309,7 @@ namespace DbLikeSQLite
                 }
 
                 // 检查表是否存在
-                if (!TableExists(tableName).Success)
+                if (!TableExists(tableName).Data)
                 {
                     return OperationResult<bool>.Fail($"表 '{tableName}' 不存在");
                 }
@@ -1364,9 +1368,7 @@ namespace DbLikeSQLite
                     if (defaultValue != null && defaultValue != DBNull.Value && 
                         !string.IsNullOrEmpty(defaultValue.ToString()))
                     {
-                        bool hasQuotes = colType.Equals("TEXT", StringComparison.OrdinalIgnoreCase);
-                        constraints += hasQuotes ? $" DEFAULT '{defaultValue.ToString().Replace("'", "''")}'" : 
-                                                 $" DEFAULT {defaultValue}";
+                        constraints += $" DEFAULT {defaultValue}"; // dflt_value is the default as written, quotes included
                     }
                     
                     // 添加主键约束
@@ -1516,7 +1518,7 @@ namespace DbLikeSQLite
                     return OperationResult<bool>.Fail($"索引 '{indexName}' 已存在，无法创建");
                 }
                 
-                if(!TableExists(tableName).Success)
+                if(!TableExists(tableName).Data)
                 {
                     return OperationResult<bool>.Fail($"表 '{tableName}' 不存在");
                 }
@@ -1599,7 +1601,7 @@ namespace DbLikeSQLite
                     return OperationResult<DataTable>.Fail($"表名 '{tableName}' 包含非法字符");
                 }
                 
-                if(!TableExists(tableName).Success)
+                if(!TableExists(tableName).Data)
                 {
                     return OperationResult<DataTable>.Fail($"表 '{tableName}' 不存在");
                 }

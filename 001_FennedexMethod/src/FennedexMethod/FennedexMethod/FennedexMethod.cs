@@ -77,7 +77,7 @@ namespace FennedexMethod
                     {
                         iskeynull.Add(editid);
                     }
-                    Dictionary<string, string> dic3 = DataTableCheckKey(dt, lschekey);
+                    Dictionary<string, string> dic3 = DataTableCheckKey(dt, iskeynull);
                     if (dic3["bool"] != "1")
                     {
                         ngdictf(dict,"dt " + dic3["ng"].ToString());
@@ -300,6 +300,7 @@ namespace FennedexMethod
         public static string cTimeToUnix(DateTime t, bool isMilliseconds = false)
         {
             DateTime startTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            t = t.ToUniversalTime(); // 本地时间先转成 UTC 再与 UTC 纪元相减
             if (isMilliseconds)
                 return Convert.ToInt64((t - startTime).TotalMilliseconds).ToString();
             else
@@ -324,6 +325,8 @@ namespace FennedexMethod
         {
             if (string.IsNullOrWhiteSpace(dxs))
                 return "零元整";
+            if (dxs.StartsWith("-"))
+                return "负" + CStringToUpMoney(dxs.Substring(1));
 
             // 清理输入格式
             dxs = dxs.Replace(",", ""); // 移除千位分隔符
@@ -357,6 +360,8 @@ namespace FennedexMethod
 
             // 清理多余零
             result = CleanupZeros(result);
+            if (result.StartsWith("元"))
+                result = "零" + result; // 整数部分为零: 清理去掉了"零元"的零
 
             return result;
         }
@@ -393,7 +398,7 @@ namespace FennedexMethod
                     }
 
                     // 特殊单位处理
-                    if (unit == "元" || unit == "万" || unit == "亿")
+                    if (unit == "元" || unit == "亿" || unit == "万" && integerPart.Substring(Math.Max(0, i - 3), Math.Min(i, 3)).Trim('0') != "")
                     {
                         part = unit;
                     }
@@ -687,10 +692,10 @@ namespace FennedexMethod
 
             foreach (DataRow dr in drs)
             {
-                string val = dr[dbKey].ToString().Trim().ToUpper();
+                string val = dr[Key].ToString().Trim().ToUpper();
                 if (symbol != "")
                 {
-                    string[] vals = dr[dbKey].ToString().Trim().ToUpper().Split(new char[] { ';' });
+                    string[] vals = dr[Key].ToString().Trim().ToUpper().Split(new char[] { ';' });
                     for (int ii = 0, jj = vals.Length - 1; ii <= jj; ii++)
                     {
                         if (ls.IndexOf(vals[ii]) < 0)
@@ -713,7 +718,7 @@ namespace FennedexMethod
 
             if (ls.Count > 0)
             {
-                return cToSqlwhin(ls, Key);
+                return cToSqlwhin(ls, dbKey);
             }
             else return "";
 
@@ -743,10 +748,10 @@ namespace FennedexMethod
 
             foreach (DataRow dr in dt.Rows)
             {
-                string val = dr[dbKey].ToString().Trim().ToUpper();
+                string val = dr[Key].ToString().Trim().ToUpper();
                 if (symbol != "")
                 {
-                    string[] vals = dr[dbKey].ToString().Trim().ToUpper().Split(new char[] { ';' });
+                    string[] vals = dr[Key].ToString().Trim().ToUpper().Split(new char[] { ';' });
                     for (int ii = 0, jj = vals.Length - 1; ii <= jj; ii++)
                     {
                         if (ls.IndexOf(vals[ii]) < 0)
@@ -769,7 +774,7 @@ namespace FennedexMethod
 
             if (ls.Count > 0)
             {
-                return cToSqlwhin(ls, Key);
+                return cToSqlwhin(ls, dbKey);
             }
             else return "";
 

@@ -328,8 +328,8 @@ namespace selveFen.From.FmSysSet
             this.nameCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.nameCombo.FormattingEnabled = true;
             this.nameCombo.Items.AddRange(new object[] {
-            "图片独上行",
-            "图片独立上行"});
+            "是",
+            "否"});
             this.nameCombo.Location = new System.Drawing.Point(133, 52);
             this.nameCombo.Name = "nameCombo";
             this.nameCombo.Size = new System.Drawing.Size(189, 32);
@@ -341,8 +341,8 @@ namespace selveFen.From.FmSysSet
             this.categoryComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.categoryComboBox.FormattingEnabled = true;
             this.categoryComboBox.Items.AddRange(new object[] {
-            "图片独上行",
-            "图片独立上行"});
+            "是",
+            "否"});
             this.categoryComboBox.Location = new System.Drawing.Point(328, 52);
             this.categoryComboBox.Name = "categoryComboBox";
             this.categoryComboBox.Size = new System.Drawing.Size(189, 32);
@@ -354,8 +354,8 @@ namespace selveFen.From.FmSysSet
             this.formatComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.formatComboBox.FormattingEnabled = true;
             this.formatComboBox.Items.AddRange(new object[] {
-            "图片独上行",
-            "图片独立上行"});
+            "是",
+            "否"});
             this.formatComboBox.Location = new System.Drawing.Point(523, 52);
             this.formatComboBox.Name = "formatComboBox";
             this.formatComboBox.Size = new System.Drawing.Size(192, 32);
@@ -673,7 +673,7 @@ namespace selveFen.From.FmSysSet
             //
             // tableComboBox
             //
-            this.tableComboBox.AccessibleName = "";
+            this.tableComboBox.AccessibleName = "F5showcoms";
             this.tableComboBox.BackColor = System.Drawing.Color.White;
             this.tableComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.tableComboBox.FormattingEnabled = true;
@@ -688,7 +688,7 @@ namespace selveFen.From.FmSysSet
             //
             // columnComboBox
             //
-            this.columnComboBox.AccessibleName = "[不打印至一线]";
+            this.columnComboBox.AccessibleName = "printPic";
             this.columnComboBox.BackColor = System.Drawing.Color.White;
             this.columnComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.columnComboBox.FormattingEnabled = true;
@@ -704,7 +704,7 @@ namespace selveFen.From.FmSysSet
             //
             // keyComboBox
             //
-            this.keyComboBox.AccessibleName = "[仅打印选中的资料室]";
+            this.keyComboBox.AccessibleName = "printName";
             this.keyComboBox.BackColor = System.Drawing.Color.White;
             this.keyComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.keyComboBox.FormattingEnabled = true;
@@ -874,7 +874,7 @@ namespace selveFen.From.FmSysSet
             //
             // targetComboBox
             //
-            this.targetComboBox.AccessibleName = "";
+            this.targetComboBox.AccessibleName = "stockparty";
             this.targetComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.targetComboBox.FormattingEnabled = true;
             this.targetComboBox.Items.AddRange(new object[] {
@@ -903,7 +903,7 @@ namespace selveFen.From.FmSysSet
             //
             // defaultComboBox
             //
-            this.defaultComboBox.AccessibleName = "[不打印至一线]";
+            this.defaultComboBox.AccessibleName = "printLabel";
             this.defaultComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.defaultComboBox.FormattingEnabled = true;
             this.defaultComboBox.Items.AddRange(new object[] {
@@ -1022,7 +1022,7 @@ namespace selveFen.From.FmSysSet
             this.applyButton.TabIndex = 23;
             this.applyButton.Text = "支付宝请扫下面二维码：给【李明】支付0.0元，故意编写为BUG版本，子不语怪力乱神，给本python9党打绿色祈福！！？";
             this.applyButton.UseVisualStyleBackColor = false;
-            this.applyButton.Click += new System.EventHandler(this.OnResetClick);
+            this.applyButton.Click += new System.EventHandler(this.OnApplyClick);
             //
             // closeButton
             //
