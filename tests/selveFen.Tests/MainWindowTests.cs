@@ -1,9 +1,12 @@
 using System;
 using System.Linq;
+using System.Drawing;
 using System.Reflection;
+using System.Windows.Forms;
 using selveFen.Entity;
 using selveFen.From.FmHome;
 using Xunit;
+using S = StringTable.StringTable;
 
 namespace selveFen.Tests
 {
@@ -69,6 +72,154 @@ namespace selveFen.Tests
             Assert.Equal(DateTime.Today.AddMonths(2).ToString("yyyy-MM"), data.Months[7]);
             // months -5 and -4 collected 500/500 and 100/900 of what was still receivable: average 0.5555...
             Assert.Equal(600m * ((500m / 500m + 100m / 900m) / 2), data.PaymentSeries[7]);
+        }
+            private static MainForm Opened()
+        {
+            var form = new MainForm();
+            using (new DialogAnswerer())
+            {
+                form.Show();
+                Ui.Pump(300);
+            }
+            return form;
+        }
+
+        private static Control Page(MainForm form) => DialogAnswerer.Field<Panel>(form, "contentPanel2").Controls[0];
+
+        [Fact]
+        public void OpeningShowsTheBookTheHomePageAndTheSearchButtonByMode()
+        {
+            TestBook.Open(editMode: false);
+            var form = Opened();
+            Assert.Contains(Helpers.AppContext.Instance.DatabasePath, DialogAnswerer.Field<Label>(form, "pathLabel").Text);
+            Assert.IsType<FmHome>(Page(form));
+            Assert.False(DialogAnswerer.Field<Button>(form, "searchButton").Visible);
+            form.Dispose();
+
+            TestBook.Open(editMode: true);
+            form = Opened();
+            Assert.True(DialogAnswerer.Field<Button>(form, "searchButton").Visible);
+            form.Dispose();
+        }
+
+        [Fact]
+        public void EachMenuButtonShowsItsPageHighlightedAndTitled()
+        {
+            TestBook.Open(editMode: true);
+            var form = Opened();
+            var pages = new (string button, Type page)[]
+            {
+                ("browseButton", typeof(Sqlite.From.Reports.ColumnLayoutPanel)),
+                ("searchButton", typeof(From.FmSysSet.FmSysSet)),
+                ("printButton", typeof(From.FmInvoiceQuery.FmInvoiceQuery)),
+                ("deleteButton", typeof(From.FmCollectionQuery.FmCollectionQuery)),
+                ("homeButton", typeof(FmHome)),
+            };
+            using (new DialogAnswerer())
+            {
+                foreach (var (name, page) in pages)
+                {
+                    var button = DialogAnswerer.Field<Button>(form, name);
+                    button.PerformClick();
+                    Ui.Pump(100);
+                    Assert.IsType(page, Page(form));
+                    Assert.Equal(Helpers.FlatTheme.DeepBlueGray, button.BackColor);
+                    Assert.Equal(button.Tag, DialogAnswerer.Field<Label>(form, "titleLabel").Text);
+                }
+            }
+            form.Dispose();
+        }
+
+        [Fact]
+        public void MenuCollapsesAndWindowMaximisesMovesAndResizes()
+        {
+            TestBook.Open();
+            var form = Opened();
+            var left = DialogAnswerer.Field<Panel>(form, "leftPanel");
+            var browse = DialogAnswerer.Field<Button>(form, "browseButton");
+            var tips = DialogAnswerer.Field<ToolTip>(form, "helpTips");
+            string text = browse.Text;
+            Ui.Call(form, "ApplyLocalizedTexts", null, EventArgs.Empty);
+            Assert.Equal(80, left.Width);
+            Assert.Equal("", browse.Text);
+            Assert.Equal(text, tips.GetToolTip(browse));
+            Ui.Call(form, "ApplyLocalizedTexts", null, EventArgs.Empty);
+            Assert.Equal(220, left.Width);
+            Assert.Equal(text, browse.Text);
+
+            var normal = form.Bounds;
+            Ui.Call(form, "ApplyWindowLayout", null, EventArgs.Empty);
+            Assert.Equal(Screen.FromControl(form).Bounds, form.Bounds);
+            Ui.Call(form, "ApplyWindowLayout", null, EventArgs.Empty);
+            Assert.Equal(normal, form.Bounds);
+
+            var header = DialogAnswerer.Field<Panel>(form, "contentPanel");
+            var start = form.Location;
+            Ui.Call(form, "HandleMouseDown", header, new MouseEventArgs(MouseButtons.Left, 1, 300, 10, 0));
+            Cursor.Position = new Point(Cursor.Position.X + 40, Cursor.Position.Y + 30);
+            Ui.Call(form, "HandleMouseMove", header, new MouseEventArgs(MouseButtons.None, 0, 340, 40, 0));
+            Ui.Call(form, "HandleMouseUp", header, new MouseEventArgs(MouseButtons.Left, 1, 340, 40, 0));
+            Assert.NotEqual(start, form.Location);
+
+            int width = form.Width;
+            Ui.Call(form, "HandleMouseDown", form, new MouseEventArgs(MouseButtons.Left, 1, form.Width - 3, 300, 0));
+            Cursor.Position = new Point(Cursor.Position.X + 50, Cursor.Position.Y);
+            Ui.Call(form, "HandleMouseMove", form, new MouseEventArgs(MouseButtons.None, 0, form.Width + 47, 300, 0));
+            Ui.Call(form, "HandleMouseUp", form, new MouseEventArgs(MouseButtons.Left, 1, form.Width + 47, 300, 0));
+            Assert.Equal(width + 50, form.Width);
+
+            form.Dispose();
+        }
+
+        [Fact]
+        public void HelpAndFeedbackOpen()
+        {
+            TestBook.Open();
+            var form = Opened();
+            using (var dialogs = new DialogAnswerer { CloseOtherDialogs = true })
+            {
+                Ui.Call(form, "OpenHelpLink", null, EventArgs.Empty);
+                Assert.True(dialogs.Messages.Count == 0 || dialogs.Last == S.zwj2Guw720(4696));
+                Ui.Call(form, "OpenFeedback", null, EventArgs.Empty);
+                Assert.IsType<FmFeedback>(dialogs.Opened.Single());
+            }
+            form.Dispose();
+        }
+
+        [Fact]
+        public void AutomaticBackupFollowsItsSettings()
+        {
+            var db = TestBook.Open();
+            var form = new MainForm();
+            string Sync() => (string)Ui.Call(form, "SynchronizeDatabase");
+            string folder = TestBook.NewFolder();
+
+            Assert.Equal(S.zwj2Guw720(4052), Sync());
+            db.Exec("update Sys_Backup set Val='0' where Name='NoAutoBak'");
+            Assert.Equal(S.zwj2Guw720(4258), Sync());
+            db.Exec($"update Sys_Backup set Val='{folder}' where Name='BakPath'", $"update Sys_Backup set Val='{DateTime.Now.AddDays(-29):yyyy-MM-dd HH:mm:ss}' where Name='BakLastDt'");
+            Assert.Equal(S.zwj2Guw720(4326), Sync());
+            db.Exec($"update Sys_Backup set Val='{DateTime.Now.AddDays(-31):yyyy-MM-dd HH:mm:ss}' where Name='BakLastDt'");
+            Assert.Equal(S.zwj2Guw720(4522), Sync());
+            Assert.Single(System.IO.Directory.GetFiles(folder, "book_*.db"));
+            Assert.Equal(S.zwj2Guw720(4326), Sync());
+            form.Dispose();
+        }
+
+        [Fact]
+        public void ClosingWritesTheSessionRow()
+        {
+            var db = TestBook.Open();
+            db.Exec($"update IWTV_version set Value='{Helpers.AppContext.Instance.MachineCode}'");
+            var form = new MainForm();
+            Ui.Call(form, "SaveSettingsOnClose", form, new FormClosingEventArgs(CloseReason.UserClosing, false));
+            Assert.Equal(Helpers.AppContext.Instance.ToString(), db.Query("select Value from IWTV_version").Data.Rows[0][0]);
+            using (var dialogs = new DialogAnswerer(DialogResult.Cancel))
+            {
+                Ui.Call(form, "ConfirmExit", null, EventArgs.Empty);
+                Assert.Single(dialogs.Messages);
+            }
+            form.Dispose();
         }
     }
 }

@@ -20,6 +20,8 @@ namespace selveFen
                     return;
                 }
             }
+
+            Application.Run(new MainForm());
         }
     }
 }
