@@ -221,5 +221,27 @@ namespace selveFen.Tests
             }
             form.Dispose();
         }
+            [Fact]
+        public void QueryPagesListTheBooksInvoicesAndReceiptsByDateAndKeyword()
+        {
+            var db = TestBook.Open();
+            db.Exec("insert into tblYs (ID, ClientUnit, TranTaxRate, TranAmount, SsAmount, TranAmites, TranTaxes) values ('T1','甲公司',1,100,0,0,0), ('T2','乙公司',1,100,0,0,0)",
+                $"insert into tblYsInvoice (FID, InvoicCode, InvoiceTime, InvoiomTranAmount) values ('T1','F001','{Day(-1)}',60), ('T2','F002','{Day(-1)}',40), ('T1','F003','{Day(-400)}',10)",
+                $"insert into tblYsdoM (FID, DoCode, DoDate, DoAmount) values ('T1','R001','{Day(0)}',30), ('T2','R002','{Day(0)}',20)");
+            var invoices = new From.FmInvoiceQuery.FmInvoiceQuery();
+            invoices.RunQuery();
+            Assert.Equal(2, ((System.Data.DataTable)DialogAnswerer.Field<DataGridView>(invoices, "grid").DataSource).Rows.Count);
+            DialogAnswerer.Field<TextBox>(invoices, "txtKeyword").Text = "甲";
+            invoices.RunQuery();
+            var rows = ((System.Data.DataTable)DialogAnswerer.Field<DataGridView>(invoices, "grid").DataSource).Rows;
+            Assert.Equal("F001", Assert.Single(rows.Cast<System.Data.DataRow>())["发票号码"]);
+
+            var receipts = new From.FmCollectionQuery.FmCollectionQuery();
+            DialogAnswerer.Field<TextBox>(receipts, "txtKeyword").Text = "R002";
+            receipts.RunQuery();
+            rows = ((System.Data.DataTable)DialogAnswerer.Field<DataGridView>(receipts, "grid").DataSource).Rows;
+            Assert.Equal("乙公司", Assert.Single(rows.Cast<System.Data.DataRow>())["客户"]);
+            Assert.Equal("共 1 条", DialogAnswerer.Field<Label>(receipts, "lblCount").Text);
+        }
     }
 }

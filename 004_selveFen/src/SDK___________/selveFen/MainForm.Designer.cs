@@ -116,7 +116,7 @@ namespace selveFen
 			// 标题栏：标题、最小化、最大化/还原、关闭
 			contentPanel.BackColor = Color.White;
 			contentPanel.Dock = DockStyle.Top;
-			contentPanel.Height = 50;
+			contentPanel.Size = new Size(1060, 50);
 			contentPanel.Name = "contentPanel";
 			contentPanel.DoubleClick += EnsureWindowExpanded;
 			titleLabel.AutoSize = true;
