@@ -44,10 +44,6 @@ CREATE TABLE tblYsdoMDatalog(EditEndTime TEXT, ID INTEGER, SupSta TEXT, FID TEXT
  CreaterID TEXT, CreateUserID TEXT, CreateTime TEXT, UpdaterID TEXT, UpdateUserID TEXT, UpdateTime TEXT,
  OpType TEXT, EditSource TEXT);
 
--- The receipt form (FmYsrp_EditZx) reads a task through this view.
-CREATE VIEW v_YsBillPayTask AS SELECT ID IDKEY, OpType Type, ID Code, ProvideUnit ClientDwName, DocDate BillDate,
- ClientUnit HouseID, InvoiceDate, TaskRemind Remark, InvoiceIn BcodeAmt FROM tblYs;
-
 -- ===================== accounts (loginForm2, settings page) =====================
 -- st: '1' enabled, '0' disabled.  Rights '全部' = administrator (may use upgrade mode).
 -- EmpCode is handed to AppContext as UserId.  001-003 are the settings page's three sub-accounts (disabled, no password).
@@ -82,7 +78,10 @@ CREATE TABLE Mskjsh1(ModuleName TEXT PRIMARY KEY, F3cmname TEXT, Px INTEGER NOT 
 CREATE TABLE ColumnLayout(c4s2aXLE TEXT PRIMARY KEY, csTgefhi INTEGER NOT NULL DEFAULT 0,
  ccDUXDIE INTEGER NOT NULL DEFAULT 0, cJcUwyB9 INTEGER NOT NULL DEFAULT 1);
 
-CREATE TABLE Header(Tipe TEXT, NoPenjualan TEXT, NoPembelian TEXT);
+-- The panel fills its customer list from Header's 'Penjualan' rows and its supplier list from the 'Pembelian' rows:
+-- Header is the ledger's customers (ClientUnit) and suppliers (ProvideUnit).
+CREATE VIEW Header AS SELECT 'Penjualan' AS Tipe, ClientUnit AS NoPenjualan, NULL AS NoPembelian FROM tblYs WHERE ifnull(ClientUnit, '') <> ''
+ UNION ALL SELECT 'Pembelian', NULL, ProvideUnit FROM tblYs WHERE ifnull(ProvideUnit, '') <> '';
 
 -- The panel counts "Item where Static = 'Non' and (VColumnText06 is null or VColumnText06 = '')" and adds the
 -- ledger's filters: Item is the ledger itself, with the panel's two extra columns and three date aliases.
@@ -112,6 +111,9 @@ INSERT INTO IWTV_version(Category, Entry, Value) VALUES ('TEST', 'NETPATH', '');
 
 INSERT INTO t_parameter(COD, VALUE) VALUES
  ('F5showcoms', '0'),
+ ('printName', '0'),
+ ('printPic', '0'),
+ ('printLabel', '0'),
  ('stockparty', ''),
  ('bQlistPath', '');
 
@@ -166,3 +168,5 @@ INSERT INTO ColumnLayout(c4s2aXLE, csTgefhi, ccDUXDIE, cJcUwyB9) VALUES
  ('UpdateTime', 34, 0, 0),
  ('OpType', 35, 0, 0),
  ('EditSource', 36, 0, 0);
+CREATE VIEW v_YsBillPayTask AS SELECT ID IDKEY, OpType Type, ID Code, ProvideUnit ClientDwName, DocDate BillDate,
+ ClientUnit HouseID, InvoiceDate, TaskRemind Remark, InvoiceIn BcodeAmt FROM tblYs;

@@ -110,10 +110,10 @@ namespace Sqlite.From.Reports
             {
                 try
                 {
-                    List<string> items = CMod.GetDataList("SELECT DISTINCT NoPenjualan FROM Header Where Tipe = 'Penjualan' ORDER BY NoPenjualan DESC", dt.Data);
+                    List<string> items = CMod.GetDataList("NoPenjualan", database.Query("SELECT DISTINCT NoPenjualan FROM Header Where Tipe = 'Penjualan' ORDER BY NoPenjualan DESC").Data);
                     CustomerComboBox.Items.AddRange(items.ToArray());
 
-                    items = CMod.GetDataList("SELECT DISTINCT NoPembelian FROM Header Where Tipe = 'Pembelian' ORDER BY NoPembelian DESC", dt.Data);
+                    items = CMod.GetDataList("NoPembelian", database.Query("SELECT DISTINCT NoPembelian FROM Header Where Tipe = 'Pembelian' ORDER BY NoPembelian DESC").Data);
                     SupplierComboBox.Items.AddRange(items.ToArray());
                 }
                 catch (Exception) { }
@@ -192,13 +192,13 @@ namespace Sqlite.From.Reports
                 }
 
                 if (SupplierComboBox.Text.Trim().Length > 0)
-                    filterStd.Add("c.Nama = '" + SupplierComboBox.Text.Trim().Replace("'", "''") + "' ");
+                    filterStd.Add("ProvideUnit = '" + SupplierComboBox.Text.Trim().Replace("'", "''") + "' ");
 
-                string q = "SELECT COUNT(Static) as 'Total Pemasukan' FROM Item where Static = 'Non' and (VColumnText06 is null or VColumnText06 = '')";
+                string q = "SELECT * FROM Item where Static = 'Non' and (VColumnText06 is null or VColumnText06 = '')";
 
                 if (filterStd.Count > 0)
                 {
-                    q += "Where " + string.Join(" And ", filterStd.ToArray());
+                    q += " and " + string.Join(" And ", filterStd.ToArray());
                 }
 
                 OperationResult<DataTable> dt = database.Query(q);
@@ -221,7 +221,7 @@ namespace Sqlite.From.Reports
             try
             {
                 Button btn = (Button)o;
-                string q = "SELECT COUNT(Static) as 'Total Pemasukan' FROM Item where Static = 'Non' and (VColumnText06 is null or VColumnText06 = '')";
+                string q = "SELECT * FROM Item where Static = 'Non' and (VColumnText06 is null or VColumnText06 = '')";
                 string bt = btn.Text;
 
                 if (bt == (string)BoxInt(7512))

@@ -17,19 +17,19 @@ namespace Sqlite.From.Reports
     {
         private void ShowRowDetails(object sender, EventArgs e)
         {
-            List<Int32> listcell4 = ControlUtil.SelectedDataGrid(ResultGrid);
+            List<Int32> listcell4 = WelviLor.CCtrl.SelectedDataGrid(ResultGrid);
             if (listcell4.Count == 0)
             {
                 MessageDialog.ShowMessage("任务编号为null不能更新!!", 48, "警告");
                 return;
             }
-            string text = ResultGrid.Rows[listcell4[0]].Cells["任务编号"].Value?.ToString();
+            string text = ResultGrid.Rows[listcell4[0]].Cells["ID"].Value?.ToString();
 
             if (new FmYsrp_Info(text).ShowDialog() != DialogResult.OK) return;
 
             try
             {
-                DataTable tbls = this.database.Query($@"select * from TBtask2000 where 任务编号 ='{text?.Replace("'", "''")}'").Data;
+                DataTable tbls = this.database.Query($@"select * from tblYs where ID ='{text?.Replace("'", "''")}'").Data;
                 F5DataGridViewRowShow(ResultGrid, listcell4[0], tbls);
             }
             catch (Exception)
@@ -224,10 +224,9 @@ namespace Sqlite.From.Reports
                     return;
                 }
                 string strChange = string.Empty;
-                if (cDFileEidtXls.cDataToXls(dtlabel, columnDict, filepath, ref strChange, true, $"工序客户信息导出时间:{DateTime.Now}×打印人:{LoginID}) "))
+                if (cDFileEidtXls.cDataToXls(dtlabel, columnDict, filepath, ref strChange, true, $"工序客户信息导出时间:{DateTime.Now}×打印人:{selveFen.Helpers.AppContext.Instance.UserName}) "))
                 {
                     MessageDialog.ShowMessage("导出Excel成功!!,保存路径:" + filepath, 128, "提示");
-                    Process.Start(@"生产计划排程", $"Excel文件位置：{filepath}");
                 }
                 else
                 {
@@ -267,7 +266,7 @@ namespace Sqlite.From.Reports
         private void InsertTaskInfo(object o, EventArgs @as)
         {
 
-            List<string> list = ControlUtil.SelectedDataGrid(ResultGrid, "任务编号");
+            List<string> list = WelviLor.CCtrl.SelectedDataGrid(ResultGrid, "ID");
             if (list.Count == 0)
             {
                 MessageDialog.ShowMessage("任务编号为null不能更新!!", 48, "警告");
@@ -310,11 +309,11 @@ namespace Sqlite.From.Reports
         /// <param name="as"></param>
         private async void RefreshAsync(object o, EventArgs @as)
         {
-            List<int> list = ControlUtil.SelectedDataGrid(ResultGrid);
-            string ywc = ResultGrid.Rows[list[0]].Cells["任务编号"].Value.ToString();
+            List<int> list = WelviLor.CCtrl.SelectedDataGrid(ResultGrid);
+            string ywc = ResultGrid.Rows[list[0]].Cells["ID"].Value.ToString();
             try
             {
-                DataTable dt = await database.F5QueryAsync($@"select * from TBtask2000 where 任务编号='{ywc.Replace("'", "''")}'");
+                DataTable dt = await database.F5QueryAsync($@"select * from tblYs where ID='{ywc.Replace("'", "''")}'");
                 F5DataGridViewRowShow(ResultGrid, list[0], dt);
             }
             catch (Exception)

@@ -115,7 +115,7 @@ namespace Sqlite.From.Reports
                 return double.NaN;
             }
             // 2. 清洗单位文本
-            string cleanedStr = text.Replace("万元", "");
+            string cleanedStr = text.Replace("万元", "万");
             // 中文单位及其倍数
             var unitDict = new Dictionary<string, double>
             {
@@ -238,7 +238,7 @@ namespace Sqlite.From.Reports
             {
                 database = selveFen.Helpers.AppContext.Instance.csql;
             }
-            OperationResult<DataTable> queryResult = database.Query("");
+            OperationResult<DataTable> queryResult = database.Query("select c4s2aXLE, csTgefhi, ccDUXDIE, cJcUwyB9 from ColumnLayout order by csTgefhi");
             if (!queryResult.Success || queryResult.Data == null)
             {
                 return;
