@@ -322,7 +322,7 @@ namespace StringTable
             { 25238, "草稿" }, // guess
             { 25246, "临时" }, // guess: label for the 'Jewelry' placeholder status
             { 25254, "正常" }, // guess
-            { 25264, "select ID IDYsr,SupSta TypeYsr,FID IDYser,*from(select''E,*from tblYsdoM union select*from tblYsdoMDatalog)where instr(';'||'" }, // assumes 6604=DoDate
+            { 25264, "select ID IDYsr,SupSta TypeYsr,FID IDYser,DoDate TaskDate,*from(select''E,*from tblYsdoM union select*from tblYsdoMDatalog)where instr(';'||'" }, // 6604 (TaskDate) is the change log's date column
             { 25520, "'||';',';'||ID||';')>0 order by UpdateTime,ID --" }, // 2nd f3IB4Zp2TawNjerikHp value lands after -- (ignored)
             { 25816, "RID" }, // guess: key for missing f3IB4Zp2TawNjerikHp
             { 25826, "收款单号" },
