@@ -269,6 +269,8 @@ namespace selveFen.Tests
                 Assert.Equal(1, logs.Seen);
                 DataRow code = shown.Select("修改项='" + S(25170) + "'")[0];
                 Assert.Equal("C40-0/C40-X/代码有误", code[S(24538)] + "/" + code[S(24548)] + "/" + code["修改原因"]);
+                Link(info, S(42612), S(20144), db.Query("select ID from tblYsdoM where FID='" + id + "'").Data.Rows[0][0].ToString());
+                Assert.Equal(S(24420), answers.Last); // a receipt not yet edited has no change rows
 
                 Link(info, S(42480), S(20106), invoiceId);
                 Assert.Equal(1, invoiceForm.Seen);
