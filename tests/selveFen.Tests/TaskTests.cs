@@ -285,6 +285,43 @@ namespace selveFen.Tests
         }
 
         [Fact]
+        public void TaskDetailVoidsInvoicesTogglesTheTaskAndShowsItsChangeLog()
+        {
+            var db = TestBook.Open(editMode: true);
+            var s = new TaskInvoiceService();
+            string id = AddTask(s);
+            Assert.True(s.YsInvoiceAdd(D("ID", id, "invoJsonData", Invoices("40", "20"), "CANCEL_NOTE", "")).Item1);
+            Func<string, string> rows = sql => string.Join(";", db.Query(sql).Data.Rows.Cast<DataRow>().Select(r => r[0].ToString()));
+            DataTable shown = null;
+            using (var answers = new DialogAnswerer())
+            using (var logs = new FormCloser<FmDataShow>(f => shown = F<DataTable>(f, "dataTable")))
+            {
+                var info = new FmYsrp_Info(id);
+                info.Show();
+                Ui.Pump(100);
+                Link(info, S(42570), S(20106), rows("select ID from tblYsInvoice order by ID"));
+                Assert.Equal("2/Remove;2/Remove", rows("select SupSta||'/'||EditSource from tblYsInvoice order by ID"));
+
+                Link(info, S(42570), S(20084), id);
+                Assert.Equal(id, rows("select ID from tblYs where " + S(6304))); // the ledger's 作废 filter
+                Link(info, S(42612), S(20084), id);
+                Assert.Equal(1, logs.Seen);
+                DataRow note = shown.Select("修改项='作废说明'").Single();
+                Assert.Equal("(空)/作废/Remove", note[S(24538)] + "/" + note[S(24548)] + "/" + note["修改原因"]);
+                DataRow invoiced = shown.Select("修改项='开票状态'").First();
+                Assert.Equal("0/1", invoiced[S(24538)] + "/" + invoiced[S(24548)]);
+
+                Link(info, S(42570), S(20084), id);
+                Assert.Equal("", Task(db, id)["CANCEL_NOTE"].ToString());
+                Assert.Contains("Confirm Add " + id + "?", answers.Messages);
+                db.Exec("update tblYs set SupSta='3' where ID='" + id + "'");
+                Link(info, S(42570), S(20084), id);
+                Assert.Equal("Hóa đơn đã bán!", answers.Last);
+                info.Close();
+            }
+        }
+
+        [Fact]
         public void InvoiceFormTotalsItsGridAndSavesOnlyBehindTheLicence()
         {
             TestBook.Open(editMode: true);

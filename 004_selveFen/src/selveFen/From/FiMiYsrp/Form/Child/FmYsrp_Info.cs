@@ -29,7 +29,7 @@ namespace selveFen.From.FmYSrp.Child
             Tuple<bool, string> resultInvoice;
             try
             {
-                var rs0 = database.Query("DevMang_tbYsrp_Flag" + (staff ?? "").Replace("'", "''") + " LIMIT 1 OFFSET 0");
+                var rs0 = database.Query("select SupSta, CANCEL_NOTE from tblYs where ID='" + (staff ?? "").Replace("'", "''") + "' LIMIT 1 OFFSET 0");
                 if (!rs0.Success)
                 {
                     MessageDialog.ShowMessage("Không tồn tại!", 48, "Lỗi");
@@ -42,13 +42,13 @@ namespace selveFen.From.FmYSrp.Child
                     return;
                 }
                 // Nếu là Sale thì không thể đổi trạng thái.
-                if (dt.Rows[0]["Flag"].ToString() == "Sale")
+                if (dt.Rows[0]["SupSta"].ToString() == "3")
                 {
                     MessageDialog.ShowMessage("Hóa đơn đã bán!", 48, "Lỗi");
                     return;
                 }
                 // Đang Remove thì chuyển về Add.
-                if (dt.Rows[0]["Flag"].ToString() == "Remove")
+                if (dt.Rows[0]["CANCEL_NOTE"].ToString().Trim() != "")
                 {
                     if (MessageDialog.ShowMessage("Confirm Add " + filterKey + "?", 36, "Question") != DialogResult.OK)
                     {
@@ -56,8 +56,8 @@ namespace selveFen.From.FmYSrp.Child
                     }
                     dicTwo = new Dictionary<string, string>();
                     dicTwo.Add("ID", filterKey);
-                    dicTwo.Add("Flag", "Add");
-                    dicTwo.Add("TaskFlag", "Add");
+                    dicTwo.Add("CANCEL_NOTE", "");
+                    dicTwo.Add("EditSource", "Add");
                     if (dataService == null)
                     {
                         dataService = new TaskInvoiceService();
@@ -80,8 +80,8 @@ namespace selveFen.From.FmYSrp.Child
 
                 dicOne = new Dictionary<string, string>();
                 dicOne.Add("ID", filterKey);
-                dicOne.Add("Flag", "Remove");
-                dicOne.Add("TaskFlag", "Remove");
+                dicOne.Add("CANCEL_NOTE", "作废");
+                dicOne.Add("EditSource", "Remove");
                 if (dataService == null)
                 {
                     dataService = new TaskInvoiceService();
@@ -111,7 +111,7 @@ namespace selveFen.From.FmYSrp.Child
             {
                 var collector = new RowCollector();
                 var codes = staff.Split(';');
-                var rs = database.Query("DevMang_tbYsrp_Flag" + string.Join(",", codes.Select(c1 => c1.Replace("'", "''")).ToList()) + " LIMIT 100 OFFSET 0");
+                var rs = database.Query("select ID, '2' SupSta, InvoiceSN, InvoicCode, InvoiceTime, InvoiomTranAmount, InvoiomTranTax from tblYsInvoice where ID in ('" + string.Join("','", codes.Select(c1 => c1.Replace("'", "''")).ToList()) + "') LIMIT 100 OFFSET 0");
                 if (!rs.Success)
                 {
                     MessageDialog.ShowMessage("Không tồn tại!", 48, "Lỗi");
@@ -127,7 +127,7 @@ namespace selveFen.From.FmYSrp.Child
                 {
                     return;
                 }
-                collector.SelectedCode = dt.Rows[0]["Flag"].ToString();
+                collector.SelectedCode = dt.Rows[0]["SupSta"].ToString();
                 var mode = collector.SelectedCode == "Btn_YduSrpInfoAdd" ? "ADD" : "EDIT";
                 if (MessageDialog.ShowMessage(string.Format("Nhân viên đã chọn: {0}({1})", mode, codes.Length), 36, mode) != DialogResult.OK)
                 {
@@ -138,7 +138,7 @@ namespace selveFen.From.FmYSrp.Child
                 var dicOne = new Dictionary<string, string>();
                 dicOne.Add("ID", filterKey);
                 dicOne.Add("invoJsonData", JsonConvert.SerializeObject(dt));
-                dicOne.Add("EditSource", collector.SelectedCode == "Edit" ? "Update" : "Insert");
+                dicOne.Add("EditSource", "Remove");
 
                 var result = dataService.YsInvoiceEdit(dicOne);
                 if (!result.Item1)
@@ -166,7 +166,7 @@ namespace selveFen.From.FmYSrp.Child
             Dictionary<string, string> dicColumns, dicFlag, dicTaskFlag;
 
             var safeCode = (code ?? "").Replace("'", "''");
-            sql = string.Concat(new string[] { "DevMang_tbYsrp_Log", safeCode, ",", safeCode, " LIMIT 1 OFFSET 0" });
+            sql = string.Concat(new string[] { "select '' E,*,9e18 N from tblYs where ID='", safeCode, "' union all select *,rowid from tblYsDatalog where ID='", safeCode, "' order by N" });
             var rs = database.Query(sql);
             if (!rs.Success)
             {
@@ -175,21 +175,22 @@ namespace selveFen.From.FmYSrp.Child
             }
 
             dicColumns = new Dictionary<string, string>();
-            dicColumns.Add("Dev_Code", "Mã NV");
-            dicColumns.Add("Flag", "Trạng thái");
-            dicColumns.Add("TaskFlag", "Trạng thái công việc");
-            dicColumns.Add("Dev_Name", "Tên NV");
-            dicColumns.Add("Bill_Code", "Mã đơn hàng");
-            dicColumns.Add("Invoice_Code", "Mã hóa đơn");
-            dicColumns.Add("Amount", "Số tiền");
-            dicColumns.Add("Pay", "Thanh toán");
-            dicColumns.Add("Note", "Ghi chú");
-            dicColumns.Add("Staff", "Nhân viên");
-            dicColumns.Add("Date", "Ngày");
-            dicColumns.Add("Create_Date", "Ngày tạo");
-            dicColumns.Add("Update_Date", "Ngày cập nhật");
-            dicColumns.Add("Update_User", "Người cập nhật");
-            dt = FennedexMethod.CMod.procCompareDataLog(rs.Data, "Dev_Code", "Log_Date", "Log_User", "Mode", dicColumns, "Log_Id");
+            dicColumns.Add("ProvideUnit", "供应单位");
+            dicColumns.Add("SupSta", "开票状态");
+            dicColumns.Add("DoSta", "收款状态");
+            dicColumns.Add("ClientUnit", "客户单位");
+            dicColumns.Add("DocDate", "单据日期");
+            dicColumns.Add("ReceiveDate", "接收日期");
+            dicColumns.Add("TranAmount", "合同金额");
+            dicColumns.Add("Deposit", "定金");
+            dicColumns.Add("TaskRemind", "备注");
+            dicColumns.Add("TaskMate", "联系人");
+            dicColumns.Add("AppID", "账期天数");
+            dicColumns.Add("TranTaxRate", "税率");
+            dicColumns.Add("TaxRate", "调整金额");
+            dicColumns.Add("InvoiceIn", "预收金额");
+            dicColumns.Add("CANCEL_NOTE", "作废说明");
+            dt = FennedexMethod.CMod.procCompareDataLog(rs.Data, "ID", "UpdaterID", "UpdateTime", "EditSource", dicColumns, "yyyy-MM-dd HH:mm:ss");
 
             if (dt.Rows.Count == 0)
             {
@@ -214,15 +215,15 @@ namespace selveFen.From.FmYSrp.Child
             // Đổi mã trạng thái sang tên hiển thị.
             foreach (DataRow row in dt.Rows)
             {
-                if (row["Column"].ToString() == "Trạng thái")
+                if (row["修改项"].ToString() == "Trạng thái")
                 {
-                    row["Old"] = dicFlag.ContainsKey(row["Old"].ToString()) ? dicFlag[row["Old"].ToString()] : "";
-                    row["New"] = dicFlag.ContainsKey(row["New"].ToString()) ? dicFlag[row["New"].ToString()] : "";
+                    row["改前值"] = dicFlag.ContainsKey(row["改前值"].ToString()) ? dicFlag[row["改前值"].ToString()] : "";
+                    row["改后值"] = dicFlag.ContainsKey(row["改后值"].ToString()) ? dicFlag[row["改后值"].ToString()] : "";
                 }
-                else if (row["Column"].ToString() == "Trạng thái công việc")
+                else if (row["修改项"].ToString() == "Trạng thái công việc")
                 {
-                    row["Old"] = dicTaskFlag.ContainsKey(row["Old"].ToString()) ? dicTaskFlag[row["Old"].ToString()] : "";
-                    row["New"] = dicTaskFlag.ContainsKey(row["New"].ToString()) ? dicTaskFlag[row["New"].ToString()] : "";
+                    row["改前值"] = dicTaskFlag.ContainsKey(row["改前值"].ToString()) ? dicTaskFlag[row["改前值"].ToString()] : "";
+                    row["改后值"] = dicTaskFlag.ContainsKey(row["改后值"].ToString()) ? dicTaskFlag[row["改后值"].ToString()] : "";
                 }
             }
 
