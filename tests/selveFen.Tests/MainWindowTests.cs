@@ -176,12 +176,13 @@ namespace selveFen.Tests
         {
             TestBook.Open();
             var form = Opened();
-            using (var dialogs = new DialogAnswerer { CloseOtherDialogs = true })
+            using (var dialogs = new DialogAnswerer())
+            using (var feedback = new FormCloser<FmFeedback>(f => { }))
             {
                 Ui.Call(form, "OpenHelpLink", null, EventArgs.Empty);
                 Assert.True(dialogs.Messages.Count == 0 || dialogs.Last == S.zwj2Guw720(4696));
                 Ui.Call(form, "OpenFeedback", null, EventArgs.Empty);
-                Assert.IsType<FmFeedback>(dialogs.Opened.Single());
+                Assert.Equal(1, feedback.Seen);
             }
             form.Dispose();
         }

@@ -61,10 +61,6 @@ namespace selveFen.Tests
         public readonly List<string> Messages = new List<string>();
         public DialogResult Answer { get; set; }
 
-        /// <summary>When set, other modal windows that open are recorded in Opened and closed too.</summary>
-        public bool CloseOtherDialogs { get; set; }
-        public readonly List<Form> Opened = new List<Form>();
-
         public DialogAnswerer(DialogResult answer = DialogResult.OK)
         {
             Answer = answer;
@@ -76,11 +72,6 @@ namespace selveFen.Tests
                     {
                         Messages.Add(Field<Label>(form, "messageLabel").Text);
                         form.DialogResult = Answer;
-                        form.Close();
-                    }
-                    else if (CloseOtherDialogs && form.Modal && form.Visible)
-                    {
-                        Opened.Add(form);
                         form.Close();
                     }
                 }
@@ -98,6 +89,32 @@ namespace selveFen.Tests
 
         public static T Field<T>(object target, string name) =>
             (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+    }
+
+    /// <summary>Acts on each form of type T that opens while it is alive (modal loops pump its timer), then closes it.</summary>
+    public sealed class FormCloser<T> : IDisposable where T : Form
+    {
+        private readonly Timer timer = new Timer { Interval = 40 };
+        public int Seen;
+        public Exception Error;
+
+        public FormCloser(Action<T> act)
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (T form in Application.OpenForms.OfType<T>().Where(f => f.Visible).ToList())
+                {
+                    timer.Stop();
+                    Seen++;
+                    try { act(form); } catch (Exception ex) { Error = ex; }
+                    if (form.Visible) form.Close();
+                    timer.Start();
+                }
+            };
+            timer.Start();
+        }
+
+        public void Dispose() => timer.Dispose();
     }
 
     public static class Ui

@@ -139,32 +139,6 @@ namespace selveFen.Tests
 
         private static string S(int id) => global::StringTable.StringTable.zwj2Guw720(id);
 
-        /// <summary>Acts on each form of type T that opens while it is alive (modal loops pump its timer), then closes it.</summary>
-        private sealed class FormCloser<T> : IDisposable where T : Form
-        {
-            private readonly Timer timer = new Timer { Interval = 40 };
-            public int Seen;
-            public Exception Error;
-
-            public FormCloser(Action<T> act)
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (T form in Application.OpenForms.OfType<T>().Where(f => f.Visible).ToList())
-                    {
-                        timer.Stop();
-                        Seen++;
-                        try { act(form); } catch (Exception ex) { Error = ex; }
-                        if (form.Visible) form.Close();
-                        timer.Start();
-                    }
-                };
-                timer.Start();
-            }
-
-            public void Dispose() => timer.Dispose();
-        }
-
         /// <summary>The page FmYsrp_Info hands the browser: under Mono the control keeps no DocumentText, so LoadHtml writes it to its temp file.</summary>
         private static string Page() => File.ReadAllText(Path.GetTempPath() + S(42142), Encoding.GetEncoding(S(42156)));
 
