@@ -136,12 +136,30 @@ namespace selveFen.Tests
         }
 
         [Fact]
+        public void ASavedUpgradeLoginDoesNotSelectUpgradeModeWithoutALicence()
+        {
+            string path = TestBook.Export();
+            Ui.Call(new loginForm2(), "SaveLoginData", new System.Collections.Generic.Dictionary<string, string>
+                { { "dbpath", path }, { "dbname", Path.GetFileName(path) }, { "isedit", "1" }, { "userid", "admin" } });
+            var form = Loaded();
+            Assert.True(F<RadioButton>(form, "rbLogin").Checked);
+
+            F<TextBox>(form, "txtPassword").Text = "admin";
+            Ui.Call(form, "btnLogin_Click", form, EventArgs.Empty);
+            var until = DateTime.Now.AddSeconds(20);
+            while (form.DialogResult != DialogResult.OK && DateTime.Now < until) Ui.Pump(20);
+            Assert.Equal(DialogResult.OK, form.DialogResult);
+            Assert.False(Helpers.AppContext.Instance.IsEdit);
+        }
+
+        [Fact]
         public void WithoutAValidLicenceTheLedStaysRedAndSettingOneSaysWhy()
         {
             var form = Loaded();
             Assert.False(F<RadioButton>(form, "rbUpgrade").Enabled);
             Assert.Equal(S.zwj2Guw720(3184), F<Label>(form, "lblStatus").Text);
 
+            File.WriteAllText(LicenseValidator.GetLicenseSavePath(), "saved-licence");
             var setLicence = new FmSetlicense();
             Ui.Call(setLicence, "FmSetlicense_Load", setLicence, EventArgs.Empty);
             Ui.Pump(500);
@@ -154,7 +172,7 @@ namespace selveFen.Tests
                 Ui.Pump(1000);
                 Assert.Equal("授权验证失败：授权文件签名无效", dialogs.Last);
             }
-            Assert.True(File.Exists(LicenseValidator.GetLicenseSavePath()));
+            Assert.Equal("saved-licence", File.ReadAllText(LicenseValidator.GetLicenseSavePath()));
             Assert.Equal(DialogResult.OK, setLicence.DialogResult);
             File.Delete(LicenseValidator.GetLicenseSavePath());
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using App.Dialogs;
@@ -22,6 +23,7 @@ namespace selveFen
         {
             Text = "授权设置";
             StartPosition = FormStartPosition.CenterParent;
+            Owner = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible); // 以打开它的窗口（登录窗口）为所有者，CenterParent 在其上居中
             ClientSize = new Size(520, 300);
             Font = new Font("微软雅黑", 10F);
             Controls.Add(new Label { Text = "本机机器码：", Location = new Point(16, 18), AutoSize = true });
@@ -63,12 +65,19 @@ namespace selveFen
                 return;
             }
 
-            File.WriteAllText(LicenseValidator.GetLicenseSavePath(), txtLicense.Text.Trim(), Encoding.UTF8);
-            var result = await LicenseValidator.VerifyLicense(LicenseValidator.GetLicenseSavePath());
+            // 先验证新授权内容，验证通过才替换已保存的授权文件
+            string newLicensePath = Path.GetTempFileName();
+            File.WriteAllText(newLicensePath, txtLicense.Text.Trim(), Encoding.UTF8);
+            var result = await LicenseValidator.VerifyLicense(newLicensePath);
             if (!result.IsValid)
             {
                 MessageDialog.ShowMessage("授权验证失败：" + result.Message, (int)MessageBoxIcon.Warning, "提示");
             }
+            else
+            {
+                File.Copy(newLicensePath, LicenseValidator.GetLicenseSavePath(), true);
+            }
+            File.Delete(newLicensePath);
 
             DialogResult = DialogResult.OK;
             Close();

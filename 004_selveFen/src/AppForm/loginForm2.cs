@@ -111,7 +111,7 @@ namespace selveFen
 
             if (licenseData.ContainsKey(StringTable.StringTable.zwj2Guw720(66340)))
             {
-                if (licenseData[StringTable.StringTable.zwj2Guw720(66340)].ToString() == StringTable.StringTable.zwj2Guw720(4234))
+                if (licenseData[StringTable.StringTable.zwj2Guw720(66340)].ToString() == StringTable.StringTable.zwj2Guw720(4234) && !isLicenseRequired)
                 {
                     rbUpgrade.Checked = true; // 选择"升级"选项
                 }
