@@ -117,20 +117,23 @@ namespace selveFen.Tests
         [Fact]
         public void OptionCombosSaveTheirChoiceAndSetPrintFlags()
         {
-            var db = Book("update t_parameter set VALUE='x' where COD='stockparty'");
+            var db = TestBook.Open();   // a fresh book: its module list holds the rows the combos act on
+            db.Exec("update t_parameter set VALUE='x' where COD='stockparty'");
             var page = Show();
 
             F<ComboBox>(page, "keyComboBox").SelectedIndex = 1;      // printName 1: textName not printed
             F<ComboBox>(page, "columnComboBox").SelectedIndex = 2;   // printPic 2: picName printed
-            F<ComboBox>(page, "defaultComboBox").SelectedIndex = 1;  // printLabel 1: printUser not printed
+            F<ComboBox>(page, "defaultComboBox").SelectedIndex = 1;  // printLabel 1: the print* rows not printed
             F<ComboBox>(page, "targetComboBox").SelectedIndex = 3;
 
-            Assert.Equal(new[] { "textName:文字/否/绑定", "picName:不良/是/", "printUser:用户/否/" }, Shown(page));
+            Assert.Equal(new[] { "textName:文字/否/", "picName:不良/是/", "printName:名称/否/", "printKuNum:数量/否/", "printZhongKuNum:中库数量/否/", "printWaiKuNum:外库数量/否/", "printUser:用户/否/" }, Shown(page));
             Assert.Equal(new object[] { "1", "2", "1", "" },
                 new[] { "printName", "printPic", "printLabel", "stockparty" }.Select(k => Row(db, "select VALUE from t_parameter where COD='" + k + "'")[0]));
 
+            Ui.Call(page, "OnResetClick", null, EventArgs.Empty);
             var again = Show();
             Assert.Equal(new[] { 1, 2, 1 }, new[] { "keyComboBox", "columnComboBox", "defaultComboBox" }.Select(n => F<ComboBox>(again, n).SelectedIndex));
+            Assert.Equal(Shown(page), Shown(again));
         }
 
         [Fact]

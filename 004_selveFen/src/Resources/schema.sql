@@ -69,7 +69,8 @@ CREATE TABLE Invoices(InvoiceNo TEXT PRIMARY KEY, CustomerId TEXT, OrderDate TEX
 -- ===================== settings page (FmSysSet) =====================
 CREATE TABLE t_parameter(COD TEXT PRIMARY KEY, VALUE TEXT);
 CREATE TABLE Sys_Config(configName TEXT PRIMARY KEY, cValue TEXT);
--- Module list: Px = order, flid / Mrsz = the list's two marks, F3cmname = display name.
+-- Module list: Px = order, flid / Mrsz = the list's two marks, F3cmname = display name. The settings page's option
+-- combos set flid by ModuleName: printName sets textName, printPic sets picName, printLabel sets the print* rows.
 CREATE TABLE Mskjsh1(ModuleName TEXT PRIMARY KEY, F3cmname TEXT, Px INTEGER NOT NULL DEFAULT 0, flid TEXT, Mrsz TEXT);
 
 -- ===================== report panel (ColumnLayoutPanel) =====================
@@ -123,11 +124,13 @@ INSERT INTO Sys_Config(configName, cValue) VALUES
  ('bQlistPath', '');
 
 INSERT INTO Mskjsh1(ModuleName, F3cmname, Px, flid, Mrsz) VALUES
- ('Home', '首页概览', 0, '1', '0'),
- ('YsList', '应收台账', 1, '1', '0'),
- ('SysSet', '系统设置', 2, '1', '0'),
- ('InvoiceQuery', '发票查询', 3, '1', '0'),
- ('CollectionQuery', '收款查询', 4, '1', '0');
+ ('textName', '文字', 0, '1', '0'),
+ ('picName', '不良', 1, '1', '0'),
+ ('printName', '名称', 2, '1', '0'),
+ ('printKuNum', '数量', 3, '1', '0'),
+ ('printZhongKuNum', '中库数量', 4, '1', '0'),
+ ('printWaiKuNum', '外库数量', 5, '1', '0'),
+ ('printUser', '用户', 6, '1', '0');
 
 -- Ledger grid: one row per grid column (named as the tblYs column it shows); unlisted columns are hidden.
 INSERT INTO ColumnLayout(c4s2aXLE, csTgefhi, ccDUXDIE, cJcUwyB9) VALUES
