@@ -56,7 +56,21 @@ namespace selveFen.Tests
             Assert.Equal(new[] { 350m, 3 }, new[] { data.OverdueAmount, data.OverdueCount });
             Assert.Equal(new[] { 70m, 1 }, new[] { data.BadDebtAmount, data.BadDebtCount });
             Assert.Equal(new[] { "客户1", "客户2", "客户4", "客户5", "客户6" }, data.TopCustomers.Select(c => c.CustomerName));
-            Assert.Equal(new[] { 950m, 200m, 80m, 70m }, data.AgingData.Select(a => a.Amount));
+            Assert.Equal(new[] { 950m, 200m, 80m, 0m, 70m }, data.AgingData.Select(a => a.Amount));
+        }
+
+        [Fact]
+        public void AgingKeepsBalancesOverNinetyDaysInTheirOwnBucket()
+        {
+            var db = TestBook.Open();
+            db.Exec($"insert into Invoices values ('od75','C1','{Day(-100)}','{Day(-75)}',30000,0,30000)",
+                $"insert into Invoices values ('od120','C1','{Day(-150)}','{Day(-120)}',10000,0,10000)",
+                $"insert into Invoices values ('od151','C1','{Day(-180)}','{Day(-151)}',18000,0,18000)");
+
+            var aging = Dashboard(new FmHome()).AgingData;
+            Assert.Equal(new[] { "未到期", "1-30天", "31-60天", "61-90天", "90天以上" }, aging.Select(a => a.Range));
+            Assert.Equal(new[] { 0m, 0m, 0m, 30000m, 28000m }, aging.Select(a => a.Amount));
+            Assert.Equal(new[] { 0, 0, 0, 1, 2 }, aging.Select(a => a.Count));
         }
 
         [Fact]

@@ -135,7 +135,8 @@ namespace selveFen.From.FmHome
                 new AgingItem { Range="未到期", Amount=0, Count=0 },
                 new AgingItem { Range="1-30天", Amount=0, Count=0 },
                 new AgingItem { Range="31-60天", Amount=0, Count=0 },
-                new AgingItem { Range="61-90天", Amount=0, Count=0 }
+                new AgingItem { Range="61-90天", Amount=0, Count=0 },
+                new AgingItem { Range="90天以上", Amount=0, Count=0 }
             };
             foreach (DataRow row in ds.Tables[0].Rows)
             {
@@ -147,7 +148,7 @@ namespace selveFen.From.FmHome
                 if (overdueDays <= 30) { aging[1].Amount += amt; aging[1].Count++; }
                 else if (overdueDays <= 60) { aging[2].Amount += amt; aging[2].Count++; }
                 else if (overdueDays <= 90) { aging[3].Amount += amt; aging[3].Count++; }
-                else { aging[3].Amount += amt; aging[3].Count++; }
+                else { aging[4].Amount += amt; aging[4].Count++; }
             }
             data.AgingData = aging;
             // 趋势数据（按月聚合）

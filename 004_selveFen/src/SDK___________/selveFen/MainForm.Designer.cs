@@ -179,6 +179,7 @@ namespace selveFen
 			Controls.Add(leftPanel);
 			Font = new Font("微软雅黑", 9F);
 			FormBorderStyle = FormBorderStyle.None;
+			Padding = new Padding(1);
 			StartPosition = FormStartPosition.CenterScreen;
 			Name = "MainForm";
 			Text = "应收账款管理";

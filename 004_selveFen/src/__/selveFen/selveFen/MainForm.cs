@@ -87,7 +87,7 @@ namespace selveFen
 
             Control source = (Control)sender;
             Point point = this.PointToClient(source.PointToScreen(e.Location));
-            Rectangle header = contentPanel.Bounds;
+            Rectangle header = this.RectangleToClient(contentPanel.RectangleToScreen(contentPanel.ClientRectangle));
             if (header.Contains(point))
             {
                 if (isExpanded)
