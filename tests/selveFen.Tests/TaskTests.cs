@@ -145,9 +145,9 @@ namespace selveFen.Tests
         private static void Link(FmYsrp_Info info, string verb, string kind, string data) =>
             Ui.Call(info, "webBrowser_Navigating", null, new WebBrowserNavigatingEventArgs(new Uri(S(42262) + verb + "|" + kind + "|" + data), ""));
 
-        private static DialogResult Save(Form form, string handler, DialogAnswerer answers)
+        private static DialogResult Save(Form form, string handler, DialogAnswerer answers, params object[] args)
         {
-            Ui.Call(form, handler, null, EventArgs.Empty);
+            Ui.Call(form, handler, args);
             Ui.Pump(100);
             return form.DialogResult;
         }
@@ -164,7 +164,7 @@ namespace selveFen.Tests
                 Assert.Equal(id, F<TextBox>(zx, "txtCode").Text);
                 F<TextBox>(zx, "txtAmount").Text = "20";
                 F<TextBox>(zx, "txtNote").Text = "收到定金";
-                Assert.Equal(DialogResult.OK, Save(zx, "btnSave_Click", answers));
+                Assert.Equal(DialogResult.OK, Save(zx, "btnSave_Click", answers, null, EventArgs.Empty));
                 Assert.Equal(20.0, Task(db, id)["InvoiceIn"]);
                 var log = db.Query("select * from tblYsEditLog where YsID='" + id + "'").Data;
                 Assert.Equal("InvoiceIn//20.00/收到定金", string.Join("/", log.Rows[0]["FieldName"], log.Rows[0]["OldValue"], log.Rows[0]["NewValue"], log.Rows[0]["CANCEL_NOTE"]));
@@ -175,29 +175,105 @@ namespace selveFen.Tests
                 F<TextBox>(add, "txtAmount").Text = "30";
                 Assert.Equal("叁拾元整", F<Label>(add, "lblAmountUpper").Text);
                 F<TextBox>(add, "txtTaxRate").Text = "0.13";
-                Assert.Equal(DialogResult.OK, Save(add, "btnSave_Click", answers));
+                Assert.Equal(DialogResult.OK, Save(add, "Save", answers));
                 string execId = db.Query("select ID from tblYsdoM where FID='" + id + "'").Data.Rows[0][0].ToString();
 
                 var edit = new FmYsrp_AddS(false, execId);
                 edit.Show();
                 Assert.Equal("30", F<TextBox>(edit, "txtAmount").Text);
                 F<TextBox>(edit, "txtAmount").Text = "35";
-                Assert.Equal(DialogResult.None, Save(edit, "btnSave_Click", answers));
+                Assert.Equal(DialogResult.None, Save(edit, "Save", answers));
                 Assert.Equal("请输入修改原因", answers.Last);
                 F<TextBox>(edit, "txtEditSource").Text = "金额有误";
-                Assert.Equal(DialogResult.OK, Save(edit, "btnSave_Click", answers));
+                Assert.Equal(DialogResult.OK, Save(edit, "Save", answers));
 
                 var sx = new FmYsrp_EditSx(id);
                 sx.Show();
                 F<DataTable>(sx, "dtDoM").Rows[0]["DoCode"] = "D9";
                 F<TextBox>(sx, "txtEditSource").Text = "单号有误";
-                Assert.Equal(DialogResult.OK, Save(sx, "btnSave_Click", answers));
+                Assert.Equal(DialogResult.OK, Save(sx, "Save", answers));
             }
             var exec = db.Query("select * from tblYsdoM where FID='" + id + "'").Data.Rows[0];
             Assert.Equal("35/D9/单号有误", exec["DoAmount"] + "/" + exec["DoCode"] + "/" + exec["EditSource"]);
             Assert.Equal(2, db.Query("select * from tblYsdoMDatalog").Data.Rows.Count);
             var task = Task(db, id);
             Assert.Equal("35/D9/1", task["DoAmount"] + "/" + task["DoCode"] + "/" + task["DoSta"]);
+        }
+
+        [Fact]
+        public void ReceiptFormsSaveOnlyBehindTheLicence()
+        {
+            var db = TestBook.Open(editMode: true);
+            var s = new TaskInvoiceService();
+            string id = AddTask(s);
+            Assert.True(s.YsdoMAdd(D("ID", id, "ColB", "2026-01-07", "ColD", "D1", "ColF", "30", "ColI", "0.13")).Item1);
+            using (var answers = new DialogAnswerer())
+            {
+                var add = new FmYsrp_AddS(true, id);
+                add.Show();
+                F<TextBox>(add, "txtCode").Text = "D2";
+                F<TextBox>(add, "txtAmount").Text = "10";
+                var sx = new FmYsrp_EditSx(id);
+                sx.Show();
+                F<DataTable>(sx, "dtDoM").Rows[0]["DoCode"] = "D9";
+                F<TextBox>(sx, "txtEditSource").Text = "单号有误";
+                foreach (Form form in new Form[] { add, sx })
+                {
+                    Ui.Call(form, "btnSave_Click", null, EventArgs.Empty);
+                    Ui.Pump(1000);
+                    Assert.Equal(DialogResult.None, form.DialogResult);
+                    form.Close();
+                }
+                Assert.Equal(Enumerable.Repeat("授权验证失败：授权文件缺失(由试用期改变)", 2), answers.Messages);
+            }
+            Assert.Equal("D1", string.Join(",", db.Query("select DoCode from tblYsdoM").Data.Rows.Cast<DataRow>().Select(r => r[0])));
+        }
+
+        [Fact]
+        public void ReceiptEditorSavesAValueTypedIntoTheCurrentRow()
+        {
+            var db = TestBook.Open(editMode: true);
+            var s = new TaskInvoiceService();
+            string id = AddTask(s, "200");
+            Assert.True(s.YsdoMAdd(D("ID", id, "ColB", "2026-01-07", "ColD", "D1", "ColF", "100", "ColI", "0.13")).Item1);
+            using (var answers = new DialogAnswerer())
+            {
+                var sx = new FmYsrp_EditSx(id);
+                sx.Show();
+                var grid = F<DataGridView>(sx, "dgvDoM");
+                grid.CurrentCell = grid.Rows[0].Cells["DoAmount"];
+                Assert.True(grid.BeginEdit(true));
+                grid.EditingControl.Text = "150";
+                F<TextBox>(sx, "txtEditSource").Text = "金额有误";
+                Assert.Equal(DialogResult.OK, Save(sx, "Save", answers));
+            }
+            Assert.Equal(150.0, db.Query("select DoAmount from tblYsdoM").Data.Rows[0][0]);
+        }
+
+        [Fact]
+        public void ReceiptEditRecomputesItsTax()
+        {
+            var db = TestBook.Open(editMode: true);
+            var s = new TaskInvoiceService();
+            string id = AddTask(s, "1000");
+            Assert.True(s.YsdoMAdd(D("ID", id, "ColB", "2026-01-07", "ColD", "D1", "ColF", "400", "ColI", "0.13")).Item1);
+            string execId = db.Query("select ID from tblYsdoM").Data.Rows[0][0].ToString();
+            var r = s.YsdoMEdit(D("ID", execId, "FID", id, "SupSta", "1", "ColB", "2026-01-07", "ColD", "D1", "ColF", "450", "ColI", "0.13", "EditSource", "金额有误"));
+            Assert.True(r.Item1, r.Item2);
+            Assert.Equal("58.5/58.5", db.Query("select DoTax from tblYsdoM").Data.Rows[0][0] + "/" + Task(db, id)["DoTax"]);
+        }
+
+        [Fact]
+        public void VoidInvoicesLeaveTheTaskTotals()
+        {
+            var db = TestBook.Open(editMode: true);
+            var s = new TaskInvoiceService();
+            string id = AddTask(s);
+            Assert.True(s.YsInvoiceAdd(D("ID", id, "invoJsonData", Invoices("40", "20"), "CANCEL_NOTE", "")).Item1);
+            db.Exec("update tblYsInvoice set SupSta='2' where InvoicCode='C40-0'");
+            Assert.True(s.F5Taskinfo(id, "test").Item1);
+            var task = Task(db, id);
+            Assert.Equal("20/C20-1/1", task["InvoiceTotal"] + "/" + task["FinSolId"] + "/" + task["SupSta"]);
         }
 
         [Fact]
@@ -216,7 +292,7 @@ namespace selveFen.Tests
                 F<TextBox>(f, "txtCode").Text = "DO-7";
                 F<TextBox>(f, "txtAmount").Text = "30";
                 F<TextBox>(f, "txtTaxRate").Text = "0.13";
-                Ui.Call(f, "btnSave_Click", null, EventArgs.Empty);
+                Ui.Call(f, "Save");
             }))
             using (var cancelled = new FormCloser<FmYsrp_EditZx>(f => { }))
             using (var invoiceForm = new FormCloser<FmYsrp_AddP>(f => invoiceCode = F<DataGridView>(f, "pageGrid").Rows[0].Cells[S(11366)].Value))

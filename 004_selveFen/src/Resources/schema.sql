@@ -168,5 +168,5 @@ INSERT INTO ColumnLayout(c4s2aXLE, csTgefhi, ccDUXDIE, cJcUwyB9) VALUES
  ('UpdateTime', 34, 0, 0),
  ('OpType', 35, 0, 0),
  ('EditSource', 36, 0, 0);
-CREATE VIEW v_YsBillPayTask AS SELECT ID IDKEY, OpType Type, ID Code, ProvideUnit ClientDwName, DocDate BillDate,
- ClientUnit HouseID, InvoiceDate, TaskRemind Remark, InvoiceIn BcodeAmt FROM tblYs;
+CREATE VIEW v_YsBillPayTask AS SELECT ID IDKEY, OpType Type, ID Code, ClientUnit ClientDwName, DocDate BillDate,
+ ProvideUnit HouseID, InvoiceDate, TaskRemind Remark, InvoiceIn BcodeAmt FROM tblYs;

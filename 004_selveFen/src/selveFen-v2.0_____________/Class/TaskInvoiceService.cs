@@ -954,6 +954,11 @@ namespace selveFen.Class
                         }
                     }
                 }
+                if (saveHashtable.ContainsKey("DoAmount") || saveHashtable.ContainsKey("DoTaxRate"))
+                {
+                    saveHashtable["DoTax"] = Math.Round(tranTaxesParse * (double)tranTaxRateParse, 2).ToString("F2");
+                    editHashtable["DoTax"] = dr["DoTax"];
+                }
                 if (saveHashtable.Count == 0)
                 {
                     return Tuple.Create(true, "无更改");
@@ -1081,7 +1086,7 @@ namespace selveFen.Class
                     string invoiceSta = "";
                     if (ds.Tables[1].Rows.Count > 0)
                     {
-                        foreach (DataRow dr2 in ds.Tables[1].Select("FID='" + EscapeSql(taskId) + "'", "InvoiceTime"))
+                        foreach (DataRow dr2 in ds.Tables[1].Select("FID='" + EscapeSql(taskId) + "' and isnull(SupSta,'')<>'2'", "InvoiceTime"))
                         {
                             invoiceTime = dr2["InvoiceTime"].ToString();
                             if (invoiceCodes.IndexOf(dr2["InvoicCode"].ToString()) < 0)

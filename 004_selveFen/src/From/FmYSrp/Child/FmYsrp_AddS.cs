@@ -112,7 +112,19 @@ namespace selveFen.From.FmYSrp.Child
             lblAmountUpper.Text = CMod.CStringToUpMoney(txtAmount.Text);
         }
 
-        private void btnSave_Click(object o, EventArgs e)
+        private async void btnSave_Click(object o, EventArgs e)
+        {
+            // 检查授权
+            var licenseResult = await LicenseValidator.VerifyLicense(LicenseValidator.GetLicenseSavePath());
+            if (!licenseResult.IsValid)
+            {
+                MessageDialog.ShowMessage("授权验证失败：" + licenseResult.Message, 48, "提示");
+                return;
+            }
+            Save();
+        }
+
+        private void Save()
         {
             Tuple<bool, string> saveResult;
             var _inParams = new Dictionary<string, string>();

@@ -66,10 +66,23 @@ namespace selveFen.From.FmYSrp.Child
             dgvDoM.Columns["SupSta"].ReadOnly = true;
         }
 
-        private void btnSave_Click(object o, EventArgs e)
+        private async void btnSave_Click(object o, EventArgs e)
+        {
+            // 检查授权
+            var licenseResult = await LicenseValidator.VerifyLicense(LicenseValidator.GetLicenseSavePath());
+            if (!licenseResult.IsValid)
+            {
+                MessageDialog.ShowMessage("授权验证失败：" + licenseResult.Message, 48, "提示");
+                return;
+            }
+            Save();
+        }
+
+        private void Save()
         {
             Tuple<bool, string> saveResult;
             dgvDoM.EndEdit();
+            (dgvDoM.CurrentRow?.DataBoundItem as DataRowView)?.EndEdit();
             if (dtDoM == null || dtDoM.GetChanges(DataRowState.Modified) == null)
             {
                 MessageDialog.ShowMessage("没有修改", 64, "提示");
