@@ -109,9 +109,8 @@ namespace selveFen.Tests
                 Assert.Equal("客户二,客户三,客户一", string.Join(",", F<ComboBox>(panel, "CustomerComboBox").Items.Cast<string>()));
                 Assert.Equal("甲,乙", string.Join(",", F<ComboBox>(panel, "SupplierComboBox").Items.Cast<string>()));
                 var columns = F<DataGridView>(panel, "ResultGrid").Columns.Cast<DataGridViewColumn>().OrderBy(c => c.DisplayIndex).ToList();
-                // Mono's DisplayIndex setter does not shift the other columns, so only the frozen-first and hidden-last
-                // grouping is checked here, not the order within each group.
-                Assert.Equal("ClientUnit,ID", string.Join(",", columns.Take(2).Select(c => c.Name).OrderBy(n => n)));
+                var shown = db.Query("select c4s2aXLE from ColumnLayout where cJcUwyB9=1 order by ccDUXDIE desc, csTgefhi").Data.Rows.Cast<DataRow>();
+                Assert.Equal(string.Join(",", shown.Select(r => r[0])), string.Join(",", columns.Take(28).Select(c => c.Name)));
                 Assert.True(columns.Take(2).All(c => c.Frozen && c.Visible) && !columns.Skip(2).Any(c => c.Frozen));
                 Assert.Equal("CreateTime,CreateUserID,DoSta,UpdateTime", string.Join(",", columns.Skip(28).Where(c => !c.Visible).Select(c => c.Name).OrderBy(n => n)));
             }
@@ -258,6 +257,28 @@ namespace selveFen.Tests
                     Assert.Contains(bad.EndsWith(".csv") ? "不支持的文件格式：.csv" : "cannot write .xlsb", answers.Last);
                     Assert.False(File.Exists(modal.SaveAs));
                 }
+            }
+        }
+
+        [Fact]
+        public void CsvExportWritesTheShownColumnsAndRows()
+        {
+            var db = TestBook.Open();
+            Seed(db);
+            using (var answers = new DialogAnswerer())
+            using (var modal = new ModalCloser { SaveAs = Path.Combine(TestBook.NewFolder(), "台账.csv") })
+            using (Host(out var panel))
+            {
+                Search(panel, "全部");
+                Ui.Call(panel, "ExportAsync", F<ToolStripMenuItem>(panel, "CsvMenuItem"), EventArgs.Empty);
+                Ui.Pump();
+                Assert.Equal("导出CSV成功!!,保存路径:" + modal.SaveAs, answers.Last);
+                var grid = F<DataGridView>(panel, "ResultGrid");
+                var shown = grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).ToList();
+                var expected = new[] { string.Join("|", shown.Select(c => c.HeaderText)) }.Concat(grid.Rows.Cast<DataGridViewRow>()
+                    .Select(r => string.Join("|", shown.Select(c => Convert.ToString(((DataRowView)r.DataBoundItem)[c.DataPropertyName])))));
+                var read = File.ReadAllLines(modal.SaveAs).Select(l => string.Join("|", l.Substring(1, l.Length - 2).Split(new[] { "\",\"" }, StringSplitOptions.None)));
+                Assert.Equal(expected, read);
             }
         }
 

@@ -722,11 +722,13 @@ namespace Sqlite.From.Reports
             // 
             this.CopyMenuItem.Name = "CopyMenuItem";
             this.CopyMenuItem.Text = "复制";
+            this.CopyMenuItem.Click += new System.EventHandler(this.CopySelectedCells);
             // 
             // SelectAllMenuItem
             // 
             this.SelectAllMenuItem.Name = "SelectAllMenuItem";
             this.SelectAllMenuItem.Text = "全选";
+            this.SelectAllMenuItem.Click += new System.EventHandler(this.SelectAllCells);
             // 
             // HintToolTip
             // 

@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using App.Dialogs;
@@ -299,8 +302,51 @@ namespace Sqlite.From.Reports
 
         private async void ExportAsync(object o, EventArgs @as)
         {
-
-
+            try
+            {
+                string filepath;
+                using (SaveFileDialog csvPath = new SaveFileDialog { Title = "保存CSV文件", Filter = "csv文件|*.csv|所有文件|*.*", DefaultExt = "csv", AddExtension = true })
+                {
+                    if (csvPath.ShowDialog(this) != DialogResult.OK) return;
+                    filepath = csvPath.FileName;
+                }
+                List<DataGridViewColumn> columns = ResultGrid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).ToList();
+                Func<object, string> field = v => "\"" + Convert.ToString(v).Replace("\"", "\"\"") + "\"";
+                StringBuilder sb = new StringBuilder();
+                sb.AppendLine(string.Join(",", columns.Select(c => field(c.HeaderText))));
+                foreach (DataGridViewRow row in ResultGrid.Rows)
+                {
+                    sb.AppendLine(string.Join(",", columns.Select(c => field(row.Cells[c.Index].FormattedValue))));
+                }
+                await Task.Run(() => File.WriteAllText(filepath, sb.ToString(), Encoding.UTF8));
+                MessageDialog.ShowMessage("导出CSV成功!!,保存路径:" + filepath, 128, "提示");
+            }
+            catch (Exception ecc)
+            {
+                MessageDialog.ShowMessage("导出CSV失败!!" + ecc.Message, 48, "警告");
+            }
+        }
+        /// <summary>
+        /// 复制选中单元格
+        /// </summary>
+        /// <param name="o"></param>
+        /// <param name="as"></param>
+        private void CopySelectedCells(object o, EventArgs @as)
+        {
+            DataObject content = ResultGrid.GetClipboardContent();
+            if (content != null)
+            {
+                Clipboard.SetDataObject(content);
+            }
+        }
+        /// <summary>
+        /// 全选
+        /// </summary>
+        /// <param name="o"></param>
+        /// <param name="as"></param>
+        private void SelectAllCells(object o, EventArgs @as)
+        {
+            ResultGrid.SelectAll();
         }
         /// <summary>
         /// 刷新选中行

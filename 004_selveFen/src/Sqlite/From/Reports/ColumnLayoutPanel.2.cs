@@ -93,10 +93,13 @@ namespace Sqlite.From.Reports
             merged.AddRange(simpleColumns);
             merged.AddRange(hiddenColumns);
 
+            // Mono 逐列设置 DisplayIndex 不会移动其他列：先移出各列，设好顺序后按合并顺序加回
+            dgv.Columns.Clear();
             for (int i = 0; i < merged.Count; i++)
             {
                 merged[i].DisplayIndex = i;
             }
+            dgv.Columns.AddRange(merged.ToArray());
 
             // 6. 设置列可见性
             foreach (DataGridViewColumn col in dgv.Columns)
