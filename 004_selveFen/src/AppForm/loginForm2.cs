@@ -201,7 +201,7 @@ namespace selveFen
         private void btnSelectFile_Click(object sender, EventArgs e)
         {
             // 显示开启文件对话框
-            OpenFileDialog openFileDialog = new OpenFileDialog();
+            using OpenFileDialog openFileDialog = new OpenFileDialog();
             openFileDialog.Filter = StringTable.StringTable.zwj2Guw720(1850);
             if (openFileDialog.ShowDialog() != DialogResult.OK)
             {

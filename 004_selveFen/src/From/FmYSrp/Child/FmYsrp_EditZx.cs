@@ -83,6 +83,7 @@ namespace selveFen.From.FmYSrp.Child
 
             if (!result.Success || result.Data.Rows.Count <= 0)
             {
+                lblStatus.Text = "数据异常";
                 return;
             }
 

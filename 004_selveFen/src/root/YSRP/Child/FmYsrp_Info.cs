@@ -181,7 +181,7 @@ namespace selveFen.From.FmYSrp.Child
                 if (string.IsNullOrEmpty(webBrowser.DocumentText) || webBrowser.DocumentText == Strings.zwj2Guw720(42112))
                 {
                     NavigationContext context = new NavigationContext();
-                    context.lVe6X8rDaC = Path.GetTempPath() + Strings.zwj2Guw720(42142);
+                    context.lVe6X8rDaC = Path.GetTempPath() + Guid.NewGuid().ToString("N") + Strings.zwj2Guw720(42142); // 每次一个文件，互不覆盖
                     File.WriteAllText(context.lVe6X8rDaC, html, Encoding.GetEncoding(Strings.zwj2Guw720(42156)));
                     webBrowser.Navigate(context.lVe6X8rDaC);
                     raY7jFpo4msZfF0f3Qv(po9AEapHuU0HMVP3cFv(), new EventHandler(context.rIf6gVkUVg));
