@@ -21,7 +21,7 @@ namespace System.Management
         public ManagementObjectSearcher(string queryString) { _query = queryString ?? ""; }
 
         /// <summary>
-        /// The matching instances. A query outside the form above (e.g. a nested IN sub-select) and a
+        /// The matching instances. A query outside the form above (e.g. ASSOCIATORS OF) and a
         /// class this stand-in does not know give an empty collection, as does a WHERE on a property
         /// the class lacks (on Windows the latter two are an error, which the callers catch and treat
         /// as "nothing found").

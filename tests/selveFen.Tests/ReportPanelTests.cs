@@ -208,6 +208,8 @@ namespace selveFen.Tests
             var parsed = new[] { "1亿5000", "3千", "2.5万元", "1.5百万", "万" }.Select(v => (double)Ui.Call(panel, "ParseUnitValue", v)).ToList();
             Assert.Equal(new[] { 100005000, 3000, 25000, 1500000, double.NaN }, parsed);
             Assert.Equal("1亿2345万6789.5", ColumnLayoutPanel.TrimEndZeroAfterDot((string)Ui.Call(panel, "FormatWithUnits", 123456789.5, 4)));
+            Assert.Equal("-1万5000", Ui.Call(panel, "FormatLargeNumber", -15000.0));
+            Assert.Equal("-1亿2345万6789.5", ColumnLayoutPanel.TrimEndZeroAfterDot((string)Ui.Call(panel, "FormatWithUnits", -123456789.5, 4)));
         }
 
         [Fact]
@@ -305,6 +307,19 @@ namespace selveFen.Tests
                 Ui.Call(panel, "RefreshAsync", F<ToolStripMenuItem>(panel, "RefreshMenuItem"), EventArgs.Empty);
                 Ui.Pump();
                 Assert.Equal("已复核", row("T-A").Cells["TaskRemind"].Value);
+                Func<IEnumerable<object>> ids = () => grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["ID"].Value).OrderBy(v => v);
+                var before = ids().ToList();
+                grid.Sort(grid.Columns["ID"], System.ComponentModel.ListSortDirection.Descending);   // grid rows no longer in the table's order
+                db.Exec("update tblYs set TaskRemind=null where ID='T-A'");
+                select("T-A");
+                Ui.Call(panel, "RefreshAsync", F<ToolStripMenuItem>(panel, "RefreshMenuItem"), EventArgs.Empty);
+                Ui.Pump();
+                Assert.Equal(DBNull.Value, row("T-A").Cells["TaskRemind"].Value);
+                Assert.Equal(before, ids());
+                grid.ClearSelection();
+                Ui.Call(panel, "RefreshAsync", F<ToolStripMenuItem>(panel, "RefreshMenuItem"), EventArgs.Empty);
+                Assert.Equal("任务编号为null不能更新!!", answers.Last);
+                select("T-A");
 
                 Ui.Call(panel, "InsertTaskInfo", F<ToolStripMenuItem>(panel, "PrintMenuItem"), EventArgs.Empty);
                 Assert.Equal(13.0, db.Query("select SsAmount from tblYs where ID='T-A'").Data.Rows[0][0]);

@@ -31,7 +31,7 @@ namespace selveFen.Tests
                 "update t_parameter set VALUE='1' where COD='F5showcoms'",
                 "update t_parameter set VALUE='/tmp/out' where COD='bQlistPath'",
                 "delete from Mskjsh1",
-                "insert into Mskjsh1(ModuleName, F3cmname, flid, Mrsz, Px) values('textName', '文字', '1', '1', 0), ('picName', '不良', '0', '0', 1), ('printUser', '用户', '1', '0', 2)",
+                "insert into Mskjsh1(ModuleName, F3cmname, flid, Mrsz, Px) values('textName', '文字', '1', '1', 0), ('picName', '不良', '0', '0', 1), ('printUser', '用户', '1', '', 2)",   // printUser has no binding yet
             }.Concat(more).ToArray());
             return db;
         }
@@ -81,18 +81,18 @@ namespace selveFen.Tests
         {
             var db = Book();
             var page = Show();
-            F<TextBox>(page, "descriptionTextBox").Text = "a2";
+            F<TextBox>(page, "descriptionTextBox").Text = "a'2";   // a quote is kept as typed
             F<ComboBox>(page, "nameCombo").SelectedIndex = 1;
-            F<TextBox>(page, "firstLabelTextBox").Text = "p9";
+            F<TextBox>(page, "firstLabelTextBox").Text = "p'9";
             F<ComboBox>(page, "categoryComboBox").SelectedIndex = 0;
 
             F<TabControl>(page, "mainTabs").SelectedIndex = 0;
 
             var admin = Row(db, "select * from " + Users + " where userid='admin'");
-            Assert.Equal(new object[] { "a2", "admin" }, new[] { admin["pwd"], admin["UpdateUserID"] });
+            Assert.Equal(new object[] { "a'2", "admin" }, new[] { admin["pwd"], admin["UpdateUserID"] });
             Assert.StartsWith(DateTime.Now.ToString("yyyy-MM-dd"), admin["UpdateTime"].ToString());
             var first = Row(db, "select * from " + Users + " where userid='001'");
-            Assert.Equal(new object[] { "0", "p9", "admin" }, new[] { first["st"], first["pwd"], first["UpdateUserID"] });   // AppContext's user
+            Assert.Equal(new object[] { "0", "p'9", "admin" }, new[] { first["st"], first["pwd"], first["UpdateUserID"] });   // AppContext's user
             Assert.Equal("1", Row(db, "select st from " + Users + " where userid='002'")["st"]);
         }
 

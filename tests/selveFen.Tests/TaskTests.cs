@@ -88,8 +88,11 @@ namespace selveFen.Tests
             Assert.Equal("发票总金额超过订单总金额", add(id, Invoices("60", "41")));
             Assert.Equal("", add(id, Invoices(same)));
             Assert.Equal("第 1 條發票記錄，發票序號与当前明细中的其他发票重复", add(id, Invoices(same)));
+            db.Exec("update tblYsInvoice set SupSta='2'");   // a void invoice no longer counts toward the total
+            Assert.Equal("", add(id, Invoices("100")));
             db.Exec("update tblYs set SupSta='3' where ID='" + id + "'");
             Assert.Equal("此状态不允许新增发票", add(id, Invoices("1")));
+            Assert.Equal("此状态不允许新增发票", s.YsInvoiceEdit(D("ID", id, "invoJsonData", Invoices("1"))).Item2);   // nor editing on a closed task
         }
 
         [Fact]
@@ -140,7 +143,7 @@ namespace selveFen.Tests
         private static string S(int id) => global::StringTable.StringTable.zwj2Guw720(id);
 
         /// <summary>The page FmYsrp_Info hands the browser: under Mono the control keeps no DocumentText, so LoadHtml writes it to its temp file.</summary>
-        private static string Page() => File.ReadAllText(Path.GetTempPath() + S(42142), Encoding.GetEncoding(S(42156)));
+        private static string Page() => File.ReadAllText(new DirectoryInfo(Path.GetTempPath()).GetFiles("*" + S(42142)).OrderBy(f => f.LastWriteTimeUtc).Last().FullName, Encoding.GetEncoding(S(42156)));   // the page the form wrote last
 
         private static void Link(FmYsrp_Info info, string verb, string kind, string data) =>
             Ui.Call(info, "webBrowser_Navigating", null, new WebBrowserNavigatingEventArgs(new Uri(S(42262) + verb + "|" + kind + "|" + data), ""));
@@ -261,6 +264,9 @@ namespace selveFen.Tests
             var r = s.YsdoMEdit(D("ID", execId, "FID", id, "SupSta", "1", "ColB", "2026-01-07", "ColD", "D1", "ColF", "450", "ColI", "0.13", "EditSource", "金额有误"));
             Assert.True(r.Item1, r.Item2);
             Assert.Equal("58.5/58.5", db.Query("select DoTax from tblYsdoM").Data.Rows[0][0] + "/" + Task(db, id)["DoTax"]);
+            Assert.True(s.YsdoMAdd(D("ID", id, "ColB", "2026-01-08", "ColD", "D2", "ColF", "500", "ColI", "0.13")).Item1);
+            r = s.YsdoMEdit(D("ID", execId, "FID", id, "SupSta", "1", "ColB", "2026-01-07", "ColD", "D1", "ColF", "550", "ColI", "0.13", "EditSource", "金额有误"));
+            Assert.Equal("新增金额已大于应收总金额", r.Item2);   // 550 with the other receipt's 500 passes 1000
         }
 
         [Fact]
@@ -415,6 +421,9 @@ namespace selveFen.Tests
                 var add = new AddRecordForm();
                 add.Show();
                 Assert.False(F<TextBox>(add, "emailTextBox").Visible);
+                F<TextBox>(add, "nameTextBox").Text = "2";
+                F<TextBox>(add, "codeTextBox").Text = ".";   // an amount begun with its decimal point is no number yet
+                Assert.Equal("", F<TextBox>(add, "referenceTextBox").Text);
                 Ui.Call(add, "saveButton_Click", null, EventArgs.Empty);
                 Ui.Pump(1000);
                 Assert.Equal(S(67798) + "授权文件缺失(由试用期改变)", answers.Last);
@@ -427,6 +436,13 @@ namespace selveFen.Tests
                 DataRow task = Task(db, id);
                 Assert.Equal(task[S(12770)].ToString(), F<ComboBox>(edit, "categoryComboBox").Text);
                 Assert.Equal(task[S(11036)].ToString(), F<TextBox>(edit, "statusTextBox").Text);
+                edit.Close();
+
+                db.Exec("update tblYs set DocDate=null where ID='" + id + "'");   // a task without its document date still opens
+                edit = new AddRecordForm(id);
+                edit.Show();
+                Ui.Pump(300);
+                Assert.Equal(task["ReceiveDate"].ToString(), F<ComboBox>(edit, "groupComboBox").Text);
                 edit.Close();
             }
 

@@ -105,7 +105,7 @@ namespace selveFen.From.FmSysSet
                 return;
             }
             DataTable table = result.Data;
-            if (table.Select(string.Concat(new string[] { StringTable.StringTable.Get(43610), descriptionTextBox.Text.Trim(), StringTable.StringTable.Get(43662), databasePathTextBox.Text.Trim(), StringTable.StringTable.Get(43696), nameTextBox.Text.Trim(), StringTable.StringTable.Get(324) })).Length == 0)
+            if (table.Select(string.Concat(new string[] { StringTable.StringTable.Get(43610), descriptionTextBox.Text.Trim().Replace("'", "''"), StringTable.StringTable.Get(43662), databasePathTextBox.Text.Trim().Replace("'", "''"), StringTable.StringTable.Get(43696), nameTextBox.Text.Trim().Replace("'", "''"), StringTable.StringTable.Get(324) })).Length == 0)
             {
                 loadedKeys.Add(StringTable.StringTable.Get(43722));
             }
@@ -116,7 +116,7 @@ namespace selveFen.From.FmSysSet
                 {
                     firstFlag = StringTable.StringTable.Get(4234);
                 }
-                if (table.Select(string.Concat(new string[] { StringTable.StringTable.Get(43736), firstFlag, "' and " + StringTable.StringTable.Get(43582) + "='", firstValueTextBox.Text.Trim(), StringTable.StringTable.Get(43748), firstAmountTextBox.Text.Trim(), StringTable.StringTable.Get(43774), firstLabelTextBox.Text.Trim(), StringTable.StringTable.Get(43800) })).Length == 0)
+                if (table.Select(string.Concat(new string[] { StringTable.StringTable.Get(43736), firstFlag, "' and " + StringTable.StringTable.Get(43582) + "='", firstValueTextBox.Text.Trim().Replace("'", "''"), StringTable.StringTable.Get(43748), firstAmountTextBox.Text.Trim().Replace("'", "''"), StringTable.StringTable.Get(43774), firstLabelTextBox.Text.Trim().Replace("'", "''"), StringTable.StringTable.Get(43800) })).Length == 0)
                 {
                     loadedKeys.Add(StringTable.StringTable.Get(43522));
                 }
@@ -128,7 +128,7 @@ namespace selveFen.From.FmSysSet
                 {
                     secondFlag = StringTable.StringTable.Get(4234);
                 }
-                if (table.Select(string.Concat(new string[] { StringTable.StringTable.Get(43736), secondFlag, "' and " + StringTable.StringTable.Get(43582) + "='", pathTextBox.Text.Trim(), StringTable.StringTable.Get(43748), portTextBox.Text.Trim(), StringTable.StringTable.Get(43774), prefixTextBox.Text.Trim(), StringTable.StringTable.Get(43852) })).Length == 0)
+                if (table.Select(string.Concat(new string[] { StringTable.StringTable.Get(43736), secondFlag, "' and " + StringTable.StringTable.Get(43582) + "='", pathTextBox.Text.Trim().Replace("'", "''"), StringTable.StringTable.Get(43748), portTextBox.Text.Trim().Replace("'", "''"), StringTable.StringTable.Get(43774), prefixTextBox.Text.Trim().Replace("'", "''"), StringTable.StringTable.Get(43852) })).Length == 0)
                 {
                     loadedKeys.Add(StringTable.StringTable.Get(43532));
                 }
@@ -140,7 +140,7 @@ namespace selveFen.From.FmSysSet
                 {
                     thirdFlag = StringTable.StringTable.Get(4234);
                 }
-                if (table.Select(string.Concat(new string[] { StringTable.StringTable.Get(43736), thirdFlag, "' and " + StringTable.StringTable.Get(43582) + "='", thirdValueTextBox.Text.Trim(), StringTable.StringTable.Get(43748), hostTextBox.Text.Trim(), StringTable.StringTable.Get(43774), suffixTextBox.Text.Trim(), StringTable.StringTable.Get(43904) })).Length == 0)
+                if (table.Select(string.Concat(new string[] { StringTable.StringTable.Get(43736), thirdFlag, "' and " + StringTable.StringTable.Get(43582) + "='", thirdValueTextBox.Text.Trim().Replace("'", "''"), StringTable.StringTable.Get(43748), hostTextBox.Text.Trim().Replace("'", "''"), StringTable.StringTable.Get(43774), suffixTextBox.Text.Trim().Replace("'", "''"), StringTable.StringTable.Get(43904) })).Length == 0)
                 {
                     loadedKeys.Add(StringTable.StringTable.Get(43542));
                 }
@@ -163,7 +163,7 @@ namespace selveFen.From.FmSysSet
                 string itemKey = key.ToString();
                 if (itemKey == StringTable.StringTable.Get(43722))
                 {
-                    statements.Add(string.Concat(new string[] { StringTable.StringTable.Get(43956), databasePathTextBox.Text.Trim(), StringTable.StringTable.Get(44020), nameTextBox.Text.Trim(), StringTable.StringTable.Get(44038), descriptionTextBox.Text.Trim(), StringTable.StringTable.Get(44056), userName, StringTable.StringTable.Get(44092), time, StringTable.StringTable.Get(44124), key, StringTable.StringTable.Get(324) }));
+                    statements.Add(string.Concat(new string[] { StringTable.StringTable.Get(43956), databasePathTextBox.Text.Trim().Replace("'", "''"), StringTable.StringTable.Get(44020), nameTextBox.Text.Trim().Replace("'", "''"), StringTable.StringTable.Get(44038), descriptionTextBox.Text.Trim().Replace("'", "''"), StringTable.StringTable.Get(44056), userName, StringTable.StringTable.Get(44092), time, StringTable.StringTable.Get(44124), key, StringTable.StringTable.Get(324) }));
                 }
                 else if (itemKey == StringTable.StringTable.Get(43522))
                 {
@@ -172,7 +172,7 @@ namespace selveFen.From.FmSysSet
                     {
                         firstFlag = StringTable.StringTable.Get(4234);
                     }
-                    statements.Add(string.Concat(new string[] { StringTable.StringTable.Get(44166), firstFlag, StringTable.StringTable.Get(44220), firstValueTextBox.Text.Trim(), StringTable.StringTable.Get(44246), firstAmountTextBox.Text.Trim(), StringTable.StringTable.Get(44038), firstLabelTextBox.Text.Trim(), StringTable.StringTable.Get(44056), userName, StringTable.StringTable.Get(44092), time, StringTable.StringTable.Get(44124), key, StringTable.StringTable.Get(324) }));
+                    statements.Add(string.Concat(new string[] { StringTable.StringTable.Get(44166), firstFlag, StringTable.StringTable.Get(44220), firstValueTextBox.Text.Trim().Replace("'", "''"), StringTable.StringTable.Get(44246), firstAmountTextBox.Text.Trim().Replace("'", "''"), StringTable.StringTable.Get(44038), firstLabelTextBox.Text.Trim().Replace("'", "''"), StringTable.StringTable.Get(44056), userName, StringTable.StringTable.Get(44092), time, StringTable.StringTable.Get(44124), key, StringTable.StringTable.Get(324) }));
                 }
                 else if (itemKey == StringTable.StringTable.Get(43532))
                 {
@@ -181,7 +181,7 @@ namespace selveFen.From.FmSysSet
                     {
                         secondFlag = StringTable.StringTable.Get(4234);
                     }
-                    statements.Add(string.Concat(new string[] { StringTable.StringTable.Get(44166), secondFlag, StringTable.StringTable.Get(44220), pathTextBox.Text.Trim(), StringTable.StringTable.Get(44246), portTextBox.Text.Trim(), StringTable.StringTable.Get(44038), prefixTextBox.Text.Trim(), StringTable.StringTable.Get(44056), userName, StringTable.StringTable.Get(44092), time, StringTable.StringTable.Get(44124), key, StringTable.StringTable.Get(324) }));
+                    statements.Add(string.Concat(new string[] { StringTable.StringTable.Get(44166), secondFlag, StringTable.StringTable.Get(44220), pathTextBox.Text.Trim().Replace("'", "''"), StringTable.StringTable.Get(44246), portTextBox.Text.Trim().Replace("'", "''"), StringTable.StringTable.Get(44038), prefixTextBox.Text.Trim().Replace("'", "''"), StringTable.StringTable.Get(44056), userName, StringTable.StringTable.Get(44092), time, StringTable.StringTable.Get(44124), key, StringTable.StringTable.Get(324) }));
                 }
                 else if (itemKey == StringTable.StringTable.Get(43542))
                 {
@@ -190,7 +190,7 @@ namespace selveFen.From.FmSysSet
                     {
                         thirdFlag = StringTable.StringTable.Get(4234);
                     }
-                    statements.Add(string.Concat(new string[] { StringTable.StringTable.Get(44166), thirdFlag, StringTable.StringTable.Get(44220), thirdValueTextBox.Text.Trim(), StringTable.StringTable.Get(44246), hostTextBox.Text.Trim(), StringTable.StringTable.Get(44038), suffixTextBox.Text.Trim(), StringTable.StringTable.Get(44056), userName, StringTable.StringTable.Get(44092), time, StringTable.StringTable.Get(44124), key, StringTable.StringTable.Get(324) }));
+                    statements.Add(string.Concat(new string[] { StringTable.StringTable.Get(44166), thirdFlag, StringTable.StringTable.Get(44220), thirdValueTextBox.Text.Trim().Replace("'", "''"), StringTable.StringTable.Get(44246), hostTextBox.Text.Trim().Replace("'", "''"), StringTable.StringTable.Get(44038), suffixTextBox.Text.Trim().Replace("'", "''"), StringTable.StringTable.Get(44056), userName, StringTable.StringTable.Get(44092), time, StringTable.StringTable.Get(44124), key, StringTable.StringTable.Get(324) }));
                 }
             }
             if (statements.Count <= 0)

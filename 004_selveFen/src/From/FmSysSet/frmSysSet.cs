@@ -220,6 +220,10 @@ namespace selveFen.From.FmSysSet
                 {
                     lv_item.SubItems.Add(w1["Mrsz"].ToString() == "1" ? "绑定" : "");
                 }
+                else
+                {
+                    lv_item.SubItems.Add("");
+                }
 
                 items.Add(lv_item);
             }

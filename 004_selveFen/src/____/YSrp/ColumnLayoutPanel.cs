@@ -35,9 +35,9 @@ namespace Sqlite.From.Reports
                 DataTable tbls = this.database.Query($@"select * from tblYs where ID ='{text?.Replace("'", "''")}'").Data;
                 F5DataGridViewRowShow(ResultGrid, listcell4[0], tbls);
             }
-            catch (Exception)
+            catch (Exception ecc)
             {
-
+                MessageDialog.ShowMessage("刷新异常" + ecc.Message, 16, "错误");
             }
 
         }
@@ -55,7 +55,7 @@ namespace Sqlite.From.Reports
             //数据表修改
             DataTable dt = (DataTable)dgv.DataSource;
             DataRow updateRow = updateData.Rows[0];
-            DataRow dr = dt.Rows[rowIndex];
+            DataRow dr = ((DataRowView)dgv.Rows[rowIndex].DataBoundItem).Row; // 表格排序后行号与数据表行号不同
 
             dgv.SuspendLayout();
             try
@@ -92,8 +92,8 @@ namespace Sqlite.From.Reports
                     // 仅在新旧值不同时更新 DataRow 和 DataGridView Cell
                     if (!areEqual)
                     {
-                        // 1. 更新 DataTable 的 DataRow ：若新值为 DBNull，则赋为 null
-                        dr[columnName] = (newValue is DBNull) ? null : newValue;
+                        // 1. 更新 DataTable 的 DataRow ：DBNull 原样写入（DataRow 不接受 null）
+                        dr[columnName] = newValue;
 
                         // 2. 更新 DataGridView 单元格的 Value 属性
                         dgv.Rows[rowIndex].Cells[i].Value = newValue;
@@ -356,16 +356,20 @@ namespace Sqlite.From.Reports
         private async void RefreshAsync(object o, EventArgs @as)
         {
             List<int> list = WelviLor.CCtrl.SelectedDataGrid(ResultGrid);
-            string ywc = ResultGrid.Rows[list[0]].Cells["ID"].Value.ToString();
+            if (list.Count == 0)
+            {
+                MessageDialog.ShowMessage("任务编号为null不能更新!!", 48, "警告");
+                return;
+            }
+            string ywc = Convert.ToString(ResultGrid.Rows[list[0]].Cells["ID"].Value);
             try
             {
                 DataTable dt = await database.F5QueryAsync($@"select * from tblYs where ID='{ywc.Replace("'", "''")}'");
                 F5DataGridViewRowShow(ResultGrid, list[0], dt);
             }
-            catch (Exception)
+            catch (Exception ecc)
             {
-
-
+                MessageDialog.ShowMessage("刷新异常" + ecc.Message, 16, "错误");
             }
             
         }

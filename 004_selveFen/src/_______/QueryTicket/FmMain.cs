@@ -107,7 +107,7 @@ namespace selveFen
                 helpTips.SetToolTip(deleteButton, StringTable.StringTable.zwj2Guw720(3976));
                 pathLabel.Visible = false;
                 statusLabel.Visible = false;
-                hintLabel.Visible = true;
+                hintLabel.Visible = false;
                 subtitleLabel.Visible = false;
                 actionButton.Text = StringTable.StringTable.zwj2Guw720(3988);
                 helpTips.SetToolTip(actionButton, StringTable.StringTable.zwj2Guw720(4008));
@@ -184,7 +184,7 @@ namespace selveFen
             if (o_chk_dict.ContainsKey(StringTable.StringTable.zwj2Guw720(4282)))
             {
                 object intervalValue = o_chk_dict[StringTable.StringTable.zwj2Guw720(4282)][StringTable.StringTable.zwj2Guw720(4224)];
-                int.TryParse(intervalValue != null ? intervalValue.ToString().Trim() : null, out intervalDays);
+                if (!int.TryParse(intervalValue != null ? intervalValue.ToString().Trim() : null, out intervalDays)) intervalDays = 30;
             }
 
             //上次备份时间

@@ -47,7 +47,7 @@ public class HardwareInfoCollector
             string sysDriveLetter = Path.GetPathRoot(sysDir).TrimEnd('\\');
 
             using (ManagementObjectSearcher partitionSearcher = new ManagementObjectSearcher(
-                "SELECT DeviceID FROM Win32_DiskPartition WHERE DriveLetter = '" + sysDriveLetter + "'"))
+                "ASSOCIATORS OF {Win32_LogicalDisk.DeviceID='" + sysDriveLetter + "'} WHERE AssocClass = Win32_LogicalDiskToPartition"))
             {
                 foreach (ManagementObject partition in partitionSearcher.Get())
                 {
@@ -55,12 +55,12 @@ public class HardwareInfoCollector
                     if (!string.IsNullOrEmpty(partitionId))
                     {
                         using (ManagementObjectSearcher diskSearcher = new ManagementObjectSearcher(
-                            $"SELECT * FROM Win32_DiskDrive WHERE DeviceID IN (SELECT SystemName FROM Win32_DiskPartition WHERE DeviceID = '{partitionId}')"))
+                            $"ASSOCIATORS OF {{Win32_DiskPartition.DeviceID='{partitionId}'}} WHERE AssocClass = Win32_DiskDriveToDiskPartition"))
                         {
                             foreach (ManagementBaseObject drive in diskSearcher.Get())
                             {
                                 using (ManagementObjectSearcher mediaSearcher = new ManagementObjectSearcher(
-                                    string.Format("SELECT SerialNumber FROM Win32_PhysicalMedia WHERE Tag = '{0}'", drive["DeviceID"])))
+                                    string.Format("SELECT SerialNumber FROM Win32_PhysicalMedia WHERE Tag = '{0}'", drive["DeviceID"]?.ToString().Replace("\\", "\\\\"))))
                                 {
                                     foreach (ManagementBaseObject media in mediaSearcher.Get())
                                     {

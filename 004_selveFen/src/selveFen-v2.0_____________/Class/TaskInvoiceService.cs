@@ -462,7 +462,7 @@ namespace selveFen.Class
                 double realTranAmount = 0;
                 if (dtInvoi.Rows.Count > 0)
                 {
-                    realTranAmount = double.Parse(dtInvoi.Compute("Sum(InvoiomTranAmount)", "").ToString());
+                    double.TryParse(dtInvoi.Compute("Sum(InvoiomTranAmount)", "isnull(SupSta,'')<>'2'").ToString(), out realTranAmount); // 作废发票不计入
                 }
 
                 // 解析发票明细
@@ -603,7 +603,7 @@ namespace selveFen.Class
                 {
                     return Tuple.Create(false, "应收信息不存在");
                 }
-                if (dtYs.Rows[0]["SupSta"].ToString() == "close")
+                if (dtYs.Rows[0]["SupSta"].ToString() == "3")
                 {
                     return Tuple.Create(false, "此状态不允许新增发票");
                 }
@@ -695,6 +695,7 @@ namespace selveFen.Class
                     if (dict.ContainsKey("CANCEL_NOTE") && dict["CANCEL_NOTE"].ToString() != invrows[0]["CANCEL_NOTE"].ToString())
                     {
                         saveRecord.Add("CANCEL_NOTE='" + EscapeSql(dict["CANCEL_NOTE"]) + "'");
+                        rollbackRecord.Add("CANCEL_NOTE='" + EscapeSql(invrows[0]["CANCEL_NOTE"]) + "'");
                     }
                     if (saveRecord.Count > 0)
                     {
@@ -919,6 +920,7 @@ namespace selveFen.Class
                 List<string> sqlList = new List<string>();
                 sqlList.Add($"select * from tblYs where ID='{EscapeSql(dict["FID"])}'");
                 sqlList.Add($"select * from tblYsdoM where ID='{EscapeSql(dict["ID"])}'");
+                sqlList.Add($"select * from tblYsdoM where FID='{EscapeSql(dict["FID"])}'");
                 var result = csql.Query(sqlList);
                 if (!result.Success)
                 {
@@ -933,7 +935,7 @@ namespace selveFen.Class
                 double invoTaxes = 0;
                 if (dt2.Rows.Count > 0)
                 {
-                    invoTaxes = double.Parse(dt2.Compute("Sum(DoAmount)", "").ToString());
+                    invoTaxes = double.Parse(result.Data.Tables[2].Compute("Sum(DoAmount)", "").ToString()); // 该任务全部执行记录
                 }
                 DataRow dr = dt2.Rows[0];
                 List<string> fieldList = new List<string> { "SupSta", "ColB", "ColD", "ColF", "ColI", "CANCEL_NOTE", "EditSource" };

@@ -139,7 +139,7 @@ namespace selveFen.Class
                 FormatWorksheet(worksheet, columnsToExport.Count, autoFitColumns);
 
                 // 冻结表头
-                SetupAutoFilterAndFreeze(worksheet, columnsToExport.Count, dataSource.Rows.Count);
+                SetupAutoFilterAndFreeze(worksheet, columnsToExport.Count, dataSource.Rows.Count, currentRow);
 
                 // 保存文件
                 return SaveWorkbook(workbook, fileName, ref ng);
@@ -526,19 +526,20 @@ namespace selveFen.Class
         /// <param name="worksheet">工作表</param>
         /// <param name="columnCount">列数</param>
         /// <param name="dataRowCount">数据行数</param>
+        /// <param name="headerRowCount">数据之上的行数（标题行与表头行）</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void SetupAutoFilterAndFreeze(Worksheet worksheet, int columnCount, int dataRowCount)
+        private static void SetupAutoFilterAndFreeze(Worksheet worksheet, int columnCount, int dataRowCount, int headerRowCount)
         {
             if (dataRowCount > 0)
             {
-                // 设置冻结窗格（冻结前两行）
-                int freezeRow = 2;
+                // 设置冻结窗格（冻结标题行与表头行）
+                int freezeRow = headerRowCount;
 
                 worksheet.FreezePanes(freezeRow, 0, freezeRow, 0);
             }
 
-            // 设置首行行高
-            worksheet.Cells.SetRowHeight(0, 25);
+            // 设置表头行行高
+            worksheet.Cells.SetRowHeight(headerRowCount - 1, 25);
         }
 
         #endregion

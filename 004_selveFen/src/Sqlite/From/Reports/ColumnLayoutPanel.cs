@@ -175,6 +175,7 @@ namespace Sqlite.From.Reports
         private string FormatLargeNumber(double num)
         {
             double 亿数, 万数, 余数;
+            if (num < 0) return "-" + FormatLargeNumber(-num); // 负数按绝对值换算单位
             if (Math.Abs(num) >= 1E8)
             {
                 亿数 = Math.Floor(num / 1E8);
@@ -205,6 +206,7 @@ namespace Sqlite.From.Reports
         private string FormatWithUnits(double num, int decimals)
         {
             double 亿数, 万数, 余数;
+            if (num < 0) return "-" + FormatWithUnits(-num, decimals); // 负数按绝对值换算单位
             if (Math.Abs(num) >= 1E8)
             {
                 亿数 = Math.Floor(num / 1E8);

@@ -152,7 +152,7 @@ WHERE 1 = 1 AND (删除 IS NULL OR 删除 != '是') ORDER BY 提成类型编码 
                 messageLabel.Text = "";
                 emailLabel.Text = "";
                 addressLabel.Text = "";
-                nameTextBox.Text = "补收";
+                nameTextBox.Text = ysType;
                 statusComboBox.Text = "暂存";
 
                 if (!isNewRecord) {

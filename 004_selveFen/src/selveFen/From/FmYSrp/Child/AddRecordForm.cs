@@ -26,7 +26,7 @@ namespace selveFen.From.FmYSrp.Child
                 this.statusTextBox.Text = ysz["FYJE"].ToString();
                 this.accountComboBox.Text = ysz["ZY"].ToString();
                 this.categoryComboBox.Text = ysz["Name"].ToString();
-                this.dueDatePicker.Value = Convert.ToDateTime(ysz["YSSJ"].ToString());
+                if (DateTime.TryParse(ysz["YSSJ"].ToString(), out DateTime yssj)) this.dueDatePicker.Value = yssj; // 日期为空时保留默认值
                 this.groupComboBox.Text = ysz["YSY"].ToString();
                 this.detailTextBox.Text = ysz["BGY"].ToString();
 

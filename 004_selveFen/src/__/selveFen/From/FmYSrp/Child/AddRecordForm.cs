@@ -106,10 +106,10 @@ namespace selveFen.From.FmYSrp.Child
                 return;
             }
             ShowMoneyInWords(codeTextBox, emailLabel);
-            if (decimal.TryParse(nameTextBox.Text.Trim(), out num) && num != 0 && statusComboBox.Text.Trim() != string.Empty)
+            if (decimal.TryParse(nameTextBox.Text.Trim(), out num) && num != 0 && statusComboBox.Text.Trim() != string.Empty && decimal.TryParse(codeTextBox.Text.Trim(), out decimal total))
             {
                 num = Convert.ToDecimal(nameTextBox.Text.Trim());
-                amount = Convert.ToDouble(Convert.ToDecimal(codeTextBox.Text.Trim()) / num);
+                amount = Convert.ToDouble(total / num);
                 amount = Math.Round(amount, 2, MidpointRounding.AwayFromZero);
                 referenceTextBox.Text = amount.ToString();
                 ShowMoneyInWords(referenceTextBox, addressLabel);
