@@ -49,6 +49,14 @@ namespace selveFen.Tests
             Assert.True(set.Success, set.Message);
             Assert.Equal(2, set.Data.Tables.Count);
             Assert.Equal("y", set.Data.Tables[1].Rows[0]["a"]);
+
+            var join = db.Query("select t.c, u.c from t, t u where t.a = 'x' and u.a = 'y'");
+            Assert.True(join.Success, join.Message);
+            Assert.Equal(new[] { "c", "c1" }, join.Data.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+            Assert.Equal(new object[] { 2L, 3L }, join.Data.Rows[0].ItemArray);
+            db.Exec("create table b(d BLOB)", "insert into b values(x'00ff10')");
+            Assert.Equal(new byte[] { 0, 255, 16 }, db.Query("select d from b").Data.Rows[0]["d"]);
+            Assert.Equal("z", db.Query("select case when a = 'y' then 'z' end e from t order by a").Data.Rows[1]["e"]);
         }
 
         [Fact]
@@ -139,6 +147,23 @@ namespace selveFen.Tests
             db.Exec("insert into t(id) values(2)");
             Assert.Equal(new object[] { 2L, "n/a", "abc" }, db.Query("select * from t where id = 2").Data.Rows[0].ItemArray);
             Assert.Equal("表 't' 的主键列 'id' 不能删除", db.DropColumn("t", "id").Message);
+
+            db.Exec("create table k(a TEXT, b TEXT, c TEXT UNIQUE CHECK(c <> 'bad'), d TEXT REFERENCES t(id), e TEXT, PRIMARY KEY(a, b))",
+                "create index ix_k_e on k(e)", "create trigger tr_k after delete on k begin delete from t where id = old.d; end",
+                "insert into k values('1', 'x', 'c1', '2', 'e1'), ('1', 'y', 'c2', '2', 'e2')");
+            var alterKey = db.AlterColumn("k", "e", "ee TEXT");
+            Assert.True(alterKey.Success, alterKey.Message);
+            Assert.True(db.IndexExists("ix_k_e").Success);
+            Assert.Equal("表 'k' 的主键列 'b' 不能删除", db.DropColumn("k", "b").Message);
+            var dropIndexed = db.DropColumn("k", "ee");
+            Assert.True(dropIndexed.Success, dropIndexed.Message);
+            Assert.True(db.Edit("insert into k values('1', 'z', 'c3', '2')").Success);
+            Assert.False(db.Edit("insert into k values('1', 'z', 'c4', '2')").Success);
+            Assert.False(db.Edit("insert into k values('2', 'z', 'c1', '2')").Success);
+            Assert.False(db.Edit("insert into k values('2', 'z', 'bad', '2')").Success);
+            Assert.Equal("t", db.Query("PRAGMA foreign_key_list(k)").Data.Rows[0]["table"]);
+            db.Exec("delete from k where b = 'z'");
+            Assert.Equal(0L, db.Query("select count(*) n from t where id = 2").Data.Rows[0]["n"]);
         }
 
         [Fact]

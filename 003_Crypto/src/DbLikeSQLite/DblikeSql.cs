@@ -40,7 +40,6 @@ namespace DbLikeSQLite
 
         public static OperationResult<DblikeSql> dbLink(string dbPath, string password = null, bool isbf = true)
         {
-            string connStr = "";
             try
             {
                 if (string.IsNullOrEmpty(dbPath))
@@ -49,7 +48,6 @@ namespace DbLikeSQLite
                 }
 
                 var db = new DblikeSql(dbPath, password, isbf);
-                connStr = db.connectionString;
 
                 using (var connection = new SqliteConnection(db.connectionString))
                 {
@@ -79,7 +77,7 @@ namespace DbLikeSQLite
             }
             catch (Exception ex)
             {
-                string errorMsg = connStr + "连接数据库失败: " + ex.Message;
+                string errorMsg = "连接数据库失败: " + ex.Message;
                 return OperationResult<DblikeSql>.Fail(errorMsg);
             }
         }
@@ -194,6 +192,7 @@ namespace DbLikeSQLite
                                     for (int i = 0; i < reader.FieldCount; i++)
                                     {
                                         var colName = reader.GetName(i);
+                                        for (int n = 1; dt.Columns.Cast<DataColumn>().Any(c => c.ColumnName == colName); n++) colName = reader.GetName(i) + n; // 重名列像 DataAdapter 一样依次改名为 id1、id2
                                         var dataTypeName = (reader.GetDataTypeName(i) ?? "").ToUpper().Trim();
                                         
                                         if (dataTypeName == "REAL" || dataTypeName == "FLOAT"
@@ -207,6 +206,10 @@ namespace DbLikeSQLite
                                             || dataTypeName == "SMALLINT" || dataTypeName == "TINYINT")
                                         {
                                             dt.Columns.Add(colName,  typeof(long));
+                                        }
+                                        else if (dataTypeName == "BLOB")
+                                        {
+                                            dt.Columns.Add(colName,  typeof(object)); // 保留二进制内容(byte[]); 未声明类型的列首行为NULL时也报BLOB, 其值原样保存
                                         }
                                         else
                                         {
@@ -1170,6 +1173,42 @@ namespace DbLikeSQLite
         }
 
         /// <summary>
+        /// 取出重建表时要保留的表约束(UNIQUE、CHECK、FOREIGN KEY)和表上索引、触发器的创建语句
+        /// </summary>
+        /// <param name="tableName">表名</param>
+        /// <param name="columnName">被修改或删除的列名</param>
+        /// <param name="newColumnName">修改后的列名; 为 null 表示删除该列, 引用它的约束、索引和触发器不再保留</param>
+        /// <param name="objects">索引、触发器的创建语句, 在新表重命名为原表名之后执行</param>
+        /// <returns>表约束定义, 附在新表的列定义之后</returns>
+        private List<string> KeptTableSchema(string tableName, string columnName, string newColumnName, out List<string> objects)
+        {
+            var columnWord = new Regex($@"\b{columnName}\b", RegexOptions.IgnoreCase);
+            Func<string, string> keep = s => newColumnName != null ? columnWord.Replace(s, newColumnName) : columnWord.IsMatch(s) ? null : s;
+            var constraints = new List<string>();
+            foreach (DataRow index in Query($"PRAGMA index_list({tableName});").Data.Rows)
+            {
+                if (index["origin"] as string == "u")
+                {
+                    constraints.Add(keep($"UNIQUE({string.Join(", ", Query($"PRAGMA index_info({index["name"]});").Data.Rows.Cast<DataRow>().Select(r => r["name"]))})"));
+                }
+            }
+            foreach (var fk in Query($"PRAGMA foreign_key_list({tableName});").Data.Rows.Cast<DataRow>().GroupBy(r => r["id"]))
+            {
+                string from = keep(string.Join(", ", fk.Select(r => r["from"])));
+                string to = fk.First()["to"] is string ? $"({string.Join(", ", fk.Select(r => r["to"]))})" : "";
+                constraints.Add(from == null ? null : $"FOREIGN KEY({from}) REFERENCES {fk.First()["table"]}{to} ON UPDATE {fk.First()["on_update"]} ON DELETE {fk.First()["on_delete"]}");
+            }
+            string createSql = Query($"SELECT sql FROM sqlite_master WHERE type='table' AND name='{tableName}';").Data.Rows[0]["sql"] as string;
+            foreach (Match check in Regex.Matches(createSql, @"\bCHECK\s*\((?>[^()]+|\((?<open>)|\)(?<-open>))*(?(open)(?!))\)", RegexOptions.IgnoreCase))
+            {
+                constraints.Add(keep(check.Value));
+            }
+            objects = Query($"SELECT sql FROM sqlite_master WHERE tbl_name='{tableName}' AND type IN ('index', 'trigger') AND sql IS NOT NULL;").Data.Rows.Cast<DataRow>()
+                .Select(r => keep((string)r["sql"])).Where(s => s != null).ToList();
+            return constraints.Where(s => s != null).ToList();
+        }
+
+        /// <summary>
         /// 修改表中的列
         /// </summary>
         /// <param name="tableName">表名</param>
@@ -1177,7 +1216,7 @@ namespace DbLikeSQLite
         /// <param name="newColumnDefinition">新列定义</param>
         /// <returns>操作结果，成功时包含true，失败时包含错误信息</returns>
         /// <remarks>
-        /// 通过以新列定义创建新表、复制数据、删除原表并将新表重命名为原表名来实现。
+        /// 通过以新列定义创建新表(保留主键和其余表约束)、复制数据、删除原表并将新表重命名为原表名、再重建原表的索引和触发器来实现。
         /// </remarks>
         public OperationResult<bool> AlterColumn(string tableName, string oldColumnName, string newColumnDefinition)
         {
@@ -1243,8 +1282,11 @@ namespace DbLikeSQLite
                 bool isRename = !oldColumnName.Equals(newColumnName, StringComparison.OrdinalIgnoreCase);
                 var columnRows = Query($"PRAGMA table_info({tableName});").Data.Rows.Cast<DataRow>().ToList();
                 Func<DataRow, bool> isOld = r => string.Equals(r["name"] as string, oldColumnName, StringComparison.OrdinalIgnoreCase);
+                var keyColumns = columnRows.Where(r => (r["pk"] as long? ?? 0) > 0).OrderBy(r => r["pk"]).Select(r => isOld(r) ? newColumnName : (string)r["name"]).ToList();
                 var columnDefinitions = columnRows.Select(r => isOld(r) ? newColumnDefinition : $"{r["name"]} {r["type"]}"
-                    + (r["notnull"] as long? == 1 ? " NOT NULL" : "") + (r["dflt_value"] is string d ? " DEFAULT " + d : "") + (r["pk"] as long? == 1 ? " PRIMARY KEY" : ""));
+                    + (r["notnull"] as long? == 1 ? " NOT NULL" : "") + (r["dflt_value"] is string d ? " DEFAULT " + d : "") + (r["pk"] as long? == 1 && keyColumns.Count == 1 ? " PRIMARY KEY" : ""))
+                    .Concat(keyColumns.Count > 1 ? new[] { $"PRIMARY KEY({string.Join(", ", keyColumns)})" } : new string[0])
+                    .Concat(KeptTableSchema(tableName, oldColumnName, newColumnName, out var schemaObjects));
 
                 // Build all SQL statements for transaction execution
                 var sqlStatements = new List<string>();
@@ -1254,6 +1296,7 @@ namespace DbLikeSQLite
                     : $"INSERT INTO {tableName}_new SELECT * FROM {tableName};");
                 sqlStatements.Add($"DROP TABLE {tableName};");
                 sqlStatements.Add($"ALTER TABLE {tableName}_new RENAME TO {tableName};");
+                sqlStatements.AddRange(schemaObjects);
 
                 var editResult = Edit(sqlStatements);
                 if (!editResult.Success)
@@ -1282,6 +1325,7 @@ namespace DbLikeSQLite
         /// 2. 从原表复制数据到临时表
         /// 3. 删除原表
         /// 4. 重命名临时表为原表名
+        /// 5. 重建原表的索引和触发器（引用被删除列的除外）
         /// </remarks>
         public OperationResult<bool> DropColumn(string tableName, string columnName)
         {
@@ -1332,6 +1376,7 @@ namespace DbLikeSQLite
                 // 构建新的列定义（排除要删除的列）
                 var columnDefinitions = new List<string>();
                 var columnNames = new List<string>();
+                var keyColumns = tableInfoResult.Data.Select("pk > 0", "pk").Select(r => (string)r["name"]).ToList();
                 bool primaryKeyColumnFound = false;
                 
                 // 遍历DataTable中的行
@@ -1348,7 +1393,7 @@ namespace DbLikeSQLite
                     {
                         // 检查要删除的列是否是主键
                         long isPkValue = row["pk"] as long? ?? 0;
-                        primaryKeyColumnFound = isPkValue == 1;
+                        primaryKeyColumnFound = isPkValue > 0;
                         continue; // 跳过要删除的列
                     }
 
@@ -1371,9 +1416,9 @@ namespace DbLikeSQLite
                         constraints += $" DEFAULT {defaultValue}"; // dflt_value is the default as written, quotes included
                     }
                     
-                    // 添加主键约束
+                    // 添加主键约束（复合主键在列定义之后作为表约束添加）
                     long pkFlag = row["pk"] as long? ?? 0;
-                    if (pkFlag == 1)
+                    if (pkFlag == 1 && keyColumns.Count == 1)
                     {
                         constraints += " PRIMARY KEY";
                     }
@@ -1393,6 +1438,13 @@ namespace DbLikeSQLite
                 {
                     return OperationResult<bool>.Fail($"表 '{tableName}' 的主键列 '{columnName}' 不能删除");
                 }
+
+                // 复合主键和其余表约束附在列定义之后
+                if (keyColumns.Count > 1)
+                {
+                    columnDefinitions.Add($"PRIMARY KEY({string.Join(", ", keyColumns)})");
+                }
+                columnDefinitions.AddRange(KeptTableSchema(tableName, columnName, null, out var schemaObjects));
                 
                 // 执行SQL语句进行表结构修改
                 var sqlStatements = new List<string>();
@@ -1409,6 +1461,9 @@ namespace DbLikeSQLite
                 
                 // 4. 重命名临时表
                 sqlStatements.Add($"ALTER TABLE {tableName}_new RENAME TO {tableName};");
+
+                // 5. 重建索引和触发器
+                sqlStatements.AddRange(schemaObjects);
 
                 var editResult = Edit(sqlStatements);
                 if (!editResult.Success)

@@ -1,5 +1,5 @@
 -- selveFen: the schema of a fresh book (the template database that "新建数据库" writes out is made from this file).
--- Declared types matter: DbLikeSQLite reads REAL as double, INTEGER as long and everything else as string,
+-- Declared types matter: DbLikeSQLite reads REAL as double, INTEGER as long, BLOB as the values held and everything else as string,
 -- so numeric columns hold numbers only (never '').
 
 -- ===================== receivables ledger (task, invoices, collections, edit log) =====================
