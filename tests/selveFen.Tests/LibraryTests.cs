@@ -273,6 +273,7 @@ namespace selveFen.Tests
             Assert.Equal(new[] { "3", "1" }, CMod.CopyData(dt, "Name='a'", "ID desc").Rows.Cast<DataRow>().Select(r => r["ID"]));
             Assert.Equal(4, CMod.CopyData(dt).Rows.Count);
             Assert.Equal("b", CMod.CopyData(dt.Select("ID='2'")).Rows[0]["Name"]);
+            Assert.Equal(0, CMod.CopyData(dt.Select("ID='9'")).Rows.Count);
             Assert.Equal(new List<string> { "ID", "Name" }, CMod.GetDataComs(dt));
             Assert.Equal(new List<string> { "A", "B" }, CMod.GetModelsKeys(new { A = 1, B = "x" }));
             Assert.True(CMod.Cint("12"));
@@ -297,6 +298,8 @@ namespace selveFen.Tests
             Assert.False(CMod.DataTableAddDictionary(ref dt, new Dictionary<string, string> { { "Qty", "1" } }, ref ng));
             Assert.Equal("dt 中无 Qty列.", ng);
             Assert.True(CMod.DataTableAddDictionary(ref dt, new Dictionary<string, string> { { "ID", "2" }, { "Qty", "1" } }, ref ng, false));
+            Assert.True(CMod.DataTableEditDictonary(ref dt, new Dictionary<string, string> { { "ID", "2" }, { "Name", "b" }, { "Qty", "1" } }, "ID", ref ng, false));
+            Assert.Equal("b", dt.Select("ID='2'")[0]["Name"]);
             Assert.False(CMod.DataTableAddHashtable(ref dt, new Hashtable { { "Qty", "1" } }));
             Assert.False(CMod.DataTableEditDictonary(ref dt, new Dictionary<string, string> { { "ID", "9" } }, "ID", ref ng));
             Assert.Equal("未在 dt 中找到数据!", ng);

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Data;
+using System.Globalization;
 
 namespace FennedexMethod
 {
@@ -581,6 +582,7 @@ namespace FennedexMethod
                 else
                 { TotalCount++; }
             }
+            TotalCount -= str.Count(c => c == '?'); // 真实的半角 ? 也编码为 63，只算 1
             return TotalCount;
         }
         #endregion
@@ -695,7 +697,7 @@ namespace FennedexMethod
                 string val = dr[Key].ToString().Trim().ToUpper();
                 if (symbol != "")
                 {
-                    string[] vals = dr[Key].ToString().Trim().ToUpper().Split(new char[] { ';' });
+                    string[] vals = dr[Key].ToString().Trim().ToUpper().Split(new string[] { symbol }, StringSplitOptions.None);
                     for (int ii = 0, jj = vals.Length - 1; ii <= jj; ii++)
                     {
                         if (ls.IndexOf(vals[ii]) < 0)
@@ -751,7 +753,7 @@ namespace FennedexMethod
                 string val = dr[Key].ToString().Trim().ToUpper();
                 if (symbol != "")
                 {
-                    string[] vals = dr[Key].ToString().Trim().ToUpper().Split(new char[] { ';' });
+                    string[] vals = dr[Key].ToString().Trim().ToUpper().Split(new string[] { symbol }, StringSplitOptions.None);
                     for (int ii = 0, jj = vals.Length - 1; ii <= jj; ii++)
                     {
                         if (ls.IndexOf(vals[ii]) < 0)
@@ -829,7 +831,7 @@ namespace FennedexMethod
                 return dtnew;
             }
 
-            if (string.IsNullOrEmpty(wh))
+            if (string.IsNullOrEmpty(wh) && string.IsNullOrEmpty(sort))
             {
                 foreach (DataRow dr in dt.Rows)
                 {
@@ -856,6 +858,7 @@ namespace FennedexMethod
         public static DataTable CopyData(DataRow[] drs)
         {
             DataTable dt = new DataTable();
+            if (drs.Length == 0) return dt; // 无行可复制（如 Select 未选中）: 返回空表
             //复制列
             foreach (DataColumn dc in drs[0].Table.Columns)
             {
@@ -1071,6 +1074,7 @@ namespace FennedexMethod
 
             foreach (string key in dic.Keys)
             {
+                if (!check && dt.Columns[key] == null) { continue; }
                 if (drs[0][key].ToString() != dic[key].ToString())
                 {
                     drs[0][key] = dic[key].ToString();
@@ -1569,9 +1573,10 @@ namespace FennedexMethod
         /// <summary>
         /// 按时间排序数据表
         /// </summary>
-        private static DataTable SortDataTable(DataTable sourceData, string timeColumn)
+        private static DataTable SortDataTable(DataTable sourceData, string timeColumn, string dateTimeFormat)
         {
-            // 创建数据视图并按时间排序
+            // 创建数据视图并按时间排序（在副本上，不改动调用方的表）
+            sourceData = sourceData.Copy();
             DataView dv = sourceData.DefaultView;
             dv.Sort = $"{timeColumn} ASC";
 
@@ -1586,7 +1591,7 @@ namespace FennedexMethod
                     // 将字符串时间转换为DateTime
                     foreach (DataRow row in sourceData.Rows)
                     {
-                        if (DateTime.TryParse(row[timeColumn].ToString(), out DateTime dateTime))
+                        if (DateTime.TryParseExact(row[timeColumn].ToString(), dateTimeFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime dateTime) || DateTime.TryParse(row[timeColumn].ToString(), out dateTime))
                             row["TempSortTime"] = dateTime;
                         else
                             row["TempSortTime"] = DateTime.MinValue; // 无效时间放在最前
@@ -1714,7 +1719,7 @@ namespace FennedexMethod
             if (value is DateTime dateTime)
                 return dateTime;
 
-            if (DateTime.TryParse(value.ToString(), out DateTime parsed))
+            if (DateTime.TryParseExact(value.ToString(), dateTimeFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime parsed) || DateTime.TryParse(value.ToString(), out parsed))
                 return parsed;
 
             return DateTime.MinValue;
@@ -1803,7 +1808,7 @@ namespace FennedexMethod
                                editTimeColumn, editRemarkColumn, displayNames);
 
             // 2. 按修改时间排序数据
-            DataTable sortedData = SortDataTable(sourceData, editTimeColumn);
+            DataTable sortedData = SortDataTable(sourceData, editTimeColumn, dateTimeFormat);
 
             // 3. 处理数据比对并获取变更记录
             List<ChangeRecord> changeRecords = GenerateChangeRecords(
