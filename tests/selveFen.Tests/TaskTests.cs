@@ -357,6 +357,10 @@ namespace selveFen.Tests
                 Ui.Pump(100);
                 Link(info, S(42570), S(20106), rows("select ID from tblYsInvoice order by ID"));
                 Assert.Equal("2/Remove;2/Remove", rows("select SupSta||'/'||EditSource from tblYsInvoice order by ID"));
+                Assert.True(s.YsdoMAdd(D("ID", id, "ColB", "2026-01-07", "ColD", "D1", "ColF", "30", "ColI", "0.13")).Item1);
+                db.Exec("update tblYsdoM set SupSta='Jewelry'");   // a temporary receipt is made official
+                Link(info, S(42570), S(20144), rows("select ID from tblYsdoM"));
+                Assert.Equal("1/" + S(26176), rows("select SupSta||'/'||EditSource from tblYsdoM"));
 
                 Link(info, S(42570), S(20084), id);
                 Assert.Equal(id, rows("select ID from tblYs where " + S(6304))); // the ledger's 作废 filter

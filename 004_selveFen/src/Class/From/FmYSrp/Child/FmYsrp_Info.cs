@@ -153,7 +153,7 @@ namespace selveFen.From.FmYSrp.Child
                 if (idLoaiSr == "Jewelry")
                 {
                     if (MessageDialog.ShowMessage("Đây là sản phẩm tạm,\rBạn có muốn chuyển thành sản phẩm chính thức không?", 36, "Xác nhận") != DialogResult.OK) return;
-                    loaiSp = "Jewelry";
+                    loaiSp = "1";   // 转为正式执行记录，同新增时的状态
 
                     data.Rows[0][StringTable.StringTable.zwj2Guw720(15848)] = StringTable.StringTable.zwj2Guw720(26176);
                 }
