@@ -6,38 +6,38 @@ namespace WelviLor
 {
     public class CCtrl
     {
-        public static List<String> SelectedDataGrid(DataGridView dtobj, String comSay)
+        public static List<String> SelectedDataGrid(DataGridView grid, String columnName)
         {
-            List<String> ccTmp = new List<String>();
+            List<String> values = new List<String>();
 
-            for (int i = 0; i < dtobj.SelectedCells.Count; i++)
+            for (int i = 0; i < grid.SelectedCells.Count; i++)
             {
-                int idx = dtobj.SelectedCells[i].RowIndex;
-                if (idx < 0 || idx >= dtobj.Rows.Count) { continue; } // 범위 밖 행 방지
+                int idx = grid.SelectedCells[i].RowIndex;
+                if (idx < 0 || idx >= grid.Rows.Count) { continue; } // 범위 밖 행 방지
 
-                String selectedValue = Convert.ToString(dtobj.Rows[idx].Cells[comSay].Value);
-                if (ccTmp.Contains(selectedValue) == false)
-                    ccTmp.Add(selectedValue);
+                String selectedValue = Convert.ToString(grid.Rows[idx].Cells[columnName].Value);
+                if (values.Contains(selectedValue) == false)
+                    values.Add(selectedValue);
             }
 
-            for (int i = 0; i < dtobj.SelectedRows.Count; i++)
+            for (int i = 0; i < grid.SelectedRows.Count; i++)
             {
-                String selectedValue = Convert.ToString(dtobj.SelectedRows[i].Cells[comSay].Value);
-                if (ccTmp.Contains(selectedValue) == false)
-                    ccTmp.Add(selectedValue);
+                String selectedValue = Convert.ToString(grid.SelectedRows[i].Cells[columnName].Value);
+                if (values.Contains(selectedValue) == false)
+                    values.Add(selectedValue);
             }
 
-            return ccTmp;
+            return values;
         }
-        public static List<int> SelectedDataGrid(DataGridView dtobj)
+        public static List<int> SelectedDataGrid(DataGridView grid)
         {
 
             List<int> selectedIndices = new List<int>();
 
             // 1. 셀(Cell) 선택 확인
-            for (int i = 0; i < dtobj.SelectedCells.Count; i++)
+            for (int i = 0; i < grid.SelectedCells.Count; i++)
             {
-                int rowIdx = dtobj.SelectedCells[i].RowIndex;
+                int rowIdx = grid.SelectedCells[i].RowIndex;
 
                 // (rowIdx >= 0): 헤더 행(-1) 아님
                 if (rowIdx >= 0)
@@ -50,9 +50,9 @@ namespace WelviLor
             }
 
             // 2. 행(Row) 선택 확인
-            for (int i = 0; i < dtobj.SelectedRows.Count; i++)
+            for (int i = 0; i < grid.SelectedRows.Count; i++)
             {
-                int rowIdx = dtobj.SelectedRows[i].Index;
+                int rowIdx = grid.SelectedRows[i].Index;
 
                 if (rowIdx >= 0)
                 {
