@@ -11,9 +11,6 @@ using FennedexMethod;
 using selveFen.Helpers;
 using Newtonsoft.Json;
 using DbLikeSQLite;
-using DbLikeSQLite.Extension;
-using timeHelpers = DbLikeSQLite.Extension.TableExtension.timeHelpers;
-using outHelpers = DbLikeSQLite.Extension.TableExtension.outHelpers;
 
 namespace Sqlite.From.Reports
 {

@@ -1,23 +1,6 @@
 using System.Data;
 using System.Threading.Tasks;
 
-namespace DbLikeSQLite.Extension
-{
-    /// <summary>
-    /// 表格扩展：报表面板以别名引用其中的时间、导出帮助类
-    /// </summary>
-    public static class TableExtension
-    {
-        public static class timeHelpers
-        {
-        }
-
-        public static class outHelpers
-        {
-        }
-    }
-}
-
 namespace DbLikeSQLite
 {
     public partial class DblikeSql
