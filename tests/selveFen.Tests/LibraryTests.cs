@@ -307,7 +307,7 @@ namespace selveFen.Tests
             string ng = "";
             Assert.True(CMod.DataTableAddDictionary(ref dt, new Dictionary<string, string> { { "ID", "5" }, { "Name", "e" } }, ref ng));
             Assert.True(CMod.DataTableAddHashtable(ref dt, new Hashtable { { "ID", "6" } }));
-            Assert.True(CMod.DataTableEditDictonary(ref dt, new Dictionary<string, string> { { "ID", "5" }, { "Name", "E" } }, "ID", ref ng));
+            Assert.True(CMod.DataTableEditDictionary(ref dt, new Dictionary<string, string> { { "ID", "5" }, { "Name", "E" } }, "ID", ref ng));
             Assert.Equal("E", dt.Select("ID='5'")[0]["Name"]);
             Assert.Equal(6, dt.Rows.Count);
             Assert.Equal("1", CMod.DataTableCheckKey(dt, new List<string> { "id", "NAME" })["bool"]);
@@ -323,12 +323,12 @@ namespace selveFen.Tests
             Assert.False(CMod.DataTableAddDictionary(ref dt, new Dictionary<string, string> { { "Qty", "1" } }, ref ng));
             Assert.Equal("dt 中无 Qty列.", ng);
             Assert.True(CMod.DataTableAddDictionary(ref dt, new Dictionary<string, string> { { "ID", "2" }, { "Qty", "1" } }, ref ng, false));
-            Assert.True(CMod.DataTableEditDictonary(ref dt, new Dictionary<string, string> { { "ID", "2" }, { "Name", "b" }, { "Qty", "1" } }, "ID", ref ng, false));
+            Assert.True(CMod.DataTableEditDictionary(ref dt, new Dictionary<string, string> { { "ID", "2" }, { "Name", "b" }, { "Qty", "1" } }, "ID", ref ng, false));
             Assert.Equal("b", dt.Select("ID='2'")[0]["Name"]);
             Assert.False(CMod.DataTableAddHashtable(ref dt, new Hashtable { { "Qty", "1" } }));
-            Assert.False(CMod.DataTableEditDictonary(ref dt, new Dictionary<string, string> { { "ID", "9" } }, "ID", ref ng));
+            Assert.False(CMod.DataTableEditDictionary(ref dt, new Dictionary<string, string> { { "ID", "9" } }, "ID", ref ng));
             Assert.Equal("未在 dt 中找到数据!", ng);
-            Assert.False(CMod.DataTableEditDictonary(ref dt, new Dictionary<string, string> { { "Name", "x" } }, "ID", ref ng));
+            Assert.False(CMod.DataTableEditDictionary(ref dt, new Dictionary<string, string> { { "Name", "x" } }, "ID", ref ng));
             Assert.Equal("在 dic 中未找到 ID 列，无法定位数 dt 数据!", ng);
             Assert.Equal("未传入 qty", CMod.DataTableCheckKey(dt, new List<string> { "ID", "Qty" })["ng"]);
 

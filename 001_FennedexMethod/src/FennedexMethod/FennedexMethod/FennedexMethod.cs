@@ -134,11 +134,11 @@ namespace FennedexMethod
             /// <summary>
             /// 转为字符串 
             /// </summary>
-            public static void cArayToUpper(ref string[] lc)
+            public static void cArrayToUpper(ref string[] lc)
         {
             for (int i = 0; i <= lc.Length - 1; i++)
             {
-                lc[i] = lc[i].ToString().ToUpper();
+                lc[i] = lc[i].ToUpper();
             }
         }
 
@@ -147,7 +147,7 @@ namespace FennedexMethod
         {
             for (int i = 0; i <= lc.Length - 1; i++)
             {
-                lc[i] = lc[i].ToString().ToLower();
+                lc[i] = lc[i].ToLower();
             }
         }
 
@@ -379,7 +379,7 @@ namespace FennedexMethod
             {
                 int position = length - i; // 位置：从右往左
                 string digit = integerPart.Substring(i, 1);
-                string upperDigit = Converts(digit);
+                string upperDigit = ConvertDigit(digit);
                 string unit = GetUnit(position, upperDigit == "零");
 
                 // 处理零的特殊规则
@@ -467,7 +467,7 @@ namespace FennedexMethod
             for (int i = 0; i < Math.Min(decimalPart.Length, 2); i++)
             {
                 string digit = decimalPart.Substring(i, 1);
-                digit = Converts(digit);
+                digit = ConvertDigit(digit);
                     if (digit != "零")
                     {
                         if (i == 0) result += digit + "角";
@@ -522,7 +522,7 @@ namespace FennedexMethod
         }
         #region 转成大写汉字（金额转换）
 
-        private static string Converts(string numStr)
+        private static string ConvertDigit(string numStr)
         {
             int num;
             if (!int.TryParse(numStr, out num))
@@ -1036,7 +1036,7 @@ namespace FennedexMethod
         /// <param name="dic"></param>
         /// <param name="ng"></param>
         /// <returns></returns>
-        public static bool DataTableEditDictonary(ref DataTable dt, Dictionary<string, string> dic, string idkey, ref string ng, bool check = true)
+        public static bool DataTableEditDictionary(ref DataTable dt, Dictionary<string, string> dic, string idkey, ref string ng, bool check = true)
         {
 
             if (!dic.ContainsKey(idkey))
