@@ -60,8 +60,7 @@ namespace FennedexMethod
                     return dict;
                 }
 
-                List<string> lschekey = lscheckKeys;
-                Dictionary<string, string> dic2 = DataTableCheckKey(dt, lschekey);
+                Dictionary<string, string> dic2 = DataTableCheckKey(dt, lscheckKeys);
                 if (dic2["bool"] != "1")
                 {
                     ngdictf(dict,"dt " + dic2["ng"].ToString());
