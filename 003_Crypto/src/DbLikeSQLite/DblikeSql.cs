@@ -12,9 +12,9 @@ namespace DbLikeSQLite
     public partial class DblikeSql : IDisposable
     {
         private readonly string connectionString;
-        private readonly string rollbackDbPath;
+        private readonly string databasePath;
         private readonly string dbPassword;
-        private readonly string bfDbPath;
+        private readonly string backupFolder;
         private readonly int[] RetryDelaysMs;
         private readonly TimeSpan StartTime;
         private readonly TimeSpan EndTime;
@@ -28,10 +28,10 @@ namespace DbLikeSQLite
         {
             debugEnabled = isbf;
             connectionString = GetConnectionString(dbPath, password);
-            rollbackDbPath = dbPath;
+            databasePath = dbPath;
             dbPassword = password;
-            bfDbPath = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(dbPath)), "backup");
-            if (debugEnabled) Directory.CreateDirectory(bfDbPath);
+            backupFolder = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(dbPath)), "backup");
+            if (debugEnabled) Directory.CreateDirectory(backupFolder);
             RetryDelaysMs = new[] { 100, 300, 1000 };
             StartTime = new TimeSpan(8, 0, 0);
             EndTime = new TimeSpan(18, 0, 0);
@@ -116,12 +116,12 @@ namespace DbLikeSQLite
         {
             if (!debugEnabled) return;
 
-            if (File.Exists(rollbackDbPath))
+            if (File.Exists(databasePath))
             {
-                currentBackupFileSize = new FileInfo(rollbackDbPath).Length;
+                currentBackupFileSize = new FileInfo(databasePath).Length;
             }
 
-            string latestFile = Directory.GetFiles(bfDbPath, "original_*.db")
+            string latestFile = Directory.GetFiles(backupFolder, "original_*.db")
                 .OrderByDescending(f => new FileInfo(f).CreationTime)
                 .FirstOrDefault();
             if (latestFile == null) return;
@@ -554,12 +554,12 @@ namespace DbLikeSQLite
             try
             {
                 if (!debugEnabled) return;
-                if (!File.Exists(rollbackDbPath))
+                if (!File.Exists(databasePath))
                 {
                     
                     return;
                 }
-                var dbFile = new FileInfo(rollbackDbPath);
+                var dbFile = new FileInfo(databasePath);
                 bool isSizeExceeded = false;
                 bool isTimeExceeded = false;
 
@@ -593,9 +593,9 @@ namespace DbLikeSQLite
         {
             if (!debugEnabled) return;
 
-            string dbName = Path.GetFileNameWithoutExtension(rollbackDbPath);
+            string dbName = Path.GetFileNameWithoutExtension(databasePath);
             string backupFileName = string.Format("original_{0}_{1:yyyyMMdd_HHmmss}.db", dbName, DateTime.Now);
-            var backupPath = Path.Combine(bfDbPath, backupFileName);
+            var backupPath = Path.Combine(backupFolder, backupFileName);
             try
             {
                 long fileSize;
@@ -625,7 +625,7 @@ namespace DbLikeSQLite
                     }
                 }
 
-                fileSize = new FileInfo(rollbackDbPath).Length;
+                fileSize = new FileInfo(databasePath).Length;
                 File.WriteAllText(Path.ChangeExtension(backupPath, ".txt"), fileSize.ToString());
 
                 currentBackupFileSize = fileSize;
@@ -648,7 +648,7 @@ namespace DbLikeSQLite
         {
             if (!debugEnabled) return;
 
-            var backupFiles = Directory.GetFiles(bfDbPath, "original_*.db")
+            var backupFiles = Directory.GetFiles(backupFolder, "original_*.db")
                 .OrderByDescending(f => new FileInfo(f).CreationTime)
                 .ToList();
 
@@ -676,7 +676,7 @@ namespace DbLikeSQLite
         {
             try
             {
-                if (!File.Exists(rollbackDbPath))
+                if (!File.Exists(databasePath))
                 {
                     return OperationResult<string>.Fail("数据库文件不存在");
                 }
@@ -691,8 +691,8 @@ namespace DbLikeSQLite
                     Directory.CreateDirectory(backupDir);
                 }
 
-                string fileName = Path.GetFileNameWithoutExtension(rollbackDbPath);
-                string extension = Path.GetExtension(rollbackDbPath);
+                string fileName = Path.GetFileNameWithoutExtension(databasePath);
+                string extension = Path.GetExtension(databasePath);
                 string backupFileName = string.Format("{0}_{1:yyyyMMdd_HHmmss}{2}", fileName, DateTime.Now, extension);
                 string backupPath = Path.Combine(backupDir, backupFileName);
 
@@ -739,7 +739,7 @@ namespace DbLikeSQLite
             try
             {
                 var logMessage = string.Format("[{0:yyyy-MM-dd HH:mm:ss.fff}] 慢查询 耗时: {1}ms SQL：{2}\r\n", DateTime.Now, elapsedMs, sql);
-                string logPath = Path.Combine(bfDbPath, "slow_query.log");
+                string logPath = Path.Combine(backupFolder, "slow_query.log");
                 File.AppendAllText(logPath, logMessage);
             }
             catch
@@ -754,7 +754,7 @@ namespace DbLikeSQLite
             {
                 var timestamp = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff");
                 var logMessage = $"[{timestamp}] {message}";
-                string logPath = Path.Combine(bfDbPath, "debug.log");
+                string logPath = Path.Combine(backupFolder, "debug.log");
                 File.AppendAllText(logPath, logMessage + "\r\n");
             }
             catch
@@ -769,7 +769,7 @@ namespace DbLikeSQLite
             {
                 var timestamp = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff");
                 var errorMessage = $"[{timestamp}] 操作失败: {operation} SQL：{sql} 错误详情:{ex.Message}\n{ex.StackTrace}";
-                string logPath = Path.Combine(bfDbPath, "error.log");
+                string logPath = Path.Combine(backupFolder, "error.log");
                 File.AppendAllText(logPath, errorMessage);
             }
             catch
@@ -796,7 +796,7 @@ namespace DbLikeSQLite
             {
                 if (disposing)
                 {
-                    WriteDebugLog($"数据库连接已释放: {this.rollbackDbPath}");
+                    WriteDebugLog($"数据库连接已释放: {this.databasePath}");
                 }
                 _disposed = true;
             }
