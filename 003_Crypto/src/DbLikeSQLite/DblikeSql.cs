@@ -82,7 +82,7 @@ namespace DbLikeSQLite
             }
         }
 
-        private bool CreateAndAuthorizeFile(string path)
+        private bool CanCreateFileBeside(string path)
         {
             try
             {
