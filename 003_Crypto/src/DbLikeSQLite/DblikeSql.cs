@@ -1021,13 +1021,13 @@ namespace DbLikeSQLite
                     return OperationResult<bool>.Fail("列名不能为空");
                 }
                 
-                var tableRegex = new Regex(@"^[a-zA-Z_][a-zA-Z0-9_]*$");
-                if (!tableRegex.IsMatch(tableName))
+                var nameRegex = new Regex(@"^[a-zA-Z_][a-zA-Z0-9_]*$");
+                if (!nameRegex.IsMatch(tableName))
                 {
                     return OperationResult<bool>.Fail($"表名 '{tableName}' 包含非法字符");
                 }
                 
-                if (!tableRegex.IsMatch(columnName))
+                if (!nameRegex.IsMatch(columnName))
                 {
                     return OperationResult<bool>.Fail($"列名 '{columnName}' 包含非法字符");
                 }
