@@ -256,8 +256,7 @@ namespace DbLikeSQLite
                                                 }
                                                 else
                                                 {
-                                                    var value = reader.GetValue(i);
-                                                    row[i] = value;
+                                                    row[i] = reader.GetValue(i);
                                                 }
                                             }
                                         }
