@@ -159,8 +159,7 @@ namespace FennedexMethod
         /// <returns></returns>
         public static DataTable cJsonToDatatable(string js)
         {
-            DataTable dt = JsonConvert.DeserializeObject<DataTable>(js);
-            return dt;
+            return JsonConvert.DeserializeObject<DataTable>(js);
         }
         /// <summary>
         /// json 转 list
@@ -169,8 +168,7 @@ namespace FennedexMethod
         /// <returns></returns>
         public static List<string> cJsonToList(string js)
         {
-            List<string> ls = JsonConvert.DeserializeObject<List<string>>(js);
-            return ls;
+            return JsonConvert.DeserializeObject<List<string>>(js);
         }
         /// <summary>
         /// josn 格式中字段包 转 table
@@ -182,9 +180,7 @@ namespace FennedexMethod
         {
             
             Hashtable ht = JsonConvert.DeserializeObject<Hashtable>(js);
-            DataTable dt = new DataTable();
-            dt = cJsonToDatatable(ht[key].ToString());
-            return dt;
+            return cJsonToDatatable(ht[key].ToString());
         }
         /// <summary>
         /// obj 转 json string
@@ -202,8 +198,7 @@ namespace FennedexMethod
         /// <returns></returns>
         public static Dictionary<string, object> cJsonToDictionary(string js)
         {
-            Dictionary<string, object> k = JsonConvert.DeserializeObject<Dictionary<string, object>>(js);
-            return k;
+            return JsonConvert.DeserializeObject<Dictionary<string, object>>(js);
         }
         /// <summary>
         /// dt 转dictionary <string,string>
@@ -612,8 +607,7 @@ namespace FennedexMethod
                 hKeyName.Add(val);
                 hKeyVal.Add(cSqlStr(h[val].ToString()));
             }
-            string sql = "INSERT INTO " + TabName + " (" + string.Join(",", hKeyName.ToArray()) + ") VALUES ('" + string.Join("','", hKeyVal.ToArray()) + "')";
-            return sql;
+            return "INSERT INTO " + TabName + " (" + string.Join(",", hKeyName.ToArray()) + ") VALUES ('" + string.Join("','", hKeyVal.ToArray()) + "')";
         }
 
         public static List<string> cToSqlset(Hashtable h, string[] lcnokey)
@@ -661,8 +655,7 @@ namespace FennedexMethod
         public static string cToSqlwhin(List<string> ls, string dbKey)
         {
             if (ls.Count == 0) return "";
-            string swh = dbKey + " in " + "('" + string.Join("','", ls.Select(s => cSqlStr(s))) + "')";
-            return swh;
+            return dbKey + " in " + "('" + string.Join("','", ls.Select(s => cSqlStr(s))) + "')";
         }
         public static string cToSqlwhin(string[] lc, string dbKey)
         {
@@ -791,9 +784,8 @@ namespace FennedexMethod
         public static bool Cint(string str)
         {
             int o = 0;
-            bool bl = int.TryParse(str, out o);
 
-            return bl;
+            return int.TryParse(str, out o);
         }
 
         /// <summary>
@@ -1089,8 +1081,7 @@ namespace FennedexMethod
         /// <returns></returns>
         public static List<string> GetDataComs(DataTable dt)
         {
-            List<string> c = (from DataColumn item in dt.Columns select item.ColumnName).ToList();
-            return c;
+            return (from DataColumn item in dt.Columns select item.ColumnName).ToList();
         }
         /// <summary>
         /// 检查dt 是否 有lskey中的列
