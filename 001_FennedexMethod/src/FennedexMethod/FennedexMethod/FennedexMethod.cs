@@ -549,9 +549,9 @@ namespace FennedexMethod
 
             string cc = M.ToString();
             bool chek = false;
-            if (cc.ToString().StartsWith("-")) { chek = true; cc = M.ToString().Substring(1); }
+            if (cc.StartsWith("-")) { chek = true; cc = M.ToString().Substring(1); }
             string[] rgss = cc.Split(new char[] { '.' });
-            for (int i = rgss[0].ToString().Length - 3; i >= 1 ; i += -3)
+            for (int i = rgss[0].Length - 3; i >= 1 ; i += -3)
             {
                 rgss[0] = rgss[0].Insert(i, ",");
 
@@ -1104,9 +1104,9 @@ namespace FennedexMethod
                 List<string> lctbl = new List<string>();
                 for (int i=0;i<dt.Columns.Count;i++)
                 {
-                    lctbl.Add(dt.Columns[i].ColumnName.ToString().ToLower());
+                    lctbl.Add(dt.Columns[i].ColumnName.ToLower());
                 }
-                List<string> lcto = lclckey.ToList().Except(lctbl.ToList()).ToList();
+                List<string> lcto = lclckey.Except(lctbl).ToList();
                 if (lcto.Count > 0)
                 {
                     dict["ng"] = "未传入 " + String.Join(";", lcto.ToArray());
