@@ -548,16 +548,16 @@ namespace FennedexMethod
         {
 
             string cc = M.ToString();
-            bool chek = false;
-            if (cc.StartsWith("-")) { chek = true; cc = M.ToString().Substring(1); }
-            string[] rgss = cc.Split(new char[] { '.' });
-            for (int i = rgss[0].Length - 3; i >= 1 ; i += -3)
+            bool negative = false;
+            if (cc.StartsWith("-")) { negative = true; cc = M.ToString().Substring(1); }
+            string[] parts = cc.Split(new char[] { '.' });
+            for (int i = parts[0].Length - 3; i >= 1 ; i += -3)
             {
-                rgss[0] = rgss[0].Insert(i, ",");
+                parts[0] = parts[0].Insert(i, ",");
 
             }
-            cc = String.Join(".", rgss);
-            if (chek) cc = "-" + cc;
+            cc = String.Join(".", parts);
+            if (negative) cc = "-" + cc;
             return cc;
 
         }
@@ -565,10 +565,10 @@ namespace FennedexMethod
         {
             if (String.IsNullOrEmpty(str))
                 return 0;
-            ASCIIEncoding n = new ASCIIEncoding();
+            ASCIIEncoding ascii = new ASCIIEncoding();
             // 半角为1 全角为2
             int TotalCount = 0;
-            byte[] buffer = n.GetBytes(str);
+            byte[] buffer = ascii.GetBytes(str);
             for (int i = 0; i < buffer.Count(); i++)
             {
                 if (buffer[i] == 63)
