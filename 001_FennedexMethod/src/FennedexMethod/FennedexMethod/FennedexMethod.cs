@@ -1371,11 +1371,11 @@ namespace FennedexMethod
                     {
                         foreach (string kfor in lsnames)
                         {
-                            string oda = dr[0][kfor].ToString();
-                            string ndd = ddr[kfor].ToString();
-                            if (oda != ndd)
+                            string oldd = dr[0][kfor].ToString();
+                            string newd = ddr[kfor].ToString();
+                            if (oldd != newd)
                             {
-                                dtedit.Rows.Add(oid, kfor, oda, ndd);
+                                dtedit.Rows.Add(oid, kfor, oldd, newd);
                             }
                         }
 
@@ -1498,17 +1498,17 @@ namespace FennedexMethod
                     {
                         foreach (string kfor in lsnames)
                         {
-                            string oda = dr[0][kfor].ToString();
-                            string ndd = ddr[kfor].ToString();
+                            string oldd = dr[0][kfor].ToString();
+                            string newd = ddr[kfor].ToString();
 
-                            if (ndd == "") { continue; }
-                            if (ndd.ToUpper() == "N/A")
+                            if (newd == "") { continue; }
+                            if (newd.ToUpper() == "N/A")
                             {
-                                ndd = "";
+                                newd = "";
                             }
-                            if (oda != ndd)
+                            if (oldd != newd)
                             {
-                                dtedit.Rows.Add(oid, kfor, oda, ndd);
+                                dtedit.Rows.Add(oid, kfor, oldd, newd);
                             }
                         }
 
