@@ -1534,7 +1534,7 @@ namespace FennedexMethod
         /// </summary>
         private static void ValidateParameters(DataTable sourceData,
                                               string idColumnName,
-                                              string editSayColumn,
+                                              string editorColumn,
                                               string editTimeColumn,
                                               string editRemarkColumn,
                                               Dictionary<string, string> displayNames)
@@ -1548,7 +1548,7 @@ namespace FennedexMethod
             // 验证所有字段是否存在于数据表中
             var requiredFields = new List<string>
         {
-            idColumnName, editSayColumn, editTimeColumn, editRemarkColumn
+            idColumnName, editorColumn, editTimeColumn, editRemarkColumn
         };
 
             requiredFields.AddRange(displayNames.Keys);
@@ -1599,7 +1599,7 @@ namespace FennedexMethod
         /// </summary>
         private static List<ChangeRecord> GenerateChangeRecords(DataTable sortedData,
                                                                string idColumnName,
-                                                               string editSayColumn,
+                                                               string editorColumn,
                                                                string editTimeColumn,
                                                                string editRemarkColumn,
                                                                Dictionary<string, string> displayNames,
@@ -1628,7 +1628,7 @@ namespace FennedexMethod
 
                     // 获取当前记录的时间、编辑人和原因
                     DateTime changeTime = GetDateTimeValue(currentRow[editTimeColumn], dateTimeFormat);
-                    string editorName = currentRow[editSayColumn]?.ToString() ?? "";
+                    string editorName = currentRow[editorColumn]?.ToString() ?? "";
                     string changeReason = currentRow[editRemarkColumn]?.ToString() ?? "";
 
                     // 比较所有被监视的字段
@@ -1779,7 +1779,7 @@ namespace FennedexMethod
         /// </summary>
         /// <param name="sourceData">源数据表</param>
         /// <param name="idColumnName">ID列名</param>
-        /// <param name="editSayColumn">编辑人员列名</param>
+        /// <param name="editorColumn">编辑人员列名</param>
         /// <param name="editTimeColumn">编辑时间列名</param>
         /// <param name="editRemarkColumn">编辑备注列名</param>
         /// <param name="displayNames">字段显示名称字典</param>
@@ -1787,14 +1787,14 @@ namespace FennedexMethod
         /// <returns>变更日志表</returns>
         public static DataTable procCompareDataLog(DataTable sourceData,
                                                   string idColumnName,
-                                                  string editSayColumn,
+                                                  string editorColumn,
                                                   string editTimeColumn,
                                                   string editRemarkColumn,
                                                   Dictionary<string, string> displayNames,
                                                   string dateTimeFormat = "yyyy-MM-dd HH:mm:ss")
         {
             // 1. 验证输入参数
-            ValidateParameters(sourceData, idColumnName, editSayColumn,
+            ValidateParameters(sourceData, idColumnName, editorColumn,
                                editTimeColumn, editRemarkColumn, displayNames);
 
             // 2. 按修改时间排序数据
@@ -1802,7 +1802,7 @@ namespace FennedexMethod
 
             // 3. 处理数据比对并获取变更记录
             List<ChangeRecord> changeRecords = GenerateChangeRecords(
-                sortedData, idColumnName, editSayColumn,
+                sortedData, idColumnName, editorColumn,
                 editTimeColumn, editRemarkColumn,
                 displayNames, dateTimeFormat);
 
