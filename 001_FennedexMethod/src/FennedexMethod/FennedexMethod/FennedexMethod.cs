@@ -171,7 +171,7 @@ namespace FennedexMethod
             return JsonConvert.DeserializeObject<List<string>>(js);
         }
         /// <summary>
-        /// josn 格式中字段包 转 table
+        /// json 格式中字段包 转 table
         /// </summary>
         /// <param name="js"></param>
         /// <param name="key"></param>
@@ -976,7 +976,7 @@ namespace FennedexMethod
             return true;
         }
         /// <summary>
-        /// ditionary 转 dr 插入到 dt 中
+        /// dictionary 转 dr 插入到 dt 中
         /// </summary>
         /// <param name="dt"></param>
         /// <param name="dic"></param>
