@@ -1,226 +1,266 @@
-using App.Dialogs;
 using System;
 using System.Collections.Generic;
-using System.IO;
+using System.ComponentModel;
+using System.Data;
 using System.Windows.Forms;
+using FennedexMethod;
+using WelviLor;
+using DbLikeSQLite;
 
 namespace selveFen.From.FmSysSet
 {
-   
-    public partial class FmSysSet : System.Windows.Forms.UserControl
+    public partial class FmSysSet : UserControl
     {
+        public Boolean Io_F5showcoms;
 
-        #region 标签列
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void ValidateEntry(object o, EventArgs e)
+        DblikeSql database;
+        List<String> loadedKeys = new List<String>();
+
+        Boolean isDirty;
+        Boolean isTabClosing;
+
+        private IContainer components;
+        private TabControl mainTabs;
+        private TabPage generalTab;
+        private TabPage infoTab;
+        private TabPage optionsTab;
+        private Panel headerPanel;
+        private Label titleLabel;
+        private Label nameLabel;
+        private Label codeLabel;
+        private TextBox nameTextBox;
+        private TextBox databasePathTextBox;
+        private TextBox descriptionTextBox;
+        private TextBox valueTextBox;
+        private Label typeLabel;
+        private Label valueLabel;
+        private Label noteLabel;
+        private Panel footerPanel;
+        private Label pathLabel;
+        private Label sizeLabel;
+        private Label dateLabel;
+        private Label statusLabel;
+        private TableLayoutPanel gridLayout;
+        private Label gridLabel;
+        private ComboBox nameCombo;
+        private ComboBox categoryComboBox;
+        private ComboBox formatComboBox;
+        private TextBox firstDetailTextBox;
+        private TextBox firstValueTextBox;
+        private TextBox firstLabelTextBox;
+        private TextBox prefixTextBox;
+        private TextBox suffixTextBox;
+        private TextBox pathTextBox;
+        private TextBox thirdValueTextBox;
+        private TextBox firstAmountTextBox;
+        private TextBox portTextBox;
+        private TextBox hostTextBox;
+        private Label hostLabel;
+        private Label portLabel;
+        private Panel leftPanel;
+        private Panel rightPanel;
+        private Panel bottomPanel;
+        private ComboBox tableComboBox;
+        private ComboBox columnComboBox;
+        private ComboBox keyComboBox;
+        private Label tableLabel;
+        private Label headerFooterLabel;
+        private Label keyLabel;
+        private Label filterLabel;
+        private Button refreshButton;
+        private ListView itemsList;
+        private ColumnHeader nameColumn;
+        private ColumnHeader valueColumn;
+        private Label searchLabel;
+        private Label helpLabel;
+        private Button addButton;
+        private Button deleteButton;
+        private Button saveButton;
+        private ColumnHeader typeColumn;
+        private Panel toolbarPanel;
+        private Panel detailPanel;
+        private ComboBox defaultComboBox;
+        private Label nullLabel;
+        private Label countLabel;
+        private Label indexLabel;
+        private Label lengthLabel;
+        private TextBox pathBox;
+        private Button browseButton;
+        private ComboBox targetComboBox;
+        private Label sampleLabel;
+        private Label formatLabel;
+        private Label captionLabel;
+        private Button cancelButton;
+        private TextBox commentTextBox;
+        private TextBox secondDetailTextBox;
+        private Button testButton;
+        private Button resetButton;
+        private Button applyButton;
+        private Button closeButton;
+
+        public FmSysSet()
         {
-            EditContext context = new EditContext();
-            context.textBox = (TextBox)o;
-            ComboBox cbo = null;
-            if (context.textBox.Name == "firstLabelTextBox" || context.textBox.Name == "firstValueTextBox")
-                cbo = nameCombo;
-            else if (context.textBox.Name == "prefixTextBox" || context.textBox.Name == "pathTextBox")
-                cbo = categoryComboBox;
-            else if (context.textBox.Name == "suffixTextBox" || context.textBox.Name == "thirdValueTextBox")
-                cbo = formatComboBox;
-
-            if (context.textBox.Text.Trim() != "")
-                return;
-            if (cbo != null && cbo.Text != "是")
-                return;
-
-            MessageDialog.ShowMessage("内容不能为空！", 48, "提示");
-            context.timer = new System.Windows.Forms.Timer();
-            context.timer.Interval = 10;
-            context.timer.Tick += new EventHandler(context.OnTick);
-            context.timer.Start();
+            InitializeComponent();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void FilterItemsByCombo(object o, EventArgs e)
+
+        #region 事件函数
+        private void HandleFormLoad(object sender, EventArgs e)
         {
-
-            ComboBox cbo = (ComboBox)o;
-            string Value = cbo.AccessibleName;
-            int index = cbo.SelectedIndex;
-            string zhi = index.ToString();
-
-            if (!database.Edit("UPDATE t_parameter Set VALUE='" + zhi + "' where COD='" + Value.Replace("'", "''") + "'").Success)
+            //连接数据库
+            if (database == null)
             {
-                MessageDialog.ShowMessage("保存失败！", 48, "提示");
+                database = (DblikeSql)selveFen.Helpers.AppContext.Instance.csql;
+            }
+
+            mainTabs.SelectedIndex = 1;
+
+            LoadSettings();
+
+            //从系统配置中读取各个业务模块是否在使用的变量
+            RefreshItems();
+
+            isTabClosing = true;
+
+        }
+
+        private void RefreshItems()
+        {
+            List<String> cmdText = new List<String>();
+            cmdText.Add("select * from t_parameter; ");
+            cmdText.Add("select * from Mskjsh1 order by Px; ");
+
+            OperationResult<DataSet> sqlret = database.Query(cmdText);
+
+            if (sqlret == null)
+            {
                 return;
             }
 
-            switch (Value)
+            if (sqlret.Data == null)
             {
-                case "printName":
-                    string textState = "是";
-                    isDirty = true;
-                    if (zhi == "1")
-                        textState = "否";
-                    foreach (ListViewItem x in this.itemsList.Items)
-                    {
-                        if (x.Tag.ToString() == "textName")
-                            x.SubItems[1].Text = textState;
-                    }
-                    break;
-                case "printPic":
-                    string picState = "是";
-                    isDirty = true;
-                    if (zhi == "1")
-                        picState = "否";
-                    foreach (ListViewItem x in this.itemsList.Items)
-                    {
-                        if (x.Tag.ToString() == "picName")
-                            x.SubItems[1].Text = picState;
-                    }
-                    break;
-                case "printLabel":
-                    string labelState = "是";
-                    isDirty = true;
-                    if (zhi == "1")
-                        labelState = "否";
-                    List<string> list = new List<string>()
-                    {
-                         "printName","printKuNum","printZhongKuNum","printWaiKuNum","printUser"
-                    };
-                    foreach (ListViewItem x in this.itemsList.Items)
-                    {
-                        if (list.IndexOf(x.Tag.ToString()) >= 0)
-                            x.SubItems[1].Text = labelState;
-                    }
-                    break;
+                return;
             }
 
-        }
+            DataSet ds = sqlret.Data;
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void BrowseForFile(object o, EventArgs e)
-        {
-            //创建一个打开文件选择对话框
-            using (var openFileDialog = new OpenFileDialog())
+            Dictionary<String, DataRow> sd1 = new Dictionary<string, DataRow>();
+
+            foreach (DataRow rr in ds.Tables[0].Rows)
             {
-                openFileDialog.ValidateNames = false;
-                openFileDialog.CheckFileExists = false;
-                openFileDialog.CheckPathExists = true;
-                openFileDialog.FileName = "选择文件夹";
-                openFileDialog.Title = "选择文件夹";
-                if (openFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                if (!sd1.ContainsKey(rr["COD"].ToString()))
                 {
-
-                    var pin = Path.GetDirectoryName(openFileDialog.FileName);
-                    pathBox.Text = pin;
-                    if (!database.Edit("UPDATE t_parameter Set VALUE='" + pin.Replace("'", "''") + "' where COD='bQlistPath'").Success)
-                    {
-                        MessageDialog.ShowMessage("未成功打开！", 48, "提示");
-                        return;
-                    }
+                    sd1.Add(rr["COD"].ToString(), rr);
                 }
             }
-        }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void UpdateSettingValue(object o, EventArgs e)
-        {
-            var zhi = "";
-            var Value = "";
-            ComboBox cbo = (ComboBox)o;
-            zhi = cbo.Text.Trim();
-
-            Value = cbo.AccessibleName;
-
-            if (!database.Edit("UPDATE t_parameter Set VALUE='" + zhi.Replace("'", "''") + "' where COD='" + Value.Replace("'", "''") + "'").Success)
+            if (sd1.ContainsKey("printName"))
             {
-                MessageDialog.ShowMessage("保存失败！", 48, "提示");
-                return;
-            }
-        }
+                DataRow rr = sd1["printName"];
 
-        #endregion
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void ClearItemValues(object o, EventArgs e)
-        {
-            if (itemsList.SelectedItems.Count == 0)
-                return;
-
-            foreach (ListViewItem item in itemsList.SelectedItems)
-            {
-                item.SubItems[1].Text = "是";
-            }
-            isDirty = true;
-        }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void ResetItemValues(object o, EventArgs e)
-        {
-            if (itemsList.SelectedItems.Count == 0)
-                return;
-
-            foreach (ListViewItem item in itemsList.SelectedItems)
-            {
-                if (item.SubItems[0].Text == "不良")
+                if (rr["VALUE"].ToString() == "0" || rr["VALUE"].ToString() == "1" || rr["VALUE"].ToString() == "2")
                 {
-                    MessageDialog.ShowMessage("请先设置“是否打印不良数量”的值为“是”;建议：部分客户二维码内容需要不良数量;", 48, "提示");
-                }
-            }
-            foreach (ListViewItem item in itemsList.SelectedItems)
-            {
-                item.SubItems[1].Text = "否";
-            }
-            isDirty = true;
-        }
-
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void UpdateItemStatuses(object o, EventArgs e)
-        {
-            if (itemsList.SelectedItems.Count == 0)
-                return;
-
-            String path = this.itemsList.SelectedItems[0].Tag.ToString();
-            Boolean ss = true;
-            for (int i = 0; i < itemsList.Items.Count; i++)
-            {
-                if (itemsList.Items[i].Tag.ToString() == path)
-                {
-                    itemsList.Items[i].SubItems[2].Text = "绑定";
-                    ss = false;
-                }
-                else if (ss)
-                {
-                    itemsList.Items[i].SubItems[2].Text = "绑定";
+                    keyComboBox.SelectedIndex = int.Parse(rr["VALUE"].ToString());
                 }
                 else
                 {
-                    itemsList.Items[i].SubItems[2].Text = "";
+                    keyComboBox.SelectedIndex = -1;
                 }
             }
-            isDirty = true;
 
-        }
-
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void ClearStatusColumn(object o, EventArgs e)
-        {
-            for (int i = 0; i < itemsList.Items.Count; i++)
+            if (sd1.ContainsKey("printPic"))
             {
-                itemsList.Items[i].SubItems[2].Text = "";
+                DataRow rr = sd1["printPic"];
+
+                if (rr["VALUE"].ToString() == "0" || rr["VALUE"].ToString() == "1" || rr["VALUE"].ToString() == "2")
+                {
+                    columnComboBox.SelectedIndex = int.Parse(rr["VALUE"].ToString());
+                }
+                else
+                {
+                    columnComboBox.SelectedIndex = -1;
+                }
             }
-            isDirty = true;
-        }
 
-        /// <summary>
-        /// 内容为空的提示之后，由定时器把焦点交回该文本框
-        /// </summary>
-        private class EditContext
-        {
-            public TextBox textBox;
-            public System.Windows.Forms.Timer timer;
-
-            public void OnTick(object o, EventArgs e)
+            //采购入库单与开票合并成一张单，否则分开处理
+            if (sd1.ContainsKey("F5showcoms"))
             {
-                timer.Stop();
-                timer.Dispose();
-                textBox.Focus();
+                DataRow rr = sd1["F5showcoms"];
+
+                if (rr["VALUE"].ToString() == "0" || rr["VALUE"].ToString() == "1")
+                {
+                    tableComboBox.SelectedIndex = int.Parse(rr["VALUE"].ToString());
+                }
+                else
+                {
+                    tableComboBox.SelectedIndex = -1;
+                }
+
             }
+
+            List<ListViewItem> items = new List<ListViewItem>();
+
+            foreach (DataRow w1 in ds.Tables[1].Rows)
+            {
+                String cod = w1["ModuleName"].ToString();
+
+                ListViewItem lv_item = new ListViewItem(w1["F3cmname"].ToString());
+                lv_item.Tag = cod;
+
+                if (w1["flid"].ToString() == "0" || w1["flid"].ToString() == "1")
+                {
+                    lv_item.SubItems.Add(w1["flid"].ToString() == "1" ? "是" : "否");
+                }
+                else
+                {
+                    lv_item.SubItems.Add("");
+                }
+
+                if (w1["Mrsz"].ToString() == "1" || w1["Mrsz"].ToString() == "0")
+                {
+                    lv_item.SubItems.Add(w1["Mrsz"].ToString() == "1" ? "绑定" : "");
+                }
+                else
+                {
+                    lv_item.SubItems.Add("");
+                }
+
+                items.Add(lv_item);
+            }
+
+            itemsList.Items.Clear();
+            itemsList.Items.AddRange(items.ToArray());
+
+            if (sd1.ContainsKey("printLabel"))
+            {
+                DataRow rr = sd1["printLabel"];
+
+                if (rr["VALUE"].ToString() == "0" || rr["VALUE"].ToString() == "1")
+                {
+                    defaultComboBox.SelectedIndex = int.Parse(rr["VALUE"].ToString());
+                }
+                else
+                {
+                    defaultComboBox.SelectedIndex = -1;
+                }
+            }
+
+            if (sd1.ContainsKey("bQlistPath"))
+            {
+                DataRow rr = sd1["bQlistPath"];
+
+                pathBox.Text = rr["VALUE"].ToString();
+            }
+
+            if (sd1.ContainsKey("stockparty"))
+            {
+                DataRow rr = sd1["stockparty"];
+
+                targetComboBox.Text = rr["VALUE"].ToString();
+            }
+
         }
+
+        #endregion
     }
 }
