@@ -66,7 +66,7 @@ namespace selveFen
 
         private static string GetResourceString(int id)
         {
-            return (string)global::StringTable.StringTable.GetString(id);
+            return global::StringTable.StringTable.Get(id);
         }
 
         private void InitializeComponent()

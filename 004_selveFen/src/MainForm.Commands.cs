@@ -73,22 +73,22 @@ namespace selveFen
             {
                 // 展开左侧菜单：按钮显示文字，不再需要提示
                 leftPanel.Width = 220;
-                homeButton.Text = StringTable.StringTable.zwj2Guw720(3928);
+                homeButton.Text = StringTable.StringTable.Get(3928);
                 helpTips.SetToolTip(homeButton, "");
-                browseButton.Text = StringTable.StringTable.zwj2Guw720(3940);
+                browseButton.Text = StringTable.StringTable.Get(3940);
                 helpTips.SetToolTip(browseButton, "");
-                searchButton.Text = StringTable.StringTable.zwj2Guw720(3952);
+                searchButton.Text = StringTable.StringTable.Get(3952);
                 helpTips.SetToolTip(searchButton, "");
-                printButton.Text = StringTable.StringTable.zwj2Guw720(3964);
+                printButton.Text = StringTable.StringTable.Get(3964);
                 helpTips.SetToolTip(printButton, "");
-                deleteButton.Text = StringTable.StringTable.zwj2Guw720(3976);
+                deleteButton.Text = StringTable.StringTable.Get(3976);
                 helpTips.SetToolTip(deleteButton, "");
                 pathLabel.Visible = true;
                 statusLabel.Visible = true;
                 hintLabel.Visible = true;
                 subtitleLabel.Visible = true;
-                actionButton.Text = StringTable.StringTable.zwj2Guw720(4020);
-                helpTips.SetToolTip(actionButton, StringTable.StringTable.zwj2Guw720(4040));
+                actionButton.Text = StringTable.StringTable.Get(4020);
+                helpTips.SetToolTip(actionButton, StringTable.StringTable.Get(4040));
                 isCollapsed = false;
             }
             else
@@ -96,21 +96,21 @@ namespace selveFen
                 // 收起左侧菜单：按钮文字移到提示里
                 leftPanel.Width = 80;
                 homeButton.Text = "";
-                helpTips.SetToolTip(homeButton, StringTable.StringTable.zwj2Guw720(3928));
+                helpTips.SetToolTip(homeButton, StringTable.StringTable.Get(3928));
                 browseButton.Text = "";
-                helpTips.SetToolTip(browseButton, StringTable.StringTable.zwj2Guw720(3940));
+                helpTips.SetToolTip(browseButton, StringTable.StringTable.Get(3940));
                 searchButton.Text = "";
-                helpTips.SetToolTip(searchButton, StringTable.StringTable.zwj2Guw720(3952));
+                helpTips.SetToolTip(searchButton, StringTable.StringTable.Get(3952));
                 printButton.Text = "";
-                helpTips.SetToolTip(printButton, StringTable.StringTable.zwj2Guw720(3964));
+                helpTips.SetToolTip(printButton, StringTable.StringTable.Get(3964));
                 deleteButton.Text = "";
-                helpTips.SetToolTip(deleteButton, StringTable.StringTable.zwj2Guw720(3976));
+                helpTips.SetToolTip(deleteButton, StringTable.StringTable.Get(3976));
                 pathLabel.Visible = false;
                 statusLabel.Visible = false;
                 hintLabel.Visible = false;
                 subtitleLabel.Visible = false;
-                actionButton.Text = StringTable.StringTable.zwj2Guw720(3988);
-                helpTips.SetToolTip(actionButton, StringTable.StringTable.zwj2Guw720(4008));
+                actionButton.Text = StringTable.StringTable.Get(3988);
+                helpTips.SetToolTip(actionButton, StringTable.StringTable.Get(4008));
                 isCollapsed = true;
             }
         }
@@ -133,21 +133,21 @@ namespace selveFen
         {
             if (!AppContext.Instance.IsDatabaseAvailable)
             {
-                return StringTable.StringTable.zwj2Guw720(4052);
+                return StringTable.StringTable.Get(4052);
             }
 
             DblikeSql dblike = AppContext.Instance.GetDbLikeSql();
-            OperationResult<DataTable> chk_dt = dblike.Query(StringTable.StringTable.zwj2Guw720(4070));
+            OperationResult<DataTable> chk_dt = dblike.Query(StringTable.StringTable.Get(4070));
             if (!chk_dt.Success)
             {
-                return StringTable.StringTable.zwj2Guw720(4166);
+                return StringTable.StringTable.Get(4166);
             }
 
             //按键名整理记录
             Dictionary<string, DataRow> o_chk_dict = new Dictionary<string, DataRow>();
             foreach (DataRow dr in chk_dt.Data.Rows)
             {
-                object keyValue = dr[StringTable.StringTable.zwj2Guw720(4190)];
+                object keyValue = dr[StringTable.StringTable.Get(4190)];
                 string key = keyValue != null ? keyValue.ToString().Trim() : null;
                 if (string.IsNullOrEmpty(key))
                 {
@@ -156,49 +156,49 @@ namespace selveFen
                 o_chk_dict[key] = dr;
             }
 
-            if (!o_chk_dict.ContainsKey(StringTable.StringTable.zwj2Guw720(4202)))
+            if (!o_chk_dict.ContainsKey(StringTable.StringTable.Get(4202)))
             {
-                return StringTable.StringTable.zwj2Guw720(4052);
+                return StringTable.StringTable.Get(4052);
             }
-            object switchValue = o_chk_dict[StringTable.StringTable.zwj2Guw720(4202)][StringTable.StringTable.zwj2Guw720(4224)];
+            object switchValue = o_chk_dict[StringTable.StringTable.Get(4202)][StringTable.StringTable.Get(4224)];
             string switch_str = switchValue != null ? switchValue.ToString() : null;
-            if (string.Equals(switch_str, StringTable.StringTable.zwj2Guw720(4234)))
+            if (string.Equals(switch_str, StringTable.StringTable.Get(4234)))
             {
-                return StringTable.StringTable.zwj2Guw720(4052);
+                return StringTable.StringTable.Get(4052);
             }
 
             //备份目标路径
             string targetPath = string.Empty;
-            if (o_chk_dict.ContainsKey(StringTable.StringTable.zwj2Guw720(4240)))
+            if (o_chk_dict.ContainsKey(StringTable.StringTable.Get(4240)))
             {
-                object pathValue = o_chk_dict[StringTable.StringTable.zwj2Guw720(4240)][StringTable.StringTable.zwj2Guw720(4224)];
+                object pathValue = o_chk_dict[StringTable.StringTable.Get(4240)][StringTable.StringTable.Get(4224)];
                 targetPath = pathValue != null ? pathValue.ToString().Trim() : null;
             }
             if (string.IsNullOrEmpty(targetPath))
             {
-                return StringTable.StringTable.zwj2Guw720(4258);
+                return StringTable.StringTable.Get(4258);
             }
 
             //备份间隔天数
             int intervalDays = 30;
-            if (o_chk_dict.ContainsKey(StringTable.StringTable.zwj2Guw720(4282)))
+            if (o_chk_dict.ContainsKey(StringTable.StringTable.Get(4282)))
             {
-                object intervalValue = o_chk_dict[StringTable.StringTable.zwj2Guw720(4282)][StringTable.StringTable.zwj2Guw720(4224)];
+                object intervalValue = o_chk_dict[StringTable.StringTable.Get(4282)][StringTable.StringTable.Get(4224)];
                 if (!int.TryParse(intervalValue != null ? intervalValue.ToString().Trim() : null, out intervalDays)) intervalDays = 30;
             }
 
             //上次备份时间
             DateTime dt__dataCheck = new DateTime(2000, 1, 1);
-            if (o_chk_dict.ContainsKey(StringTable.StringTable.zwj2Guw720(4304)))
+            if (o_chk_dict.ContainsKey(StringTable.StringTable.Get(4304)))
             {
-                object dateValue = o_chk_dict[StringTable.StringTable.zwj2Guw720(4304)][StringTable.StringTable.zwj2Guw720(4224)];
+                object dateValue = o_chk_dict[StringTable.StringTable.Get(4304)][StringTable.StringTable.Get(4224)];
                 DateTime.TryParse(dateValue != null ? dateValue.ToString().Trim() : null, out dt__dataCheck);
             }
 
             TimeSpan t_get = DateTime.Now - dt__dataCheck;
             if (t_get.TotalDays < intervalDays)
             {
-                return StringTable.StringTable.zwj2Guw720(4326);
+                return StringTable.StringTable.Get(4326);
             }
 
             string message;
@@ -206,24 +206,24 @@ namespace selveFen
             {
                 if (BackupDatabaseTo(AppContext.Instance.DbPath, targetPath))
                 {
-                    string strSql = string.Format(StringTable.StringTable.zwj2Guw720(4370), DateTime.Now);
+                    string strSql = string.Format(StringTable.StringTable.Get(4370), DateTime.Now);
                     if (dblike.Edit(strSql).Success)
                     {
-                        message = StringTable.StringTable.zwj2Guw720(4522);
+                        message = StringTable.StringTable.Get(4522);
                     }
                     else
                     {
-                        message = StringTable.StringTable.zwj2Guw720(4540);
+                        message = StringTable.StringTable.Get(4540);
                     }
                 }
                 else
                 {
-                    message = StringTable.StringTable.zwj2Guw720(4348);
+                    message = StringTable.StringTable.Get(4348);
                 }
             }
             catch (Exception ex)
             {
-                message = StringTable.StringTable.zwj2Guw720(4572) + ex.Message;
+                message = StringTable.StringTable.Get(4572) + ex.Message;
             }
             return message;
         }
@@ -299,11 +299,11 @@ namespace selveFen
         {
             try
             {
-                System.Diagnostics.Process.Start(StringTable.StringTable.zwj2Guw720(4592));
+                System.Diagnostics.Process.Start(StringTable.StringTable.Get(4592));
             }
             catch (System.Exception)
             {
-                MessageDialog.ShowMessage(StringTable.StringTable.zwj2Guw720(4696), 48, StringTable.StringTable.zwj2Guw720(1904));
+                MessageDialog.ShowMessage(StringTable.StringTable.Get(4696), 48, StringTable.StringTable.Get(1904));
             }
         }
 

@@ -128,7 +128,7 @@ namespace selveFen
 			}
 			OnNavButtonClick(homeButton, null);
 			object syncResult = SynchronizeDatabase();
-			if (Equals(syncResult, global::StringTable.StringTable.zwj2Guw720(4522))) // SynchronizeDatabase 返回提示文字：备份成功时提示
+			if (Equals(syncResult, global::StringTable.StringTable.Get(4522))) // SynchronizeDatabase 返回提示文字：备份成功时提示
 			{
 				MessageDialog.ShowMessage(StringTable.Get(3606), 64, StringTable.Get(1904));
 			}

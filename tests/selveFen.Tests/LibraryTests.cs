@@ -444,7 +444,7 @@ namespace selveFen.Tests
 
         private static void WithSettings(string db, string licence, string upLike, Action check)
         {
-            var files = new[] { 64828, 64860, 64902 }.Select(id => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, global::StringTable.StringTable.zwj2Guw720(id))).ToArray();
+            var files = new[] { 64828, 64860, 64902 }.Select(id => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, global::StringTable.StringTable.Get(id))).ToArray();
             var texts = new[] { db, licence, upLike };
             try
             {

@@ -52,7 +52,7 @@ namespace selveFen.Tests
             using (var dialogs = new DialogAnswerer())
             {
                 Assert.Null(loginForm2.ExtractDatabase(path));
-                Assert.Equal(S.zwj2Guw720(1990), dialogs.Last);
+                Assert.Equal(S.Get(1990), dialogs.Last);
             }
         }
 
@@ -68,10 +68,10 @@ namespace selveFen.Tests
             }
 
             Assert.Null(Check("/home/user/账套2025.db"));
-            Assert.Equal(S.zwj2Guw720(2224), Check(" "));
-            Assert.Equal(S.zwj2Guw720(2240), Check("/home/user/.db"));
-            Assert.Equal(S.zwj2Guw720(2322), Check("/home/user/book.txt"));
-            Assert.Equal(S.zwj2Guw720(2454), Check("/home/user/my book.db"));
+            Assert.Equal(S.Get(2224), Check(" "));
+            Assert.Equal(S.Get(2240), Check("/home/user/.db"));
+            Assert.Equal(S.Get(2322), Check("/home/user/book.txt"));
+            Assert.Equal(S.Get(2454), Check("/home/user/my book.db"));
         }
 
         [Fact]
@@ -79,14 +79,14 @@ namespace selveFen.Tests
         {
             string path = TestBook.Export();
             var form = new loginForm2();
-            Assert.Equal(S.zwj2Guw720(66014), Login(form, "", "admin", "admin"));
-            Assert.Equal(S.zwj2Guw720(66036), Login(form, path, " ", "admin"));
-            Assert.Equal(S.zwj2Guw720(66052), Login(form, path, "001", "x", upgrade: true));
-            Assert.Equal(S.zwj2Guw720(66110), Login(form, path, "admin", ""));
-            Assert.Equal("gone.db" + S.zwj2Guw720(66126), Login(form, path + ".gone/gone.db", "admin", "admin"));
-            Assert.Equal(S.zwj2Guw720(66500) + "nobody" + S.zwj2Guw720(66510), Login(form, path, "nobody", "x"));
-            Assert.Equal(S.zwj2Guw720(66500) + "001" + S.zwj2Guw720(66544), Login(form, path, "001", "x"));
-            Assert.Equal(S.zwj2Guw720(66500) + "admin" + S.zwj2Guw720(66602), Login(form, path, "admin", "wrong"));
+            Assert.Equal(S.Get(66014), Login(form, "", "admin", "admin"));
+            Assert.Equal(S.Get(66036), Login(form, path, " ", "admin"));
+            Assert.Equal(S.Get(66052), Login(form, path, "001", "x", upgrade: true));
+            Assert.Equal(S.Get(66110), Login(form, path, "admin", ""));
+            Assert.Equal("gone.db" + S.Get(66126), Login(form, path + ".gone/gone.db", "admin", "admin"));
+            Assert.Equal(S.Get(66500) + "nobody" + S.Get(66510), Login(form, path, "nobody", "x"));
+            Assert.Equal(S.Get(66500) + "001" + S.Get(66544), Login(form, path, "001", "x"));
+            Assert.Equal(S.Get(66500) + "admin" + S.Get(66602), Login(form, path, "admin", "wrong"));
             Assert.NotEqual(DialogResult.OK, form.DialogResult);
         }
 
@@ -131,7 +131,7 @@ namespace selveFen.Tests
             using (var dialogs = new DialogAnswerer())
             {
                 Assert.False(Ui.Wait((System.Threading.Tasks.Task<bool>)Ui.Call(form, "LoginValidate", path, TestBook.Password, "admin", "admin", true)));
-                Assert.Equal(S.zwj2Guw720(66874), dialogs.Last);
+                Assert.Equal(S.Get(66874), dialogs.Last);
             }
         }
 
@@ -157,7 +157,7 @@ namespace selveFen.Tests
         {
             var form = Loaded();
             Assert.False(F<RadioButton>(form, "rbUpgrade").Enabled);
-            Assert.Equal(S.zwj2Guw720(3184), F<Label>(form, "lblStatus").Text);
+            Assert.Equal(S.Get(3184), F<Label>(form, "lblStatus").Text);
 
             File.WriteAllText(LicenseValidator.GetLicenseSavePath(), "saved-licence");
             var setLicence = new FmSetlicense();

@@ -194,7 +194,7 @@ namespace selveFen.Tests
             using (var feedback = new FormCloser<FmFeedback>(f => { }))
             {
                 Ui.Call(form, "OpenHelpLink", null, EventArgs.Empty);
-                Assert.True(dialogs.Messages.Count == 0 || dialogs.Last == S.zwj2Guw720(4696));
+                Assert.True(dialogs.Messages.Count == 0 || dialogs.Last == S.Get(4696));
                 Ui.Call(form, "OpenFeedback", null, EventArgs.Empty);
                 Assert.Equal(1, feedback.Seen);
             }
@@ -209,15 +209,15 @@ namespace selveFen.Tests
             string Sync() => (string)Ui.Call(form, "SynchronizeDatabase");
             string folder = TestBook.NewFolder();
 
-            Assert.Equal(S.zwj2Guw720(4052), Sync());
+            Assert.Equal(S.Get(4052), Sync());
             db.Exec("update Sys_Backup set Val='0' where Name='NoAutoBak'");
-            Assert.Equal(S.zwj2Guw720(4258), Sync());
+            Assert.Equal(S.Get(4258), Sync());
             db.Exec($"update Sys_Backup set Val='{folder}' where Name='BakPath'", $"update Sys_Backup set Val='{DateTime.Now.AddDays(-29):yyyy-MM-dd HH:mm:ss}' where Name='BakLastDt'");
-            Assert.Equal(S.zwj2Guw720(4326), Sync());
+            Assert.Equal(S.Get(4326), Sync());
             db.Exec($"update Sys_Backup set Val='{DateTime.Now.AddDays(-31):yyyy-MM-dd HH:mm:ss}' where Name='BakLastDt'");
-            Assert.Equal(S.zwj2Guw720(4522), Sync());
+            Assert.Equal(S.Get(4522), Sync());
             Assert.Single(System.IO.Directory.GetFiles(folder, "book_*.db"));
-            Assert.Equal(S.zwj2Guw720(4326), Sync());
+            Assert.Equal(S.Get(4326), Sync());
             form.Dispose();
         }
 

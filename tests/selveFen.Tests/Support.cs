@@ -23,7 +23,7 @@ namespace selveFen.Tests
             return dir;
         }
 
-        public static string Password => global::StringTable.StringTable.zwj2Guw720(66198);
+        public static string Password => global::StringTable.StringTable.Get(66198);
 
         /// <summary>Exports the template book to a new file and returns its path.</summary>
         public static string Export()
@@ -39,7 +39,7 @@ namespace selveFen.Tests
             string path = Export();
             var link = DblikeSql.dbLink(path, Password, editMode);
             Assert.True(link.Success, link.Message);
-            Helpers.AppContext.Instance.Initialize(global::StringTable.StringTable.zwj2Guw720(67436), path, Password, "", "admin", "admin", editMode, true, link.Data);
+            Helpers.AppContext.Instance.Initialize(global::StringTable.StringTable.Get(67436), path, Password, "", "admin", "admin", editMode, true, link.Data);
             Helpers.AppContext.Instance.LoginDate = DateTime.Now.ToString("yyyy-MM-dd");
             Helpers.AppContext.Instance.MachineCode = "TESTMACHINE00000";
             return link.Data;

@@ -140,7 +140,7 @@ namespace selveFen.Tests
 
         private static T F<T>(object form, string name) => DialogAnswerer.Field<T>(form, name);
 
-        private static string S(int id) => global::StringTable.StringTable.zwj2Guw720(id);
+        private static string S(int id) => global::StringTable.StringTable.Get(id);
 
         /// <summary>The page FmYsrp_Info hands the browser: under Mono the control keeps no DocumentText, so LoadHtml writes it to its temp file.</summary>
         private static string Page() => File.ReadAllText(new DirectoryInfo(Path.GetTempPath()).GetFiles("*" + S(42142)).OrderBy(f => f.LastWriteTimeUtc).Last().FullName, Encoding.GetEncoding(S(42156)));   // the page the form wrote last

@@ -20,7 +20,7 @@ namespace selveFen.Class
         public static List<DbConfig> GetDbConfigs()
         {
             List<DbConfig> lformDbConfig = new List<DbConfig>();
-            string baseFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, StringTable.StringTable.zwj2Guw720(64828));
+            string baseFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, StringTable.StringTable.Get(64828));
             try
             {
                 if (File.Exists(baseFilePath))
@@ -49,7 +49,7 @@ namespace selveFen.Class
         public static LicenseConfig GetLicenseConfigs()
         {
             LicenseConfig lformDbConfig = new LicenseConfig();
-            string baseFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, StringTable.StringTable.zwj2Guw720(64860));
+            string baseFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, StringTable.StringTable.Get(64860));
             try
             {
                 if (File.Exists(baseFilePath))
@@ -76,7 +76,7 @@ namespace selveFen.Class
         public static upLikeConfig GetUpLikeConfig()
         {
             upLikeConfig lformDbConfig = new upLikeConfig();
-            string baseFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, StringTable.StringTable.zwj2Guw720(64902));
+            string baseFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, StringTable.StringTable.Get(64902));
             try
             {
                 if (File.Exists(baseFilePath))

@@ -491,10 +491,6 @@ namespace StringTable
             { 69134, "修改失败：" },
         };
 
-        public static string zwj2Guw720(int id) => Values[id];
-
         public static string Get(int id) => Values[id];
-
-        public static string GetString(int id) => Values[id];
     }
 }

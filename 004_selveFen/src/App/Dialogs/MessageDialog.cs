@@ -223,7 +223,7 @@ namespace App.Dialogs
             AddClickHandler(okButton, new System.EventHandler(OkButton_Click));
 
             SetAutoSize(titleLabel, true);
-            SetFont(titleLabel, new System.Drawing.Font(StringTable.StringTable.zwj2Guw720(1250), 16F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134))));
+            SetFont(titleLabel, new System.Drawing.Font(StringTable.StringTable.Get(1250), 16F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134))));
             SetForeColor(titleLabel, MakeColor(44, 62, 80));
             SetLocation(titleLabel, new System.Drawing.Point(71, 29));
             SetName(titleLabel, LookupText(52814));
@@ -281,7 +281,7 @@ namespace App.Dialogs
 
         internal static void SetVisible(object control, bool visible) => ((System.Windows.Forms.Control)control).Visible = visible;
 
-        internal static object LookupText(int index) => StringTable.StringTable.zwj2Guw720(index);
+        internal static object LookupText(int index) => StringTable.StringTable.Get(index);
 
         internal static void SetLocation(object control, System.Drawing.Point location) => ((System.Windows.Forms.Control)control).Location = location;
 

@@ -139,7 +139,7 @@ namespace selveFen.From.FmYSrp.Child
       [MethodImpl(MethodImplOptions.NoInlining)]
       internal static object GetResourceString(int o)
       {
-        return (object) StringTable.StringTable.GetString(o);
+        return StringTable.StringTable.Get(o);
       }
 
       [MethodImpl(MethodImplOptions.NoInlining)]

@@ -16,83 +16,83 @@ namespace selveFen.From.FmYSrp.Child
             LicenseVerifyResult verifyResult = await LicenseValidator.VerifyLicense(licenseFilePath);
             if (!verifyResult.IsValid)
             {
-                MessageDialog.ShowMessage(StringTable.StringTable.zwj2Guw720(67798) + verifyResult.Message, 48, StringTable.StringTable.zwj2Guw720(1904));
+                MessageDialog.ShowMessage(StringTable.StringTable.Get(67798) + verifyResult.Message, 48, StringTable.StringTable.Get(1904));
                 return;
             }
             // 数据校验
             if (categoryComboBox.Text.Trim() == string.Empty)
             {
-                MessageDialog.ShowMessage(StringTable.StringTable.zwj2Guw720(68316), 48, StringTable.StringTable.zwj2Guw720(1904));
+                MessageDialog.ShowMessage(StringTable.StringTable.Get(68316), 48, StringTable.StringTable.Get(1904));
                 return;
             }
             if (amountTextBox.Text.Trim() == string.Empty)
             {
-                MessageDialog.ShowMessage(StringTable.StringTable.zwj2Guw720(68338), 48, StringTable.StringTable.zwj2Guw720(1904));
+                MessageDialog.ShowMessage(StringTable.StringTable.Get(68338), 48, StringTable.StringTable.Get(1904));
                 return;
             }
             if (statusComboBox.Text.Trim() == string.Empty)
             {
-                MessageDialog.ShowMessage(StringTable.StringTable.zwj2Guw720(68358), 48, StringTable.StringTable.zwj2Guw720(1904));
+                MessageDialog.ShowMessage(StringTable.StringTable.Get(68358), 48, StringTable.StringTable.Get(1904));
                 return;
             }
             if (groupComboBox.Text.Trim() == string.Empty)
             {
-                MessageDialog.ShowMessage(StringTable.StringTable.zwj2Guw720(68376), 48, StringTable.StringTable.zwj2Guw720(1904));
+                MessageDialog.ShowMessage(StringTable.StringTable.Get(68376), 48, StringTable.StringTable.Get(1904));
                 return;
             }
             if (codeTextBox.Text.Trim() == string.Empty)
             {
-                MessageDialog.ShowMessage(StringTable.StringTable.zwj2Guw720(68394), 48, StringTable.StringTable.zwj2Guw720(1904));
+                MessageDialog.ShowMessage(StringTable.StringTable.Get(68394), 48, StringTable.StringTable.Get(1904));
                 return;
             }
             if (!isNewRecord && emailTextBox.Text.Trim() == string.Empty)
             {
-                MessageDialog.ShowMessage(StringTable.StringTable.zwj2Guw720(68428), 48, StringTable.StringTable.zwj2Guw720(1904));
+                MessageDialog.ShowMessage(StringTable.StringTable.Get(68428), 48, StringTable.StringTable.Get(1904));
                 return;
             }
             if (layoutPanel.RowStyles[3].Height > 0f
-                && statusMessageLabel.Text.StartsWith(StringTable.StringTable.zwj2Guw720(68450))
+                && statusMessageLabel.Text.StartsWith(StringTable.StringTable.Get(68450))
                 && statusTextBox.Text.Trim() == string.Empty)
             {
-                MessageDialog.ShowMessage(statusMessageLabel.Text.Trim() + StringTable.StringTable.zwj2Guw720(68456), 48, StringTable.StringTable.zwj2Guw720(1904));
+                MessageDialog.ShowMessage(statusMessageLabel.Text.Trim() + StringTable.StringTable.Get(68456), 48, StringTable.StringTable.Get(1904));
                 return;
             }
             if (layoutPanel.RowStyles[4].Height > 0f
-                && warningLabel.Text.StartsWith(StringTable.StringTable.zwj2Guw720(68450))
+                && warningLabel.Text.StartsWith(StringTable.StringTable.Get(68450))
                 && detailTextBox.Text.Trim() == string.Empty)
             {
-                MessageDialog.ShowMessage(warningLabel.Text.Trim() + StringTable.StringTable.zwj2Guw720(68456), 48, StringTable.StringTable.zwj2Guw720(1904));
+                MessageDialog.ShowMessage(warningLabel.Text.Trim() + StringTable.StringTable.Get(68456), 48, StringTable.StringTable.Get(1904));
                 return;
             }
             // 构建数据字典
             Dictionary<string, string> data = new Dictionary<string, string>();
-            data.Add(StringTable.StringTable.zwj2Guw720(12770), categoryComboBox.Text.Trim());
-            data.Add(StringTable.StringTable.zwj2Guw720(12758), accountComboBox.Text.Trim());
-            data.Add(StringTable.StringTable.zwj2Guw720(15732), dueDatePicker.Value.ToString(StringTable.StringTable.zwj2Guw720(6670)));
-            data.Add(StringTable.StringTable.zwj2Guw720(15138), amountTextBox.Text.Trim());
-            data.Add(StringTable.StringTable.zwj2Guw720(12784), statusComboBox.Text.Trim());
-            data.Add(StringTable.StringTable.zwj2Guw720(12794), groupComboBox.Text.Trim());
-            data.Add(StringTable.StringTable.zwj2Guw720(53090), nameTextBox.Text.Trim());
-            data.Add(StringTable.StringTable.zwj2Guw720(52972), codeTextBox.Text.Trim());
-            data.Add(StringTable.StringTable.zwj2Guw720(53338), referenceTextBox.Text.Trim());
-            data.Add(StringTable.StringTable.zwj2Guw720(11036), statusTextBox.Text.Trim());
-            data.Add(StringTable.StringTable.zwj2Guw720(11010), detailTextBox.Text.Trim());
-            data.Add(StringTable.StringTable.zwj2Guw720(11666), noteTextBox.Text.Trim());
-            data.Add(StringTable.StringTable.zwj2Guw720(15848), emailTextBox.Text.Trim());
+            data.Add(StringTable.StringTable.Get(12770), categoryComboBox.Text.Trim());
+            data.Add(StringTable.StringTable.Get(12758), accountComboBox.Text.Trim());
+            data.Add(StringTable.StringTable.Get(15732), dueDatePicker.Value.ToString(StringTable.StringTable.Get(6670)));
+            data.Add(StringTable.StringTable.Get(15138), amountTextBox.Text.Trim());
+            data.Add(StringTable.StringTable.Get(12784), statusComboBox.Text.Trim());
+            data.Add(StringTable.StringTable.Get(12794), groupComboBox.Text.Trim());
+            data.Add(StringTable.StringTable.Get(53090), nameTextBox.Text.Trim());
+            data.Add(StringTable.StringTable.Get(52972), codeTextBox.Text.Trim());
+            data.Add(StringTable.StringTable.Get(53338), referenceTextBox.Text.Trim());
+            data.Add(StringTable.StringTable.Get(11036), statusTextBox.Text.Trim());
+            data.Add(StringTable.StringTable.Get(11010), detailTextBox.Text.Trim());
+            data.Add(StringTable.StringTable.Get(11666), noteTextBox.Text.Trim());
+            data.Add(StringTable.StringTable.Get(15848), emailTextBox.Text.Trim());
 
             // 查询已有数据
             List<string> queries = new List<string>();
             queries.Add(string.Concat(new string[]
             {
-                StringTable.StringTable.zwj2Guw720(68470),
-                dueDatePicker.Value.ToString(StringTable.StringTable.zwj2Guw720(5780)),
-                StringTable.StringTable.zwj2Guw720(68566),
-                dueDatePicker.Value.AddMonths(1).ToString(StringTable.StringTable.zwj2Guw720(5780)),
-                StringTable.StringTable.zwj2Guw720(68602),
+                StringTable.StringTable.Get(68470),
+                dueDatePicker.Value.ToString(StringTable.StringTable.Get(5780)),
+                StringTable.StringTable.Get(68566),
+                dueDatePicker.Value.AddMonths(1).ToString(StringTable.StringTable.Get(5780)),
+                StringTable.StringTable.Get(68602),
                 EscapeSqlText(statusComboBox.Text.Trim()),
-                StringTable.StringTable.zwj2Guw720(68628)
+                StringTable.StringTable.Get(68628)
             }));
-            queries.Add(StringTable.StringTable.zwj2Guw720(68692) + EscapeSqlText(data[StringTable.StringTable.zwj2Guw720(12770)]) + StringTable.StringTable.zwj2Guw720(68628));
+            queries.Add(StringTable.StringTable.Get(68692) + EscapeSqlText(data[StringTable.StringTable.Get(12770)]) + StringTable.StringTable.Get(68628));
             DbLikeSQLite.OperationResult<DataSet> queryResult = database.Query(queries);
             if (queryResult.Success)
             {
@@ -101,55 +101,55 @@ namespace selveFen.From.FmYSrp.Child
                 if (categoryTable.Rows.Count > 0)
                 {
                     DataRow row = categoryTable.Rows[0];
-                    if (row[StringTable.StringTable.zwj2Guw720(12758)].ToString() != accountComboBox.Text.Trim()
+                    if (row[StringTable.StringTable.Get(12758)].ToString() != accountComboBox.Text.Trim()
                         && MessageDialog.ShowMessage(string.Concat(new string[]
                         {
-                            StringTable.StringTable.zwj2Guw720(68818),
-                            row[StringTable.StringTable.zwj2Guw720(6624)].ToString(),
-                            StringTable.StringTable.zwj2Guw720(68846),
-                            row[StringTable.StringTable.zwj2Guw720(12758)].ToString(),
-                            StringTable.StringTable.zwj2Guw720(68864)
-                        }), 36, StringTable.StringTable.zwj2Guw720(68892)) != DialogResult.OK)
+                            StringTable.StringTable.Get(68818),
+                            row[StringTable.StringTable.Get(6624)].ToString(),
+                            StringTable.StringTable.Get(68846),
+                            row[StringTable.StringTable.Get(12758)].ToString(),
+                            StringTable.StringTable.Get(68864)
+                        }), 36, StringTable.StringTable.Get(68892)) != DialogResult.OK)
                     {
                         return;
                     }
-                    if (row[StringTable.StringTable.zwj2Guw720(15138)].ToString() != amountTextBox.Text.Trim()
+                    if (row[StringTable.StringTable.Get(15138)].ToString() != amountTextBox.Text.Trim()
                         && MessageDialog.ShowMessage(string.Concat(new string[]
                         {
-                            StringTable.StringTable.zwj2Guw720(68902),
-                            row[StringTable.StringTable.zwj2Guw720(6624)].ToString(),
-                            StringTable.StringTable.zwj2Guw720(68922),
-                            row[StringTable.StringTable.zwj2Guw720(15138)].ToString(),
-                            StringTable.StringTable.zwj2Guw720(68864)
-                        }), 36, StringTable.StringTable.zwj2Guw720(68892)) != DialogResult.OK)
+                            StringTable.StringTable.Get(68902),
+                            row[StringTable.StringTable.Get(6624)].ToString(),
+                            StringTable.StringTable.Get(68922),
+                            row[StringTable.StringTable.Get(15138)].ToString(),
+                            StringTable.StringTable.Get(68864)
+                        }), 36, StringTable.StringTable.Get(68892)) != DialogResult.OK)
                     {
                         return;
                     }
-                    if (row[StringTable.StringTable.zwj2Guw720(11102)].ToString() != statusComboBox.Text.Trim()
+                    if (row[StringTable.StringTable.Get(11102)].ToString() != statusComboBox.Text.Trim()
                         && MessageDialog.ShowMessage(string.Concat(new string[]
                         {
-                            StringTable.StringTable.zwj2Guw720(68942),
-                            row[StringTable.StringTable.zwj2Guw720(6624)].ToString(),
-                            StringTable.StringTable.zwj2Guw720(68960),
-                            row[StringTable.StringTable.zwj2Guw720(11102)].ToString(),
-                            StringTable.StringTable.zwj2Guw720(68864)
-                        }), 36, StringTable.StringTable.zwj2Guw720(68892)) != DialogResult.OK)
+                            StringTable.StringTable.Get(68942),
+                            row[StringTable.StringTable.Get(6624)].ToString(),
+                            StringTable.StringTable.Get(68960),
+                            row[StringTable.StringTable.Get(11102)].ToString(),
+                            StringTable.StringTable.Get(68864)
+                        }), 36, StringTable.StringTable.Get(68892)) != DialogResult.OK)
                     {
                         return;
                     }
                 }
                 if (periodTable.Rows.Count > 0
-                    && periodTable.Rows[0][StringTable.StringTable.zwj2Guw720(11080)].ToString() != nameTextBox.Text.Trim()
+                    && periodTable.Rows[0][StringTable.StringTable.Get(11080)].ToString() != nameTextBox.Text.Trim()
                     && MessageDialog.ShowMessage(string.Concat(new string[]
                     {
-                        StringTable.StringTable.zwj2Guw720(68978),
-                        periodTable.Rows[0][StringTable.StringTable.zwj2Guw720(11102)].ToString(),
-                        StringTable.StringTable.zwj2Guw720(68988),
-                        dueDatePicker.Value.ToString(StringTable.StringTable.zwj2Guw720(5780)),
-                        StringTable.StringTable.zwj2Guw720(68998),
-                        periodTable.Rows[0][StringTable.StringTable.zwj2Guw720(11080)].ToString(),
-                        StringTable.StringTable.zwj2Guw720(69022)
-                    }), 36, StringTable.StringTable.zwj2Guw720(68892)) != DialogResult.OK)
+                        StringTable.StringTable.Get(68978),
+                        periodTable.Rows[0][StringTable.StringTable.Get(11102)].ToString(),
+                        StringTable.StringTable.Get(68988),
+                        dueDatePicker.Value.ToString(StringTable.StringTable.Get(5780)),
+                        StringTable.StringTable.Get(68998),
+                        periodTable.Rows[0][StringTable.StringTable.Get(11080)].ToString(),
+                        StringTable.StringTable.Get(69022)
+                    }), 36, StringTable.StringTable.Get(68892)) != DialogResult.OK)
                 {
                     return;
                 }
@@ -160,24 +160,24 @@ namespace selveFen.From.FmYSrp.Child
                 Tuple<bool, string> addResult = dataAccess.YsTaskAdd(data);
                 if (!addResult.Item1)
                 {
-                    MessageDialog.ShowMessage(StringTable.StringTable.zwj2Guw720(69084) + addResult.Item2, 16, StringTable.StringTable.zwj2Guw720(1904));
+                    MessageDialog.ShowMessage(StringTable.StringTable.Get(69084) + addResult.Item2, 16, StringTable.StringTable.Get(1904));
                     return;
                 }
-                MessageDialog.ShowMessage(StringTable.StringTable.zwj2Guw720(69062), 64, StringTable.StringTable.zwj2Guw720(1904));
+                MessageDialog.ShowMessage(StringTable.StringTable.Get(69062), 64, StringTable.StringTable.Get(1904));
                 //执行成功：关闭页面
                 this.DialogResult = DialogResult.OK;
                 Close();
             }
             else
             {
-                data.Add(StringTable.StringTable.zwj2Guw720(5912), recordId);
+                data.Add(StringTable.StringTable.Get(5912), recordId);
                 Tuple<bool, string> editResult = dataAccess.YsTaskEdit(data);
                 if (!editResult.Item1)
                 {
-                    MessageDialog.ShowMessage(StringTable.StringTable.zwj2Guw720(69134) + editResult.Item2, 16, StringTable.StringTable.zwj2Guw720(1904));
+                    MessageDialog.ShowMessage(StringTable.StringTable.Get(69134) + editResult.Item2, 16, StringTable.StringTable.Get(1904));
                     return;
                 }
-                MessageDialog.ShowMessage(StringTable.StringTable.zwj2Guw720(69112), 64, StringTable.StringTable.zwj2Guw720(1904));
+                MessageDialog.ShowMessage(StringTable.StringTable.Get(69112), 64, StringTable.StringTable.Get(1904));
                 //执行成功：关闭页面
                 this.DialogResult = DialogResult.OK;
                 Close();

@@ -45,15 +45,15 @@ namespace selveFen.From.FmYSrp.Child
             double TOTAL_PRICE = 0;
             foreach (DataGridViewRow dgr in pageGrid.Rows)
             {
-                if (dgr.Cells[Strings.zwj2Guw720(11396)].Value == null)
+                if (dgr.Cells[Strings.Get(11396)].Value == null)
                     break;
 
-                if (dgr.Cells[Strings.zwj2Guw720(11396)].Value.ToString().Trim() == string.Empty)
+                if (dgr.Cells[Strings.Get(11396)].Value.ToString().Trim() == string.Empty)
                     break;
 
                 try
                 {   //转换当前行账款值
-                    double TmpDouble_Alpay = Math.Round(double.Parse(dgr.Cells[Strings.zwj2Guw720(11396)].Value.ToString()), 2);
+                    double TmpDouble_Alpay = Math.Round(double.Parse(dgr.Cells[Strings.Get(11396)].Value.ToString()), 2);
 
                     //计算总账款值
                     TOTAL_PRICE = TOTAL_PRICE + TmpDouble_Alpay;
@@ -88,7 +88,7 @@ namespace selveFen.From.FmYSrp.Child
             if (this.isRemoving == false)
             {
                 //转换成字符串格式
-                string Order_Id = dgr.Cells[Strings.zwj2Guw720(5912)].Value?.ToString();
+                string Order_Id = dgr.Cells[Strings.Get(5912)].Value?.ToString();
 
                 //将被删除的数据ID入队
                 if (!string.IsNullOrEmpty(Order_Id))

@@ -40,7 +40,7 @@ namespace selveFen.From.FmYSrp.Child
                     continue; // 跳过新行占位符
                 }
 
-                string[] requiredCells = { Strings.zwj2Guw720(13018), Strings.zwj2Guw720(11366), Strings.zwj2Guw720(11328), Strings.zwj2Guw720(11396), Strings.zwj2Guw720(13072) };
+                string[] requiredCells = { Strings.Get(13018), Strings.Get(11366), Strings.Get(11328), Strings.Get(11396), Strings.Get(13072) };
                 foreach (string cellName in requiredCells)
                 {
                     if (row.Cells[cellName].Value == null || row.Cells[cellName].Value.ToString().Trim() == string.Empty)
@@ -50,13 +50,13 @@ namespace selveFen.From.FmYSrp.Child
                     }
                 }
 
-                if (!DateTime.TryParse(row.Cells[Strings.zwj2Guw720(11328)].Value.ToString(), out _))
+                if (!DateTime.TryParse(row.Cells[Strings.Get(11328)].Value.ToString(), out _))
                 {
                     MessageDialog.ShowMessage("日期格式错误!请修改!", 48, "提示");
                     return;
                 }
 
-                if (!double.TryParse(row.Cells[Strings.zwj2Guw720(11396)].Value.ToString(), out var yifajeValue))
+                if (!double.TryParse(row.Cells[Strings.Get(11396)].Value.ToString(), out var yifajeValue))
                 {
                     MessageDialog.ShowMessage("已完成金额错误!请修改!", 48, "提示");
                     return;
@@ -69,15 +69,15 @@ namespace selveFen.From.FmYSrp.Child
                 }
 
                 DataRow dtr = dt.NewRow();
-                dtr["InvoiceSN"] = row.Cells[Strings.zwj2Guw720(13018)].Value.ToString();
-                dtr["InvoicCode"] = row.Cells[Strings.zwj2Guw720(11366)].Value.ToString();
-                dtr["InvoiceTime"] = row.Cells[Strings.zwj2Guw720(11328)].Value.ToString();
+                dtr["InvoiceSN"] = row.Cells[Strings.Get(13018)].Value.ToString();
+                dtr["InvoicCode"] = row.Cells[Strings.Get(11366)].Value.ToString();
+                dtr["InvoiceTime"] = row.Cells[Strings.Get(11328)].Value.ToString();
                 dtr["InvoiomTranAmount"] = yifajeValue;
-                dtr["InvoiomTranTax"] = row.Cells[Strings.zwj2Guw720(13072)].Value.ToString();
+                dtr["InvoiomTranTax"] = row.Cells[Strings.Get(13072)].Value.ToString();
                 dtr["SupSta"] = "1";
                 if (!isRemoving)
                 {
-                    dtr["ID"] = row.Cells[Strings.zwj2Guw720(5912)].Value.ToString();
+                    dtr["ID"] = row.Cells[Strings.Get(5912)].Value.ToString();
                 }
                 dt.Rows.Add(dtr);
             }

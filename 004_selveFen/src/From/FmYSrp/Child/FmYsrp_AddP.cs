@@ -102,7 +102,7 @@ namespace selveFen.From.FmYSrp.Child
 
             if (this.currentPageId == string.Empty && this.isRemoving)
                 {
-                this.statusLabel.Text = Strings.zwj2Guw720(12216);
+                this.statusLabel.Text = Strings.Get(12216);
                 this.saveButton.Enabled = false;
                 return;
                 }
@@ -110,22 +110,22 @@ namespace selveFen.From.FmYSrp.Child
             if (!this.isRemoving)
                 {
                 OperationResult<DataTable> pageRs = this.database.Query(
-                    Strings.zwj2Guw720(12250) +
-                    string.Join(Strings.zwj2Guw720(12352), this.pageIds) +
-                    Strings.zwj2Guw720(12362));
+                    Strings.Get(12250) +
+                    string.Join(Strings.Get(12352), this.pageIds) +
+                    Strings.Get(12362));
                 if (!pageRs.Success || pageRs.Data.Rows.Count <= 0)
                     {
-                    this.statusLabel.Text = Strings.zwj2Guw720(12382);
+                    this.statusLabel.Text = Strings.Get(12382);
                     this.saveButton.Enabled = false;
                     return;
                     }
 
-                this.currentPageId = pageRs.Data.Rows[0][Strings.zwj2Guw720(12370)].ToString();
+                this.currentPageId = pageRs.Data.Rows[0][Strings.Get(12370)].ToString();
                 }
 
             var paras = new List<string>();
-            paras.Add(Strings.zwj2Guw720(12416) + this.currentPageId + Strings.zwj2Guw720(324));
-            paras.Add(Strings.zwj2Guw720(12568) + this.currentPageId + Strings.zwj2Guw720(12734));
+            paras.Add(Strings.Get(12416) + this.currentPageId + Strings.Get(324));
+            paras.Add(Strings.Get(12568) + this.currentPageId + Strings.Get(12734));
             OperationResult<DataSet> resaultRs = this.database.Query(paras);
 
             if (resaultRs.Success
@@ -134,25 +134,25 @@ namespace selveFen.From.FmYSrp.Child
                 {
                 // 顯示內容.
                 DataRow columns = resaultRs.Data.Tables[0].Rows[0];
-                this.dateBox.Text = columns[Strings.zwj2Guw720(12758)].ToString();
-                this.nameBox.Text = columns[Strings.zwj2Guw720(12770)].ToString();
-                this.totalBox.Text = Convert.ToDateTime(columns[Strings.zwj2Guw720(6568)].ToString()).ToString(Strings.zwj2Guw720(6670));
-                this.codeBox.Text = columns[Strings.zwj2Guw720(12784)].ToString();
-                this.nameTextBox.Text = columns[Strings.zwj2Guw720(12794)].ToString();
-                this.amountBox.Text = Convert.ToDecimal(columns[Strings.zwj2Guw720(11248)].ToString()).ToString(Strings.zwj2Guw720(12804));
+                this.dateBox.Text = columns[Strings.Get(12758)].ToString();
+                this.nameBox.Text = columns[Strings.Get(12770)].ToString();
+                this.totalBox.Text = Convert.ToDateTime(columns[Strings.Get(6568)].ToString()).ToString(Strings.Get(6670));
+                this.codeBox.Text = columns[Strings.Get(12784)].ToString();
+                this.nameTextBox.Text = columns[Strings.Get(12794)].ToString();
+                this.amountBox.Text = Convert.ToDecimal(columns[Strings.Get(11248)].ToString()).ToString(Strings.Get(12804));
 
-                decimal available = Convert.ToDecimal(columns[Strings.zwj2Guw720(11248)].ToString());
+                decimal available = Convert.ToDecimal(columns[Strings.Get(11248)].ToString());
                 if (resaultRs.Data.Tables.Count > 1 && resaultRs.Data.Tables[1].Rows.Count > 0)
                     {
-                    decimal used = decimal.Parse(resaultRs.Data.Tables[1].Rows[0][Strings.zwj2Guw720(12812)].ToString());
+                    decimal used = decimal.Parse(resaultRs.Data.Tables[1].Rows[0][Strings.Get(12812)].ToString());
                     available -= used;
                     }
 
-                this.totalLabel.Text = Strings.zwj2Guw720(12820) + available.ToString(Strings.zwj2Guw720(12804)) + Strings.zwj2Guw720(12838);
+                this.totalLabel.Text = Strings.Get(12820) + available.ToString(Strings.Get(12804)) + Strings.Get(12838);
                 }
             else
                 {
-                this.statusLabel.Text = Strings.zwj2Guw720(12216);
+                this.statusLabel.Text = Strings.Get(12216);
                 this.saveButton.Enabled = false;
                 }
 
@@ -160,25 +160,25 @@ namespace selveFen.From.FmYSrp.Child
                 {
                 if (this.pageIds.Count <= 0)
                     {
-                    this.statusLabel.Text = Strings.zwj2Guw720(12382);
+                    this.statusLabel.Text = Strings.Get(12382);
                     this.saveButton.Enabled = false;
                     return;
                     }
 
                 OperationResult<DataTable> listRs = this.database.Query(
-                    Strings.zwj2Guw720(12844) +
-                    string.Join(Strings.zwj2Guw720(12352), this.pageIds) +
-                    Strings.zwj2Guw720(12362));
+                    Strings.Get(12844) +
+                    string.Join(Strings.Get(12352), this.pageIds) +
+                    Strings.Get(12362));
                 if (!listRs.Success || listRs.Data.Rows.Count <= 0)
                     {
-                    this.statusLabel.Text = Strings.zwj2Guw720(12382);
+                    this.statusLabel.Text = Strings.Get(12382);
                     this.saveButton.Enabled = false;
                     return;
                     }
 
-                if (listRs.Data.Select(Strings.zwj2Guw720(12940)).Length != 0)
+                if (listRs.Data.Select(Strings.Get(12940)).Length != 0)
                     {
-                    this.statusLabel.Text = Strings.zwj2Guw720(12972);
+                    this.statusLabel.Text = Strings.Get(12972);
                     this.saveButton.Enabled = false;
                     return;
                     }
@@ -193,16 +193,16 @@ namespace selveFen.From.FmYSrp.Child
                     {
                     DataGridViewCellCollection cells = this.pageGrid.Rows[i].Cells;
                     DataRow item = listRs.Data.Rows[i];
-                    cells[Strings.zwj2Guw720(5912)].Value = item[Strings.zwj2Guw720(5912)].ToString();
-                    cells[Strings.zwj2Guw720(13018)].Value = item[Strings.zwj2Guw720(13018)].ToString();
-                    cells[Strings.zwj2Guw720(11328)].Value = Convert.ToDateTime(item[Strings.zwj2Guw720(11328)].ToString()).ToString(Strings.zwj2Guw720(6670));
-                    cells[Strings.zwj2Guw720(11366)].Value = item[Strings.zwj2Guw720(11366)].ToString();
-                    cells[Strings.zwj2Guw720(11396)].Value = item[Strings.zwj2Guw720(13042)].ToString();
-                    cells[Strings.zwj2Guw720(13072)].Value = item[Strings.zwj2Guw720(13072)].ToString();
+                    cells[Strings.Get(5912)].Value = item[Strings.Get(5912)].ToString();
+                    cells[Strings.Get(13018)].Value = item[Strings.Get(13018)].ToString();
+                    cells[Strings.Get(11328)].Value = Convert.ToDateTime(item[Strings.Get(11328)].ToString()).ToString(Strings.Get(6670));
+                    cells[Strings.Get(11366)].Value = item[Strings.Get(11366)].ToString();
+                    cells[Strings.Get(11396)].Value = item[Strings.Get(13042)].ToString();
+                    cells[Strings.Get(13072)].Value = item[Strings.Get(13072)].ToString();
                     }
 
-                this.currentPageId = listRs.Data.Rows[0][Strings.zwj2Guw720(12370)].ToString();
-                this.pageIdBox.Text = listRs.Data.Rows[0][Strings.zwj2Guw720(11666)].ToString();
+                this.currentPageId = listRs.Data.Rows[0][Strings.Get(12370)].ToString();
+                this.pageIdBox.Text = listRs.Data.Rows[0][Strings.Get(11666)].ToString();
                 this.UpdateTotalLabel(null, null);
                 }
 

@@ -16,91 +16,91 @@ namespace selveFen.From.FmYSrp.Child
             StringBuilder sSingle = new StringBuilder();
             foreach (DataRow row in ds.Tables[3].Rows)
             {
-                DateTime time = Convert.ToDateTime(row[StringTable.zwj2Guw720(6624)].ToString());
-                string kind = row[StringTable.zwj2Guw720(20068)].ToString();
-                string vch = row[StringTable.zwj2Guw720(5912)].ToString();
+                DateTime time = Convert.ToDateTime(row[StringTable.Get(6624)].ToString());
+                string kind = row[StringTable.Get(20068)].ToString();
+                string vch = row[StringTable.Get(5912)].ToString();
                 string text = kind.Trim();
 
-                if (text == StringTable.zwj2Guw720(20084))
+                if (text == StringTable.Get(20084))
                 {
-                    DataRow[] rowArray = ds.Tables[0].Select(StringTable.zwj2Guw720(6800) + vch + StringTable.zwj2Guw720(20214));
+                    DataRow[] rowArray = ds.Tables[0].Select(StringTable.Get(6800) + vch + StringTable.Get(20214));
                     if (rowArray.Length == 0)
                     {
                         continue;
                     }
                     DataRow first = rowArray[0];
-                    sSingle.Append(string.Concat(new string[] { StringTable.zwj2Guw720(20248), time.ToString(StringTable.zwj2Guw720(20258)), StringTable.zwj2Guw720(9418), first[StringTable.zwj2Guw720(11690)].ToString(), StringTable.zwj2Guw720(20300) }));
-                    sSingle.Append(string.Concat(new string[] { StringTable.zwj2Guw720(20328), DateTime.Parse(first[StringTable.zwj2Guw720(6568)].ToString()).ToString(StringTable.zwj2Guw720(6670)), StringTable.zwj2Guw720(20352), first[StringTable.zwj2Guw720(10946)].ToString(), StringTable.zwj2Guw720(20384) }));
-                    sSingle.Append(string.Concat(new string[] { StringTable.zwj2Guw720(20396), first[StringTable.zwj2Guw720(11120)].ToString(), StringTable.zwj2Guw720(20420), first[StringTable.zwj2Guw720(11102)].ToString(), StringTable.zwj2Guw720(20430), first[StringTable.zwj2Guw720(11062)].ToString(), StringTable.zwj2Guw720(20448), first[StringTable.zwj2Guw720(11080)].ToString(), StringTable.zwj2Guw720(20384) }));
-                    sSingle.Append(StringTable.zwj2Guw720(20466) + first[StringTable.zwj2Guw720(11666)].ToString() + StringTable.zwj2Guw720(20384));
-                    sSingle.Append(StringTable.zwj2Guw720(20486) + first[StringTable.zwj2Guw720(5912)].ToString() + StringTable.zwj2Guw720(20610));
+                    sSingle.Append(string.Concat(new string[] { StringTable.Get(20248), time.ToString(StringTable.Get(20258)), StringTable.Get(9418), first[StringTable.Get(11690)].ToString(), StringTable.Get(20300) }));
+                    sSingle.Append(string.Concat(new string[] { StringTable.Get(20328), DateTime.Parse(first[StringTable.Get(6568)].ToString()).ToString(StringTable.Get(6670)), StringTable.Get(20352), first[StringTable.Get(10946)].ToString(), StringTable.Get(20384) }));
+                    sSingle.Append(string.Concat(new string[] { StringTable.Get(20396), first[StringTable.Get(11120)].ToString(), StringTable.Get(20420), first[StringTable.Get(11102)].ToString(), StringTable.Get(20430), first[StringTable.Get(11062)].ToString(), StringTable.Get(20448), first[StringTable.Get(11080)].ToString(), StringTable.Get(20384) }));
+                    sSingle.Append(StringTable.Get(20466) + first[StringTable.Get(11666)].ToString() + StringTable.Get(20384));
+                    sSingle.Append(StringTable.Get(20486) + first[StringTable.Get(5912)].ToString() + StringTable.Get(20610));
                     if (ds.Tables[7].Rows.Count > 0)
                     {
-                        sSingle.Append(StringTable.zwj2Guw720(20700) + first[StringTable.zwj2Guw720(5912)].ToString() + StringTable.zwj2Guw720(20812));
+                        sSingle.Append(StringTable.Get(20700) + first[StringTable.Get(5912)].ToString() + StringTable.Get(20812));
                     }
-                    sSingle.Append(StringTable.zwj2Guw720(20906) + first[StringTable.zwj2Guw720(5912)].ToString() + StringTable.zwj2Guw720(21018));
-                    sSingle.Append(StringTable.zwj2Guw720(21088));
-                    rowArray[0].SetStringValue(StringTable.zwj2Guw720(21238), StringTable.zwj2Guw720(21250));
+                    sSingle.Append(StringTable.Get(20906) + first[StringTable.Get(5912)].ToString() + StringTable.Get(21018));
+                    sSingle.Append(StringTable.Get(21088));
+                    rowArray[0].SetStringValue(StringTable.Get(21238), StringTable.Get(21250));
                 }
-                else if (text == StringTable.zwj2Guw720(20106))
+                else if (text == StringTable.Get(20106))
                 {
-                    DataRow[] rowArray = ds.Tables[1].Select(StringTable.zwj2Guw720(21256) + row[StringTable.zwj2Guw720(6624)].ToString() + StringTable.zwj2Guw720(20214));
+                    DataRow[] rowArray = ds.Tables[1].Select(StringTable.Get(21256) + row[StringTable.Get(6624)].ToString() + StringTable.Get(20214));
                     if (rowArray.Length == 0)
                     {
                         continue;
                     }
-                    sSingle.Append(string.Concat(new string[] { StringTable.zwj2Guw720(20248), time.ToString(StringTable.zwj2Guw720(20258)), StringTable.zwj2Guw720(9418), rowArray[0][StringTable.zwj2Guw720(11690)].ToString(), StringTable.zwj2Guw720(21276) }));
+                    sSingle.Append(string.Concat(new string[] { StringTable.Get(20248), time.ToString(StringTable.Get(20258)), StringTable.Get(9418), rowArray[0][StringTable.Get(11690)].ToString(), StringTable.Get(21276) }));
                     List<string> list = new List<string>();
                     for (int index = 0; index < rowArray.Length; index++)
                     {
                         DataRow item = rowArray[index];
-                        sSingle.Append(string.Concat(new string[] { StringTable.zwj2Guw720(21304), DateTime.Parse(item[StringTable.zwj2Guw720(11328)].ToString()).ToString(StringTable.zwj2Guw720(6670)), StringTable.zwj2Guw720(21328), item[StringTable.zwj2Guw720(11366)].ToString(), StringTable.zwj2Guw720(20384) }));
-                        sSingle.Append(string.Concat(new string[] { StringTable.zwj2Guw720(21354), item[StringTable.zwj2Guw720(13042)].ToString(), StringTable.zwj2Guw720(21378), item[StringTable.zwj2Guw720(21406)].ToString(), StringTable.zwj2Guw720(20384) }));
-                        item.SetStringValue(StringTable.zwj2Guw720(21238), StringTable.zwj2Guw720(21250));
-                        list.Add(item[StringTable.zwj2Guw720(5912)].ToString());
+                        sSingle.Append(string.Concat(new string[] { StringTable.Get(21304), DateTime.Parse(item[StringTable.Get(11328)].ToString()).ToString(StringTable.Get(6670)), StringTable.Get(21328), item[StringTable.Get(11366)].ToString(), StringTable.Get(20384) }));
+                        sSingle.Append(string.Concat(new string[] { StringTable.Get(21354), item[StringTable.Get(13042)].ToString(), StringTable.Get(21378), item[StringTable.Get(21406)].ToString(), StringTable.Get(20384) }));
+                        item.SetStringValue(StringTable.Get(21238), StringTable.Get(21250));
+                        list.Add(item[StringTable.Get(5912)].ToString());
                     }
-                    sSingle.Append(StringTable.zwj2Guw720(20466) + rowArray[0][StringTable.zwj2Guw720(11666)].ToString() + StringTable.zwj2Guw720(20384));
-                    sSingle.Append(StringTable.zwj2Guw720(21430) + string.Join(StringTable.zwj2Guw720(21570), list.ToArray()) + StringTable.zwj2Guw720(20610));
-                    if (ds.Tables[5].Rows.Count > 0 && ds.Tables[5].Select(CMod.cToSqlwhin(list, StringTable.zwj2Guw720(21576))).Length != 0)
+                    sSingle.Append(StringTable.Get(20466) + rowArray[0][StringTable.Get(11666)].ToString() + StringTable.Get(20384));
+                    sSingle.Append(StringTable.Get(21430) + string.Join(StringTable.Get(21570), list.ToArray()) + StringTable.Get(20610));
+                    if (ds.Tables[5].Rows.Count > 0 && ds.Tables[5].Select(CMod.cToSqlwhin(list, StringTable.Get(21576))).Length != 0)
                     {
-                        sSingle.Append(StringTable.zwj2Guw720(21586) + string.Join(StringTable.zwj2Guw720(21570), list.ToArray()) + StringTable.zwj2Guw720(20812));
+                        sSingle.Append(StringTable.Get(21586) + string.Join(StringTable.Get(21570), list.ToArray()) + StringTable.Get(20812));
                     }
-                    sSingle.Append(StringTable.zwj2Guw720(21714) + string.Join(StringTable.zwj2Guw720(21570), list.ToArray()) + StringTable.zwj2Guw720(21842));
-                    sSingle.Append(StringTable.zwj2Guw720(21088));
+                    sSingle.Append(StringTable.Get(21714) + string.Join(StringTable.Get(21570), list.ToArray()) + StringTable.Get(21842));
+                    sSingle.Append(StringTable.Get(21088));
                 }
-                else if (text == StringTable.zwj2Guw720(20144))
+                else if (text == StringTable.Get(20144))
                 {
-                    DataRow[] rowArray = ds.Tables[2].Select(StringTable.zwj2Guw720(6800) + vch + StringTable.zwj2Guw720(20214));
+                    DataRow[] rowArray = ds.Tables[2].Select(StringTable.Get(6800) + vch + StringTable.Get(20214));
                     if (rowArray.Length == 0)
                     {
                         continue;
                     }
-                    sSingle.Append(string.Concat(new string[] { StringTable.zwj2Guw720(20248), time.ToString(StringTable.zwj2Guw720(20258)), StringTable.zwj2Guw720(9418), rowArray[0][StringTable.zwj2Guw720(11690)].ToString(), StringTable.zwj2Guw720(21908) }));
-                    sSingle.Append(string.Concat(new string[] { StringTable.zwj2Guw720(21936), DateTime.Parse(rowArray[0][StringTable.zwj2Guw720(6604)].ToString()).ToString(StringTable.zwj2Guw720(6670)), StringTable.zwj2Guw720(21962), rowArray[0][StringTable.zwj2Guw720(11436)].ToString(), StringTable.zwj2Guw720(20384) }));
-                    sSingle.Append(string.Concat(new string[] { StringTable.zwj2Guw720(21988), rowArray[0][StringTable.zwj2Guw720(11472)].ToString(), StringTable.zwj2Guw720(20420), rowArray[0][StringTable.zwj2Guw720(22014)].ToString(), StringTable.zwj2Guw720(22034), rowArray[0][StringTable.zwj2Guw720(14104)].ToString(), StringTable.zwj2Guw720(20384) }));
-                    sSingle.Append(StringTable.zwj2Guw720(20466) + rowArray[0][StringTable.zwj2Guw720(11666)].ToString() + StringTable.zwj2Guw720(20384));
-                    sSingle.Append(StringTable.zwj2Guw720(22066) + rowArray[0][StringTable.zwj2Guw720(5912)].ToString() + StringTable.zwj2Guw720(20610));
-                    if (ds.Tables[6].Rows.Count > 0 && ds.Tables[6].Select(StringTable.zwj2Guw720(22208) + rowArray[0][StringTable.zwj2Guw720(5912)].ToString() + StringTable.zwj2Guw720(324)).Length != 0)
+                    sSingle.Append(string.Concat(new string[] { StringTable.Get(20248), time.ToString(StringTable.Get(20258)), StringTable.Get(9418), rowArray[0][StringTable.Get(11690)].ToString(), StringTable.Get(21908) }));
+                    sSingle.Append(string.Concat(new string[] { StringTable.Get(21936), DateTime.Parse(rowArray[0][StringTable.Get(6604)].ToString()).ToString(StringTable.Get(6670)), StringTable.Get(21962), rowArray[0][StringTable.Get(11436)].ToString(), StringTable.Get(20384) }));
+                    sSingle.Append(string.Concat(new string[] { StringTable.Get(21988), rowArray[0][StringTable.Get(11472)].ToString(), StringTable.Get(20420), rowArray[0][StringTable.Get(22014)].ToString(), StringTable.Get(22034), rowArray[0][StringTable.Get(14104)].ToString(), StringTable.Get(20384) }));
+                    sSingle.Append(StringTable.Get(20466) + rowArray[0][StringTable.Get(11666)].ToString() + StringTable.Get(20384));
+                    sSingle.Append(StringTable.Get(22066) + rowArray[0][StringTable.Get(5912)].ToString() + StringTable.Get(20610));
+                    if (ds.Tables[6].Rows.Count > 0 && ds.Tables[6].Select(StringTable.Get(22208) + rowArray[0][StringTable.Get(5912)].ToString() + StringTable.Get(324)).Length != 0)
                     {
-                        sSingle.Append(StringTable.zwj2Guw720(22222) + rowArray[0][StringTable.zwj2Guw720(5912)].ToString() + StringTable.zwj2Guw720(20812));
+                        sSingle.Append(StringTable.Get(22222) + rowArray[0][StringTable.Get(5912)].ToString() + StringTable.Get(20812));
                     }
-                    sSingle.Append(StringTable.zwj2Guw720(22352) + rowArray[0][StringTable.zwj2Guw720(5912)].ToString() + StringTable.zwj2Guw720(22482));
-                    sSingle.Append(StringTable.zwj2Guw720(22550));
-                    rowArray[0].SetStringValue(StringTable.zwj2Guw720(21238), StringTable.zwj2Guw720(21250));
+                    sSingle.Append(StringTable.Get(22352) + rowArray[0][StringTable.Get(5912)].ToString() + StringTable.Get(22482));
+                    sSingle.Append(StringTable.Get(22550));
+                    rowArray[0].SetStringValue(StringTable.Get(21238), StringTable.Get(21250));
                 }
-                else if (text == StringTable.zwj2Guw720(20184))
+                else if (text == StringTable.Get(20184))
                 {
-                    DataRow[] rowArray = ds.Tables[4].Select(StringTable.zwj2Guw720(6800) + vch + StringTable.zwj2Guw720(20214));
+                    DataRow[] rowArray = ds.Tables[4].Select(StringTable.Get(6800) + vch + StringTable.Get(20214));
                     if (rowArray.Length == 0)
                     {
                         continue;
                     }
                     DataRow first = rowArray[0];
-                    sSingle.Append(string.Concat(new string[] { StringTable.zwj2Guw720(20248), time.ToString(StringTable.zwj2Guw720(20258)), StringTable.zwj2Guw720(9418), first[StringTable.zwj2Guw720(11690)].ToString(), StringTable.zwj2Guw720(1142), first[StringTable.zwj2Guw720(22702)].ToString(), StringTable.zwj2Guw720(22722) }));
-                    sSingle.Append(StringTable.zwj2Guw720(22740) + first[StringTable.zwj2Guw720(22766)].ToString() + StringTable.zwj2Guw720(20384));
-                    sSingle.Append(StringTable.zwj2Guw720(20466) + first[StringTable.zwj2Guw720(11666)].ToString() + StringTable.zwj2Guw720(20384));
-                    sSingle.Append(StringTable.zwj2Guw720(21088));
-                    first.SetStringValue(StringTable.zwj2Guw720(21238), StringTable.zwj2Guw720(21250));
+                    sSingle.Append(string.Concat(new string[] { StringTable.Get(20248), time.ToString(StringTable.Get(20258)), StringTable.Get(9418), first[StringTable.Get(11690)].ToString(), StringTable.Get(1142), first[StringTable.Get(22702)].ToString(), StringTable.Get(22722) }));
+                    sSingle.Append(StringTable.Get(22740) + first[StringTable.Get(22766)].ToString() + StringTable.Get(20384));
+                    sSingle.Append(StringTable.Get(20466) + first[StringTable.Get(11666)].ToString() + StringTable.Get(20384));
+                    sSingle.Append(StringTable.Get(21088));
+                    first.SetStringValue(StringTable.Get(21238), StringTable.Get(21250));
                 }
             }
 
@@ -109,11 +109,11 @@ namespace selveFen.From.FmYSrp.Child
                 return "";
             }
             StringBuilder builder = new StringBuilder();
-            builder.Append(StringTable.zwj2Guw720(22784));
-            builder.Append(StringTable.zwj2Guw720(22844));
-            builder.Append(StringTable.zwj2Guw720(22946));
+            builder.Append(StringTable.Get(22784));
+            builder.Append(StringTable.Get(22844));
+            builder.Append(StringTable.Get(22946));
             builder.Append(sSingle.ToString());
-            builder.Append(StringTable.zwj2Guw720(22968));
+            builder.Append(StringTable.Get(22968));
             return builder.ToString();
         }
 

@@ -42,10 +42,10 @@ namespace selveFen.From.FmYSrp.Child
 
         private void GetAPP(string inputString)
         {
-            Debug.WriteLine(Strings.zwj2Guw720(42398) + inputString);
-            if (!inputString.Contains(Strings.zwj2Guw720(42344)))
+            Debug.WriteLine(Strings.Get(42398) + inputString);
+            if (!inputString.Contains(Strings.Get(42344)))
             {
-                MessageDialog.ShowMessage(Strings.zwj2Guw720(42356) + inputString, 16, Strings.zwj2Guw720(1904));
+                MessageDialog.ShowMessage(Strings.Get(42356) + inputString, 16, Strings.Get(1904));
                 return;
             }
 
@@ -54,54 +54,54 @@ namespace selveFen.From.FmYSrp.Child
             string[] queryParameters = parts[1].Split(new[] { '&' });
             string action = queryParameters[0];
             string jsondata = queryParameters[1];
-            Console.WriteLine(string.Concat(Strings.zwj2Guw720(42448), path, Strings.zwj2Guw720(42312), action, Strings.zwj2Guw720(42330), jsondata));
+            Console.WriteLine(string.Concat(Strings.Get(42448), path, Strings.Get(42312), action, Strings.Get(42330), jsondata));
 
             string actionName = action.ToLower();
-            if (actionName == Strings.zwj2Guw720(20084))
+            if (actionName == Strings.Get(20084))
             {
-                if (path.ToLower() == Strings.zwj2Guw720(42480))
+                if (path.ToLower() == Strings.Get(42480))
                 {
-                    if (currentProfile == Strings.zwj2Guw720(23130))
+                    if (currentProfile == Strings.Get(23130))
                     {
-                        MessageDialog.ShowMessage(Strings.zwj2Guw720(42496), 48, Strings.zwj2Guw720(1904));
+                        MessageDialog.ShowMessage(Strings.Get(42496), 48, Strings.Get(1904));
                         return;
                     }
-                    Debug.WriteLine(Strings.zwj2Guw720(42540) + jsondata);
+                    Debug.WriteLine(Strings.Get(42540) + jsondata);
                     if (new AddRecordForm(jsondata).ShowDialog() == DialogResult.OK)
                     {
                         LoadReportData();
                     }
                 }
-                else if (path.ToLower() == Strings.zwj2Guw720(42570))
+                else if (path.ToLower() == Strings.Get(42570))
                 {
-                    Debug.WriteLine(Strings.zwj2Guw720(42586) + jsondata);
+                    Debug.WriteLine(Strings.Get(42586) + jsondata);
                     ApplyFilter(jsondata);
                 }
-                else if (path.ToLower() == Strings.zwj2Guw720(42612))
+                else if (path.ToLower() == Strings.Get(42612))
                 {
-                    Debug.WriteLine(Strings.zwj2Guw720(42628) + jsondata);
+                    Debug.WriteLine(Strings.Get(42628) + jsondata);
                     ShowCompareReport(jsondata);
                 }
                 else
                 {
-                    MessageDialog.ShowMessage(Strings.zwj2Guw720(42658) + path, 16, Strings.zwj2Guw720(1904));
+                    MessageDialog.ShowMessage(Strings.Get(42658) + path, 16, Strings.Get(1904));
                 }
             }
-            else if (actionName == Strings.zwj2Guw720(20106))
+            else if (actionName == Strings.Get(20106))
             {
-                if (path.ToLower() == Strings.zwj2Guw720(42480))
+                if (path.ToLower() == Strings.Get(42480))
                 {
-                    if (currentProfile == Strings.zwj2Guw720(23130))
+                    if (currentProfile == Strings.Get(23130))
                     {
-                        MessageDialog.ShowMessage(Strings.zwj2Guw720(42496), 48, Strings.zwj2Guw720(1904));
+                        MessageDialog.ShowMessage(Strings.Get(42496), 48, Strings.Get(1904));
                         return;
                     }
-                    if (string.Equals(GetRecordStatus(jsondata), Strings.zwj2Guw720(4234)))
+                    if (string.Equals(GetRecordStatus(jsondata), Strings.Get(4234)))
                     {
-                        MessageDialog.ShowMessage(Strings.zwj2Guw720(42676), 48, Strings.zwj2Guw720(1904));
+                        MessageDialog.ShowMessage(Strings.Get(42676), 48, Strings.Get(1904));
                         return;
                     }
-                    Debug.WriteLine(Strings.zwj2Guw720(42702) + jsondata);
+                    Debug.WriteLine(Strings.Get(42702) + jsondata);
                     FmYsrp_AddP FmPiDan = new FmYsrp_AddP(jsondata.Split(';').ToList());
                     if (FmPiDan.ShowDialog() != DialogResult.OK)
                     {
@@ -109,65 +109,65 @@ namespace selveFen.From.FmYSrp.Child
                     }
                     LoadReportData();
                 }
-                else if (path.ToLower() == Strings.zwj2Guw720(42570))
+                else if (path.ToLower() == Strings.Get(42570))
                 {
-                    if (currentProfile == Strings.zwj2Guw720(23130))
+                    if (currentProfile == Strings.Get(23130))
                     {
-                        MessageDialog.ShowMessage(Strings.zwj2Guw720(42496), 48, Strings.zwj2Guw720(1904));
+                        MessageDialog.ShowMessage(Strings.Get(42496), 48, Strings.Get(1904));
                         return;
                     }
-                    Debug.WriteLine(Strings.zwj2Guw720(42734) + jsondata);
+                    Debug.WriteLine(Strings.Get(42734) + jsondata);
                     ProcessSelection(jsondata);
                 }
-                else if (path.ToLower() == Strings.zwj2Guw720(42612))
+                else if (path.ToLower() == Strings.Get(42612))
                 {
-                    Console.WriteLine(Strings.zwj2Guw720(42758) + jsondata);
+                    Console.WriteLine(Strings.Get(42758) + jsondata);
                     CompareRecords(jsondata);
                 }
                 else
                 {
-                    MessageDialog.ShowMessage(Strings.zwj2Guw720(42658) + path, 16, Strings.zwj2Guw720(1904));
+                    MessageDialog.ShowMessage(Strings.Get(42658) + path, 16, Strings.Get(1904));
                 }
             }
-            else if (actionName == Strings.zwj2Guw720(20144))
+            else if (actionName == Strings.Get(20144))
             {
-                if (path.ToLower() == Strings.zwj2Guw720(42480))
+                if (path.ToLower() == Strings.Get(42480))
                 {
-                    if (currentProfile == Strings.zwj2Guw720(23130))
+                    if (currentProfile == Strings.Get(23130))
                     {
-                        MessageDialog.ShowMessage(Strings.zwj2Guw720(42496), 48, Strings.zwj2Guw720(1904));
+                        MessageDialog.ShowMessage(Strings.Get(42496), 48, Strings.Get(1904));
                         return;
                     }
-                    Debug.WriteLine(Strings.zwj2Guw720(42790) + jsondata);
+                    Debug.WriteLine(Strings.Get(42790) + jsondata);
                     FmYsrp_AddS FmSoc = new FmYsrp_AddS(false, jsondata);
                     if (FmSoc.ShowDialog() == DialogResult.OK)
                     {
                         LoadReportData();
                     }
                 }
-                else if (path.ToLower() == Strings.zwj2Guw720(42570))
+                else if (path.ToLower() == Strings.Get(42570))
                 {
-                    if (currentProfile == Strings.zwj2Guw720(23130))
+                    if (currentProfile == Strings.Get(23130))
                     {
-                        MessageDialog.ShowMessage(Strings.zwj2Guw720(42496), 48, Strings.zwj2Guw720(1904));
+                        MessageDialog.ShowMessage(Strings.Get(42496), 48, Strings.Get(1904));
                         return;
                     }
-                    Console.WriteLine(Strings.zwj2Guw720(42820) + jsondata);
+                    Console.WriteLine(Strings.Get(42820) + jsondata);
                     UpdateRecord(jsondata);
                 }
-                else if (path.ToLower() == Strings.zwj2Guw720(42612))
+                else if (path.ToLower() == Strings.Get(42612))
                 {
-                    Debug.WriteLine(Strings.zwj2Guw720(42846) + jsondata);
+                    Debug.WriteLine(Strings.Get(42846) + jsondata);
                     ShowComparison(jsondata);
                 }
                 else
                 {
-                    MessageDialog.ShowMessage(Strings.zwj2Guw720(42658) + path, 16, Strings.zwj2Guw720(1904));
+                    MessageDialog.ShowMessage(Strings.Get(42658) + path, 16, Strings.Get(1904));
                 }
             }
             else
             {
-                MessageDialog.ShowMessage(Strings.zwj2Guw720(42876) + action, 16, Strings.zwj2Guw720(1904));
+                MessageDialog.ShowMessage(Strings.Get(42876) + action, 16, Strings.Get(1904));
             }
         }
 
@@ -178,25 +178,25 @@ namespace selveFen.From.FmYSrp.Child
                 webBrowser.DocumentText = html;
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(50);
-                if (string.IsNullOrEmpty(webBrowser.DocumentText) || webBrowser.DocumentText == Strings.zwj2Guw720(42112))
+                if (string.IsNullOrEmpty(webBrowser.DocumentText) || webBrowser.DocumentText == Strings.Get(42112))
                 {
                     NavigationContext context = new NavigationContext();
-                    context.lVe6X8rDaC = Path.GetTempPath() + Guid.NewGuid().ToString("N") + Strings.zwj2Guw720(42142); // 每次一个文件，互不覆盖
-                    File.WriteAllText(context.lVe6X8rDaC, html, Encoding.GetEncoding(Strings.zwj2Guw720(42156)));
+                    context.lVe6X8rDaC = Path.GetTempPath() + Guid.NewGuid().ToString("N") + Strings.Get(42142); // 每次一个文件，互不覆盖
+                    File.WriteAllText(context.lVe6X8rDaC, html, Encoding.GetEncoding(Strings.Get(42156)));
                     webBrowser.Navigate(context.lVe6X8rDaC);
                     raY7jFpo4msZfF0f3Qv(po9AEapHuU0HMVP3cFv(), new EventHandler(context.rIf6gVkUVg));
                 }
             }
             catch (Exception ex)
             {
-                webBrowser.DocumentText = Strings.zwj2Guw720(42166) + ex.Message + Strings.zwj2Guw720(42222);
+                webBrowser.DocumentText = Strings.Get(42166) + ex.Message + Strings.Get(42222);
             }
         }
 
         private void webBrowser_Navigating(object sender, WebBrowserNavigatingEventArgs e)
         {
             string url = e.Url.ToString();
-            if (url.StartsWith(Strings.zwj2Guw720(42262)))
+            if (url.StartsWith(Strings.Get(42262)))
             {
                 e.Cancel = true;
                 OpenAppLink(url);
@@ -210,19 +210,19 @@ namespace selveFen.From.FmYSrp.Child
                 string[] parts = inputString.Substring(4).Split(new[] { '|' });
                 if (parts.Length < 2)
                 {
-                    MessageBox.Show(Strings.zwj2Guw720(42356) + inputString, Strings.zwj2Guw720(1904), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(Strings.Get(42356) + inputString, Strings.Get(1904), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
 
                 string ywTypeName = parts[0];
                 string ywGUIDByTable = parts[1];
                 string GUIDByTable = parts.Length > 2 ? parts[2] : "";
-                Debug.WriteLine(string.Concat(Strings.zwj2Guw720(42274), ywTypeName, Strings.zwj2Guw720(42312), ywGUIDByTable, Strings.zwj2Guw720(42330), GUIDByTable));
-                GetAPP(string.Concat(ywTypeName, Strings.zwj2Guw720(42344), ywGUIDByTable, Strings.zwj2Guw720(42350), GUIDByTable));
+                Debug.WriteLine(string.Concat(Strings.Get(42274), ywTypeName, Strings.Get(42312), ywGUIDByTable, Strings.Get(42330), GUIDByTable));
+                GetAPP(string.Concat(ywTypeName, Strings.Get(42344), ywGUIDByTable, Strings.Get(42350), GUIDByTable));
             }
             catch (Exception ex)
             {
-                MessageBox.Show(Strings.zwj2Guw720(42378) + ex.Message, Strings.zwj2Guw720(2110), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(Strings.Get(42378) + ex.Message, Strings.Get(2110), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -230,13 +230,13 @@ namespace selveFen.From.FmYSrp.Child
         {
             if (amount == decimal.Zero)
             {
-                return Strings.zwj2Guw720(42894);
+                return Strings.Get(42894);
             }
 
-            string text = Math.Abs(amount).ToString(Strings.zwj2Guw720(12804));
+            string text = Math.Abs(amount).ToString(Strings.Get(12804));
             if (amount < decimal.Zero)
             {
-                return string.Concat(Strings.zwj2Guw720(36616), text, Strings.zwj2Guw720(42906));
+                return string.Concat(Strings.Get(36616), text, Strings.Get(42906));
             }
             return text;
         }
@@ -245,7 +245,7 @@ namespace selveFen.From.FmYSrp.Child
         {
             if (string.IsNullOrEmpty(value))
             {
-                return Strings.zwj2Guw720(42894);
+                return Strings.Get(42894);
             }
 
             decimal amount;
@@ -258,10 +258,10 @@ namespace selveFen.From.FmYSrp.Child
 
         private string GetRecordStatus(string guid)
         {
-            var result = database.Query(Strings.zwj2Guw720(42912) + guid?.Replace("'", "''") + Strings.zwj2Guw720(324));
+            var result = database.Query(Strings.Get(42912) + guid?.Replace("'", "''") + Strings.Get(324));
             if (result.Success && result.Data.Rows.Count > 0)
             {
-                return result.Data.Rows[0][Strings.zwj2Guw720(10900)].ToString();
+                return result.Data.Rows[0][Strings.Get(10900)].ToString();
             }
             return "";
         }

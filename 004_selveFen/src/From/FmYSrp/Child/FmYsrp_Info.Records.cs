@@ -19,8 +19,8 @@ namespace selveFen.From.FmYSrp.Child
         {
             string[] parts = o.Split(';');
             string idValue = ((string)f3IB4Zp2TawNjerikHp(parts, "IDYsr") ?? string.Empty).Replace("'", "''");
-            string secondValue = ((string)f3IB4Zp2TawNjerikHp(parts, StringTable.StringTable.zwj2Guw720(21576)) ?? string.Empty).Replace("'", "''");
-            string sql = string.Concat(StringTable.StringTable.zwj2Guw720(24558), idValue, StringTable.StringTable.zwj2Guw720(24840), secondValue);
+            string secondValue = ((string)f3IB4Zp2TawNjerikHp(parts, StringTable.StringTable.Get(21576)) ?? string.Empty).Replace("'", "''");
+            string sql = string.Concat(StringTable.StringTable.Get(24558), idValue, StringTable.StringTable.Get(24840), secondValue);
 
             DbLikeSQLite.OperationResult<DataTable> resultQuery = database.Query(sql);
             if (!resultQuery.Success)
@@ -31,33 +31,33 @@ namespace selveFen.From.FmYSrp.Child
 
             var data = resultQuery.Data;
             Dictionary<string, string> columns = new Dictionary<string, string>();
-            columns.Add("TypeYsr", StringTable.StringTable.zwj2Guw720(25162));
+            columns.Add("TypeYsr", StringTable.StringTable.Get(25162));
             columns.Add("IDYser", "IDYsr");
-            columns.Add(StringTable.StringTable.zwj2Guw720(21406), StringTable.StringTable.zwj2Guw720(13656));
-            columns.Add(StringTable.StringTable.zwj2Guw720(11366), StringTable.StringTable.zwj2Guw720(25170));
-            columns.Add(StringTable.StringTable.zwj2Guw720(11328), StringTable.StringTable.zwj2Guw720(25182));
-            columns.Add(StringTable.StringTable.zwj2Guw720(13042), StringTable.StringTable.zwj2Guw720(25194));
-            columns.Add(StringTable.StringTable.zwj2Guw720(13072), StringTable.StringTable.zwj2Guw720(25206));
-            columns.Add(StringTable.StringTable.zwj2Guw720(11666), StringTable.StringTable.zwj2Guw720(11682));
+            columns.Add(StringTable.StringTable.Get(21406), StringTable.StringTable.Get(13656));
+            columns.Add(StringTable.StringTable.Get(11366), StringTable.StringTable.Get(25170));
+            columns.Add(StringTable.StringTable.Get(11328), StringTable.StringTable.Get(25182));
+            columns.Add(StringTable.StringTable.Get(13042), StringTable.StringTable.Get(25194));
+            columns.Add(StringTable.StringTable.Get(13072), StringTable.StringTable.Get(25206));
+            columns.Add(StringTable.StringTable.Get(11666), StringTable.StringTable.Get(11682));
 
-            DataTable compared = CMod.procCompareDataLog(data, "IDYsr", StringTable.StringTable.zwj2Guw720(24382), StringTable.StringTable.zwj2Guw720(24400), StringTable.StringTable.zwj2Guw720(15848), columns, StringTable.StringTable.zwj2Guw720(11714));
+            DataTable compared = CMod.procCompareDataLog(data, "IDYsr", StringTable.StringTable.Get(24382), StringTable.StringTable.Get(24400), StringTable.StringTable.Get(15848), columns, StringTable.StringTable.Get(11714));
             if (compared.Rows.Count == 0)
             {
-                MessageDialog.ShowMessage(StringTable.StringTable.zwj2Guw720(24420), 48, "Thông báo lỗi");
+                MessageDialog.ShowMessage(StringTable.StringTable.Get(24420), 48, "Thông báo lỗi");
                 return;
             }
 
-            DataRow[] changedRows = compared.Select(StringTable.StringTable.zwj2Guw720(25218));
+            DataRow[] changedRows = compared.Select(StringTable.StringTable.Get(25218));
             if (changedRows.Length != 0)
             {
                 Dictionary<string, string> typeNames = new Dictionary<string, string>();
-                typeNames.Add(StringTable.StringTable.zwj2Guw720(11140), StringTable.StringTable.zwj2Guw720(25238));
-                typeNames.Add("Jewelry", StringTable.StringTable.zwj2Guw720(25246));
-                typeNames.Add(StringTable.StringTable.zwj2Guw720(14740), StringTable.StringTable.zwj2Guw720(13144));
-                typeNames.Add(StringTable.StringTable.zwj2Guw720(23078), StringTable.StringTable.zwj2Guw720(25254));
+                typeNames.Add(StringTable.StringTable.Get(11140), StringTable.StringTable.Get(25238));
+                typeNames.Add("Jewelry", StringTable.StringTable.Get(25246));
+                typeNames.Add(StringTable.StringTable.Get(14740), StringTable.StringTable.Get(13144));
+                typeNames.Add(StringTable.StringTable.Get(23078), StringTable.StringTable.Get(25254));
 
-                string oldColumn = StringTable.StringTable.zwj2Guw720(24538);
-                string newColumn = StringTable.StringTable.zwj2Guw720(24548);
+                string oldColumn = StringTable.StringTable.Get(24538);
+                string newColumn = StringTable.StringTable.Get(24548);
                 foreach (DataRow row in changedRows)
                 {
                     string oldType = row[oldColumn].ToString();
@@ -75,8 +75,8 @@ namespace selveFen.From.FmYSrp.Child
         {
             string[] parts = o.Split(';');
             string idValue = ((string)f3IB4Zp2TawNjerikHp(parts, "IDYsr") ?? string.Empty).Replace("'", "''");
-            string secondValue = ((string)f3IB4Zp2TawNjerikHp(parts, StringTable.StringTable.zwj2Guw720(25816)) ?? string.Empty).Replace("'", "''");
-            string sql = string.Concat(StringTable.StringTable.zwj2Guw720(25264), idValue, StringTable.StringTable.zwj2Guw720(25520), secondValue);
+            string secondValue = ((string)f3IB4Zp2TawNjerikHp(parts, StringTable.StringTable.Get(25816)) ?? string.Empty).Replace("'", "''");
+            string sql = string.Concat(StringTable.StringTable.Get(25264), idValue, StringTable.StringTable.Get(25520), secondValue);
 
             DbLikeSQLite.OperationResult<DataTable> resultQuery = database.Query(sql);
             if (!resultQuery.Success)
@@ -87,33 +87,33 @@ namespace selveFen.From.FmYSrp.Child
 
             var data = resultQuery.Data;
             Dictionary<string, string> columns = new Dictionary<string, string>();
-            columns.Add("TypeYsr", StringTable.StringTable.zwj2Guw720(25162));
+            columns.Add("TypeYsr", StringTable.StringTable.Get(25162));
             columns.Add("IDYser", "IDYsr");
-            columns.Add(StringTable.StringTable.zwj2Guw720(6604), StringTable.StringTable.zwj2Guw720(6528));
-            columns.Add(StringTable.StringTable.zwj2Guw720(11436), StringTable.StringTable.zwj2Guw720(25826));
-            columns.Add(StringTable.StringTable.zwj2Guw720(11472), StringTable.StringTable.zwj2Guw720(25838));
-            columns.Add(StringTable.StringTable.zwj2Guw720(22014), StringTable.StringTable.zwj2Guw720(25850));
-            columns.Add(StringTable.StringTable.zwj2Guw720(14104), StringTable.StringTable.zwj2Guw720(25862));
-            columns.Add(StringTable.StringTable.zwj2Guw720(11666), StringTable.StringTable.zwj2Guw720(11682));
+            columns.Add(StringTable.StringTable.Get(6604), StringTable.StringTable.Get(6528));
+            columns.Add(StringTable.StringTable.Get(11436), StringTable.StringTable.Get(25826));
+            columns.Add(StringTable.StringTable.Get(11472), StringTable.StringTable.Get(25838));
+            columns.Add(StringTable.StringTable.Get(22014), StringTable.StringTable.Get(25850));
+            columns.Add(StringTable.StringTable.Get(14104), StringTable.StringTable.Get(25862));
+            columns.Add(StringTable.StringTable.Get(11666), StringTable.StringTable.Get(11682));
 
-            DataTable compared = CMod.procCompareDataLog(data, "IDYsr", StringTable.StringTable.zwj2Guw720(24382), StringTable.StringTable.zwj2Guw720(24400), StringTable.StringTable.zwj2Guw720(15848), columns, StringTable.StringTable.zwj2Guw720(11714));
+            DataTable compared = CMod.procCompareDataLog(data, "IDYsr", StringTable.StringTable.Get(24382), StringTable.StringTable.Get(24400), StringTable.StringTable.Get(15848), columns, StringTable.StringTable.Get(11714));
             if (compared.Rows.Count == 0)
             {
-                MessageDialog.ShowMessage(StringTable.StringTable.zwj2Guw720(24420), 48, "Thông báo lỗi");
+                MessageDialog.ShowMessage(StringTable.StringTable.Get(24420), 48, "Thông báo lỗi");
                 return;
             }
 
-            DataRow[] changedRows = compared.Select(StringTable.StringTable.zwj2Guw720(25218));
+            DataRow[] changedRows = compared.Select(StringTable.StringTable.Get(25218));
             if (changedRows.Length != 0)
             {
                 Dictionary<string, string> typeNames = new Dictionary<string, string>();
-                typeNames.Add(StringTable.StringTable.zwj2Guw720(11140), StringTable.StringTable.zwj2Guw720(25238));
-                typeNames.Add("Jewelry", StringTable.StringTable.zwj2Guw720(25246));
-                typeNames.Add(StringTable.StringTable.zwj2Guw720(14740), StringTable.StringTable.zwj2Guw720(13144));
-                typeNames.Add(StringTable.StringTable.zwj2Guw720(23078), StringTable.StringTable.zwj2Guw720(25254));
+                typeNames.Add(StringTable.StringTable.Get(11140), StringTable.StringTable.Get(25238));
+                typeNames.Add("Jewelry", StringTable.StringTable.Get(25246));
+                typeNames.Add(StringTable.StringTable.Get(14740), StringTable.StringTable.Get(13144));
+                typeNames.Add(StringTable.StringTable.Get(23078), StringTable.StringTable.Get(25254));
 
-                string oldColumn = StringTable.StringTable.zwj2Guw720(24538);
-                string newColumn = StringTable.StringTable.zwj2Guw720(24548);
+                string oldColumn = StringTable.StringTable.Get(24538);
+                string newColumn = StringTable.StringTable.Get(24548);
                 foreach (DataRow row in changedRows)
                 {
                     string oldType = row[oldColumn].ToString();
@@ -149,13 +149,13 @@ namespace selveFen.From.FmYSrp.Child
                 }
                 //check loại sp
                 var idLoaiSr = data.Rows[0]["SupSta"].ToString();
-                var loaiSp = StringTable.StringTable.zwj2Guw720(14740);
+                var loaiSp = StringTable.StringTable.Get(14740);
                 if (idLoaiSr == "Jewelry")
                 {
                     if (MessageDialog.ShowMessage("Đây là sản phẩm tạm,\rBạn có muốn chuyển thành sản phẩm chính thức không?", 36, "Xác nhận") != DialogResult.OK) return;
                     loaiSp = "1";   // 转为正式执行记录，同新增时的状态
 
-                    data.Rows[0][StringTable.StringTable.zwj2Guw720(15848)] = StringTable.StringTable.zwj2Guw720(26176);
+                    data.Rows[0][StringTable.StringTable.Get(15848)] = StringTable.StringTable.Get(26176);
                 }
                 else
                 {
@@ -174,8 +174,8 @@ namespace selveFen.From.FmYSrp.Child
                         "ColD",
                         "ColF",
                         "ColI",
-                        StringTable.StringTable.zwj2Guw720(11666),
-                        StringTable.StringTable.zwj2Guw720(15848),
+                        StringTable.StringTable.Get(11666),
+                        StringTable.StringTable.Get(15848),
                     };
 
                 foreach (string strKey in strMap)

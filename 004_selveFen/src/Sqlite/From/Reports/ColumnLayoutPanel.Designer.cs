@@ -141,12 +141,12 @@ namespace Sqlite.From.Reports
             this.YearComboBox.Dock = System.Windows.Forms.DockStyle.Fill;
             this.YearComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.YearComboBox.Items.AddRange(new object[] {
-            StringTable.StringTable.zwj2Guw720(5952),
-            StringTable.StringTable.zwj2Guw720(5962),
-            StringTable.StringTable.zwj2Guw720(5978),
-            StringTable.StringTable.zwj2Guw720(5994),
-            StringTable.StringTable.zwj2Guw720(6010),
-            StringTable.StringTable.zwj2Guw720(6026),
+            StringTable.StringTable.Get(5952),
+            StringTable.StringTable.Get(5962),
+            StringTable.StringTable.Get(5978),
+            StringTable.StringTable.Get(5994),
+            StringTable.StringTable.Get(6010),
+            StringTable.StringTable.Get(6026),
             "全部"});
             this.YearComboBox.Name = "YearComboBox";
             this.YearComboBox.TabIndex = 1;
@@ -166,11 +166,11 @@ namespace Sqlite.From.Reports
             this.CategoryComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.CategoryComboBox.Enabled = false;
             this.CategoryComboBox.Items.AddRange(new object[] {
-            StringTable.StringTable.zwj2Guw720(6504),
-            StringTable.StringTable.zwj2Guw720(6516),
-            StringTable.StringTable.zwj2Guw720(6528),
-            StringTable.StringTable.zwj2Guw720(6540),
-            StringTable.StringTable.zwj2Guw720(6552)});
+            StringTable.StringTable.Get(6504),
+            StringTable.StringTable.Get(6516),
+            StringTable.StringTable.Get(6528),
+            StringTable.StringTable.Get(6540),
+            StringTable.StringTable.Get(6552)});
             this.CategoryComboBox.Name = "CategoryComboBox";
             this.CategoryComboBox.TabIndex = 3;
             // 
@@ -321,7 +321,7 @@ namespace Sqlite.From.Reports
             this.ThisMonthButton.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ThisMonthButton.Name = "ThisMonthButton";
             this.ThisMonthButton.TabIndex = 3;
-            this.ThisMonthButton.Text = StringTable.StringTable.zwj2Guw720(7512);
+            this.ThisMonthButton.Text = StringTable.StringTable.Get(7512);
             this.ThisMonthButton.UseVisualStyleBackColor = true;
             this.ThisMonthButton.Click += new System.EventHandler(this.OnQuickRangeClick);
             // 
@@ -330,7 +330,7 @@ namespace Sqlite.From.Reports
             this.LastWeekButton.Dock = System.Windows.Forms.DockStyle.Fill;
             this.LastWeekButton.Name = "LastWeekButton";
             this.LastWeekButton.TabIndex = 4;
-            this.LastWeekButton.Text = StringTable.StringTable.zwj2Guw720(7522);
+            this.LastWeekButton.Text = StringTable.StringTable.Get(7522);
             this.LastWeekButton.UseVisualStyleBackColor = true;
             this.LastWeekButton.Click += new System.EventHandler(this.OnQuickRangeClick);
             // 
@@ -339,7 +339,7 @@ namespace Sqlite.From.Reports
             this.LastYearButton.Dock = System.Windows.Forms.DockStyle.Fill;
             this.LastYearButton.Name = "LastYearButton";
             this.LastYearButton.TabIndex = 5;
-            this.LastYearButton.Text = StringTable.StringTable.zwj2Guw720(7532);
+            this.LastYearButton.Text = StringTable.StringTable.Get(7532);
             this.LastYearButton.UseVisualStyleBackColor = true;
             this.LastYearButton.Click += new System.EventHandler(this.OnQuickRangeClick);
             // 
@@ -348,7 +348,7 @@ namespace Sqlite.From.Reports
             this.LastMonthButton.Dock = System.Windows.Forms.DockStyle.Fill;
             this.LastMonthButton.Name = "LastMonthButton";
             this.LastMonthButton.TabIndex = 6;
-            this.LastMonthButton.Text = StringTable.StringTable.zwj2Guw720(7542);
+            this.LastMonthButton.Text = StringTable.StringTable.Get(7542);
             this.LastMonthButton.UseVisualStyleBackColor = true;
             this.LastMonthButton.Click += new System.EventHandler(this.OnQuickRangeClick);
             // 
@@ -357,7 +357,7 @@ namespace Sqlite.From.Reports
             this.LastQuarterButton.Dock = System.Windows.Forms.DockStyle.Fill;
             this.LastQuarterButton.Name = "LastQuarterButton";
             this.LastQuarterButton.TabIndex = 7;
-            this.LastQuarterButton.Text = StringTable.StringTable.zwj2Guw720(7552);
+            this.LastQuarterButton.Text = StringTable.StringTable.Get(7552);
             this.LastQuarterButton.UseVisualStyleBackColor = true;
             this.LastQuarterButton.Click += new System.EventHandler(this.OnQuickRangeClick);
             // 

@@ -31,7 +31,7 @@ namespace Sqlite.From.Reports
         [MethodImpl(MethodImplOptions.NoInlining)] internal static void SetDateValue(object o, DateTime @as) { ((DateTimePicker)o).Value = @as; }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static void SetCheckedState(object o, bool @as) { ((CheckBox)o).Checked = @as; }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static void SetSelectedIndex(object o, int @as) { ((ListControl)o).SelectedIndex = @as; }
-        [MethodImpl(MethodImplOptions.NoInlining)] internal static object BoxInt(int o) { return StringTable.StringTable.zwj2Guw720(o); }
+        [MethodImpl(MethodImplOptions.NoInlining)] internal static object BoxInt(int o) { return StringTable.StringTable.Get(o); }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static bool IsResultSuccess(object o) { return ((OperationResult<DataTable>)o).Success; }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static object GetComboItems(object o) { return ((ComboBox)o).Items; }
         [MethodImpl(MethodImplOptions.NoInlining)] internal static object ToStringArray(object o) { return ((List<string>)o).ToArray(); }
