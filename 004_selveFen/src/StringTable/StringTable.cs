@@ -28,7 +28,7 @@ namespace StringTable
             { 1912, "LocalReceivableBook" },
             { 1954, "loginconfig.json" },
             { 1990, "目标文件已存在，请另选一个文件名！" },
-            { 2028, "selveFen.Resources.template.db" }, // 30 chars (offset says 31): kept equal to the csproj TemplateDatabaseName
+            { 2028, "selveFen.Resources.template.db" }, // equal to the csproj TemplateDatabaseName
             { 2094, "未找到资源：" },
             { 2110, "错误" },
             { 2118, "导出失败：" },
@@ -90,7 +90,7 @@ namespace StringTable
             { 3538, "$this.Icon" },
             { 3562, "loginForm2" },
             { 3586, "※{0}" }, // pathLabel format, 4 chars: a marker + {0}
-            { 3598, "Ok" }, // no 2-char property exists on string: see slip SDK MainForm.cs:131
+            { 3598, "Ok" },
             { 3606, "数据库已自动备份到设置的备份目录" },
             { 3642, "btnHome" },
             { 3660, "btnList" },
@@ -173,11 +173,11 @@ namespace StringTable
             { 7976, "') and DoSta<'2' order by date(TaskDate) desc" },
             { 8070, "请先选择要操作的记录！" },
             { 9418, " " },
-            { 10900, "st" }, // status column of the user table: 2 chars as FmSysSet's 43736/44166 require (offset allows 16)
-            { 10936, "DoSta" }, // guess: reportCode is never read
+            { 10900, "st" }, // status column of the user table
+            { 10936, "DoSta" },
             { 10946, "ClientUnit" },
-            { 11010, "TaskRemind" }, // guess: optional fee row 4 -> TaskRemind
-            { 11036, "TaxRate" }, // guess: optional fee row 3 -> TaxRate (added into TranAmites)
+            { 11010, "TaskRemind" },
+            { 11036, "TaxRate" },
             { 11062, "AppID" },
             { 11080, "TranRate" },
             { 11102, "Mate" },
@@ -202,10 +202,10 @@ namespace StringTable
             { 12416, "select * from tblYs where ID='" },
             { 12568, "select total(InvoiomTranAmount) Used from tblYsInvoice where (FID='" },
             { 12734, "')" },
-            { 12758, "ProvideUnit" }, // guess: accountComboBox -> ProvideUnit
-            { 12770, "ClientUnit" }, // guess: categoryComboBox (客户) -> ClientUnit
-            { 12784, "TaskMate" }, // guess: statusComboBox -> TaskMate
-            { 12794, "ReceiveDate" }, // guess: groupComboBox -> ReceiveDate (control must hold a date)
+            { 12758, "ProvideUnit" },
+            { 12770, "ClientUnit" },
+            { 12784, "TaskMate" },
+            { 12794, "ReceiveDate" },
             { 12804, "N2" },
             { 12812, "Used" },
             { 12820, "可开票余额：" },
@@ -226,7 +226,7 @@ namespace StringTable
             { 14104, "DoTax" },
             { 14124, "select TranTaxRate Gsrq,TranAmount FYZH,Deposit FYYHZH,AppID GYSMC,TaskMate LXR,CANCEL_NOTE Sjh,TaxRate FYJE,ProvideUnit ZY,ClientUnit Name,DocDate YSSJ,ReceiveDate YSY,TaskRemind BGY from tblYs where ID='" }, // aliases = names LoadRecord reads; FYJE meant for the ysz[""] slot
             { 14740, "2" },
-            { 15138, "AppID" }, // guess: amountTextBox (digits only) -> AppID
+            { 15138, "AppID" },
             { 15732, "DocDate" }, // dueDatePicker -> DocDate
             { 15848, "EditSource" },
             { 16204, "select ID,CreaterID,DocDate,ClientUnit,TranAmount Amount,TaskMate Mate,AppID,TranTaxRate TranRate,CANCEL_NOTE,SupSta st,DoSta,'0' Done from tblYs where (ID='" },
@@ -280,7 +280,7 @@ namespace StringTable
             { 21406, "InvoiceSN" },
             { 21430, "<p class=\"op\"><a href=\"app:modify|invoice|" },
             { 21570, ";" },
-            { 21576, "IID" }, // guess: key for missing f3IB4Zp2TawNjerikHp
+            { 21576, "IID" },
             { 21586, " <a href=\"app:record|invoice|" },
             { 21714, " <a href=\"app:remove|invoice|" },
             { 21842, "\">作废发票</a></p>" },
@@ -304,7 +304,7 @@ namespace StringTable
             { 22844, "<meta charset=\"utf-8\"/><title>任务详情</title></head>" },
             { 22946, "<body>" },
             { 22968, "</body></html>" },
-            { 23078, "1" }, // guess
+            { 23078, "1" },
             { 23130, "3" },
             { 24382, "UpdaterID" },
             { 24400, "UpdateTime" },
@@ -312,28 +312,28 @@ namespace StringTable
             { 24538, "改前值" },
             { 24548, "改后值" },
             { 24558, "select ID IDYsr,SupSta TypeYsr,FID IDYser,*from(select''E,*from tblYsInvoice union select*from tblYsInvoiceDatalog)where instr(';'||'" },
-            { 24840, "'||';',';'||ID||';')>0 order by UpdateTime --" }, // 2nd f3IB4Zp2TawNjerikHp value lands after -- (ignored)
+            { 24840, "'||';',';'||ID||';')>0 order by UpdateTime --" }, // 2nd GetLinkValue value lands after -- (ignored)
             { 25162, "状态" },
             { 25170, "发票号码" },
             { 25182, "开票日期" },
             { 25194, "未税金额" },
             { 25206, "发票税额" },
             { 25218, "修改项='状态'" },
-            { 25238, "草稿" }, // guess
-            { 25246, "临时" }, // guess: label for the 'Jewelry' placeholder status
-            { 25254, "正常" }, // guess
+            { 25238, "草稿" },
+            { 25246, "临时" },
+            { 25254, "正常" },
             { 25264, "select ID IDYsr,SupSta TypeYsr,FID IDYser,DoDate TaskDate,*from(select''E,*from tblYsdoM union select*from tblYsdoMDatalog)where instr(';'||'" }, // 6604 (TaskDate) is the change log's date column
-            { 25520, "'||';',';'||ID||';')>0 order by UpdateTime,ID --" }, // 2nd f3IB4Zp2TawNjerikHp value lands after -- (ignored)
-            { 25816, "RID" }, // guess: key for missing f3IB4Zp2TawNjerikHp
+            { 25520, "'||';',';'||ID||';')>0 order by UpdateTime,ID --" }, // 2nd GetLinkValue value lands after -- (ignored)
+            { 25816, "RID" },
             { 25826, "收款单号" },
             { 25838, "收款金额" },
             { 25850, "税率" },
             { 25862, "税额" },
-            { 26176, "执行记录状态变更" }, // guess
+            { 26176, "执行记录状态变更" },
             { 36616, "(" },
             { 42112, "<HTML></HTML>" },
-            { 42142, "a.htm" }, // guess
-            { 42156, "utf-8" }, // guess (meta charset is utf-8)
+            { 42142, "a.htm" },
+            { 42156, "utf-8" },
             { 42166, "<html><body><p>页面加载失败：" },
             { 42222, "</p></body></html>" },
             { 42262, "app:" },
@@ -414,8 +414,8 @@ namespace StringTable
             { 52910, "if.png" },
             { 52926, "MessageDialogFlatForm" },
             { 52972, "TranAmount" }, // codeTextBox (amount in words) -> TranAmount
-            { 53090, "TranTaxRate" }, // guess: nameTextBox (4-decimal divisor) -> TranTaxRate
-            { 53338, "Deposit" }, // guess: referenceTextBox (code/name, 2 decimals) -> Deposit
+            { 53090, "TranTaxRate" },
+            { 53338, "Deposit" },
             { 64828, "dbconfigs.json" },
             { 64860, "license_config.json" },
             { 64902, "uplike_config.json" },

@@ -22,7 +22,7 @@ namespace App.Dialogs
     internal partial class MessageDialog
     {
         // 混淆器在构造函数开头插入的钩子
-        internal static void y4sl3mgSuc4iiF4tXKD(object form)
+        internal static void ConstructorHook(object form)
         {
         }
     }

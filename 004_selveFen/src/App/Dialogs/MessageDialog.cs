@@ -39,7 +39,7 @@ namespace App.Dialogs
         private MessageDialog(string message, MessageButtons buttons, MessageIcon icon, string title)
         {
             EnableVisualStyles();
-            y4sl3mgSuc4iiF4tXKD(this);
+            ConstructorHook(this);
             InitializeComponent();
             SetText(titleLabel, title);
             SetText(messageLabel, message);

@@ -181,10 +181,10 @@ namespace selveFen.From.FmYSrp.Child
                 if (string.IsNullOrEmpty(webBrowser.DocumentText) || webBrowser.DocumentText == Strings.Get(42112))
                 {
                     NavigationContext context = new NavigationContext();
-                    context.lVe6X8rDaC = Path.GetTempPath() + Guid.NewGuid().ToString("N") + Strings.Get(42142); // 每次一个文件，互不覆盖
-                    File.WriteAllText(context.lVe6X8rDaC, html, Encoding.GetEncoding(Strings.Get(42156)));
-                    webBrowser.Navigate(context.lVe6X8rDaC);
-                    raY7jFpo4msZfF0f3Qv(po9AEapHuU0HMVP3cFv(), new EventHandler(context.rIf6gVkUVg));
+                    context.TempFilePath = Path.GetTempPath() + Guid.NewGuid().ToString("N") + Strings.Get(42142); // 每次一个文件，互不覆盖
+                    File.WriteAllText(context.TempFilePath, html, Encoding.GetEncoding(Strings.Get(42156)));
+                    webBrowser.Navigate(context.TempFilePath);
+                    AddProcessExitHandler(GetCurrentDomain(), new EventHandler(context.DeleteTempFile));
                 }
             }
             catch (Exception ex)
@@ -266,12 +266,12 @@ namespace selveFen.From.FmYSrp.Child
             return "";
         }
 
-        internal static void raY7jFpo4msZfF0f3Qv(object o, EventHandler handler)
+        internal static void AddProcessExitHandler(object o, EventHandler handler)
         {
             ((AppDomain)o).ProcessExit += handler;
         }
 
-        internal static object po9AEapHuU0HMVP3cFv()
+        internal static object GetCurrentDomain()
         {
             return AppDomain.CurrentDomain;
         }
@@ -281,13 +281,13 @@ namespace selveFen.From.FmYSrp.Child
         /// </summary>
         private sealed class NavigationContext
         {
-            public string lVe6X8rDaC;
+            public string TempFilePath;
 
-            internal void rIf6gVkUVg(object sender, EventArgs e)
+            internal void DeleteTempFile(object sender, EventArgs e)
             {
-                if (File.Exists(lVe6X8rDaC))
+                if (File.Exists(TempFilePath))
                 {
-                    File.Delete(lVe6X8rDaC);
+                    File.Delete(TempFilePath);
                 }
             }
         }

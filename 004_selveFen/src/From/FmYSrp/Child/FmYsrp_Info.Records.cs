@@ -18,8 +18,8 @@ namespace selveFen.From.FmYSrp.Child
         private void CompareRecords(string o)
         {
             string[] parts = o.Split(';');
-            string idValue = ((string)f3IB4Zp2TawNjerikHp(parts, "IDYsr") ?? string.Empty).Replace("'", "''");
-            string secondValue = ((string)f3IB4Zp2TawNjerikHp(parts, StringTable.StringTable.Get(21576)) ?? string.Empty).Replace("'", "''");
+            string idValue = ((string)GetLinkValue(parts, "IDYsr") ?? string.Empty).Replace("'", "''");
+            string secondValue = ((string)GetLinkValue(parts, StringTable.StringTable.Get(21576)) ?? string.Empty).Replace("'", "''");
             string sql = string.Concat(StringTable.StringTable.Get(24558), idValue, StringTable.StringTable.Get(24840), secondValue);
 
             DbLikeSQLite.OperationResult<DataTable> resultQuery = database.Query(sql);
@@ -74,8 +74,8 @@ namespace selveFen.From.FmYSrp.Child
         private void ShowComparison(string o)
         {
             string[] parts = o.Split(';');
-            string idValue = ((string)f3IB4Zp2TawNjerikHp(parts, "IDYsr") ?? string.Empty).Replace("'", "''");
-            string secondValue = ((string)f3IB4Zp2TawNjerikHp(parts, StringTable.StringTable.Get(25816)) ?? string.Empty).Replace("'", "''");
+            string idValue = ((string)GetLinkValue(parts, "IDYsr") ?? string.Empty).Replace("'", "''");
+            string secondValue = ((string)GetLinkValue(parts, StringTable.StringTable.Get(25816)) ?? string.Empty).Replace("'", "''");
             string sql = string.Concat(StringTable.StringTable.Get(25264), idValue, StringTable.StringTable.Get(25520), secondValue);
 
             DbLikeSQLite.OperationResult<DataTable> resultQuery = database.Query(sql);
@@ -206,7 +206,7 @@ namespace selveFen.From.FmYSrp.Child
         /// <summary>
         /// 链接数据（以 ; 分隔）中取键的值：形如 键=值 的一项给出其值，没有时取全部编号
         /// </summary>
-        private static object f3IB4Zp2TawNjerikHp(string[] parts, string key)
+        private static object GetLinkValue(string[] parts, string key)
         {
             foreach (string part in parts)
             {
