@@ -10,10 +10,9 @@ namespace selveFen.FennedexFromwin
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void LoadLabelMouseBold(params Label[] lcobj)
         {
-            Label[] array = lcobj;
-            for (int num = 0; num < array.Length; num++)
+            for (int i = 0; i < lcobj.Length; i++)
             {
-                Label label = array[num];
+                Label label = lcobj[i];
                 label.MouseEnter += new EventHandler(Label_MouseEnter);
                 label.MouseLeave += new EventHandler(Label_MouseLeave);
             }
@@ -45,30 +44,30 @@ namespace selveFen.FennedexFromwin
                 return;
             }
 
-            bool flag = false;
-            for (int num3 = 0; num3 <= ListView.SelectedItems.Count - 1; num3++)
+            bool atTop = false;
+            for (int i = 0; i <= ListView.SelectedItems.Count - 1; i++)
             {
-                if (ListView.SelectedItems[num3].Index == 0)
+                if (ListView.SelectedItems[i].Index == 0)
                 {
-                    flag = true;
+                    atTop = true;
                     break;
                 }
             }
-            if (flag)
+            if (atTop)
             {
                 return;
             }
 
-            for (int num2 = 0; num2 <= ListView.SelectedItems.Count - 1; num2++)
+            for (int i = 0; i <= ListView.SelectedItems.Count - 1; i++)
             {
-                if (ListView.SelectedItems[num2].Index == 0)
+                if (ListView.SelectedItems[i].Index == 0)
                 {
                     continue;
                 }
-                int num = ListView.SelectedItems[num2].Index;
-                ListViewItem listViewItem = (ListViewItem)ListView.SelectedItems[num2].Clone();
-                ListView.SelectedItems[num2].Remove();
-                listViewItem = ListView.Items.Insert(num - 1, listViewItem);
+                int index = ListView.SelectedItems[i].Index;
+                ListViewItem listViewItem = (ListViewItem)ListView.SelectedItems[i].Clone();
+                ListView.SelectedItems[i].Remove();
+                listViewItem = ListView.Items.Insert(index - 1, listViewItem);
                 listViewItem.Selected = true;
                 listViewItem.Focused = true;
                 listViewItem.EnsureVisible();
@@ -88,30 +87,30 @@ namespace selveFen.FennedexFromwin
                 return;
             }
 
-            bool flag = false;
-            for (int num3 = 0; num3 <= ListView.SelectedItems.Count - 1; num3++)
+            bool atBottom = false;
+            for (int i = 0; i <= ListView.SelectedItems.Count - 1; i++)
             {
-                if (ListView.SelectedItems[num3].Index == ListView.Items.Count - 1)
+                if (ListView.SelectedItems[i].Index == ListView.Items.Count - 1)
                 {
-                    flag = true;
+                    atBottom = true;
                     break;
                 }
             }
-            if (flag)
+            if (atBottom)
             {
                 return;
             }
 
-            for (int num2 = ListView.SelectedItems.Count - 1; num2 >= 0; num2--)
+            for (int i = ListView.SelectedItems.Count - 1; i >= 0; i--)
             {
-                if (ListView.SelectedItems[num2].Index == ListView.Items.Count - 1)
+                if (ListView.SelectedItems[i].Index == ListView.Items.Count - 1)
                 {
                     continue;
                 }
-                int num = ListView.SelectedItems[num2].Index;
-                ListViewItem listViewItem = (ListViewItem)ListView.SelectedItems[num2].Clone();
-                ListView.SelectedItems[num2].Remove();
-                listViewItem = ListView.Items.Insert(num + 1, listViewItem);
+                int index = ListView.SelectedItems[i].Index;
+                ListViewItem listViewItem = (ListViewItem)ListView.SelectedItems[i].Clone();
+                ListView.SelectedItems[i].Remove();
+                listViewItem = ListView.Items.Insert(index + 1, listViewItem);
                 listViewItem.Selected = true;
                 listViewItem.Focused = true;
                 listViewItem.EnsureVisible();

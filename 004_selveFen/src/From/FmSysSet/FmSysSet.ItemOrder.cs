@@ -14,7 +14,7 @@ namespace selveFen.From.FmSysSet
         public static void ListView_UpSelectedItems(ref ListView ListView)   //  选中项目向上移动
         {
             Int32 r;
-            Boolean Stop_Renamed;
+            Boolean atTop;
             Int32 i;
             int nextindex;
             ListViewItem myitems;
@@ -22,16 +22,16 @@ namespace selveFen.From.FmSysSet
             if (ListView == null) return;
             if (ListView.Items.Count <= 0) return;
 
-            Stop_Renamed = false;
+            atTop = false;
             for (i = 0; i <= ListView.SelectedItems.Count - 1; i++)
             {
                 if (ListView.SelectedItems[i].Index == 0)
                 {
-                    Stop_Renamed = true;
+                    atTop = true;
                     break;
                 }
             }
-            if (Stop_Renamed)
+            if (atTop)
                 return;
 
             for (r = 0; r <= ListView.SelectedItems.Count - 1; r++)
