@@ -136,7 +136,7 @@ namespace selveFen
                 return StringTable.StringTable.Get(4052);
             }
 
-            DblikeSql dblike = AppContext.Instance.GetDbLikeSql();
+            DblikeSql dblike = AppContext.Instance.csql;
             OperationResult<DataTable> chk_dt = dblike.Query(StringTable.StringTable.Get(4070));
             if (!chk_dt.Success)
             {
@@ -204,7 +204,7 @@ namespace selveFen
             string message;
             try
             {
-                if (BackupDatabaseTo(AppContext.Instance.DbPath, targetPath))
+                if (BackupDatabaseTo(AppContext.Instance.DatabasePath, targetPath))
                 {
                     string strSql = string.Format(StringTable.StringTable.Get(4370), DateTime.Now);
                     if (dblike.Edit(strSql).Success)
@@ -248,7 +248,7 @@ namespace selveFen
                     Directory.CreateDirectory(sDestPath);
                 }
 
-                if (AppContext.Instance.GetDbLikeSql().BackupDatabase(sDestPath).Success)
+                if (AppContext.Instance.csql.BackupDatabase(sDestPath).Success)
                 {
                     bRtn = true;
                 }

@@ -265,7 +265,7 @@ namespace selveFen
         {
             try
             {
-                selveFen.Helpers.AppContext context = selveFen.Helpers.AppContext.Current;
+                selveFen.Helpers.AppContext context = selveFen.Helpers.AppContext.Instance;
                 if (context == null)
                 {
                     return;
@@ -278,7 +278,7 @@ namespace selveFen
                     return;
                 }
 
-                DbLikeSQLite.DblikeSql database = (DbLikeSQLite.DblikeSql)context.Db;
+                DbLikeSQLite.DblikeSql database = context.csql;
                 if (database == null)
                 {
                     return;

@@ -118,7 +118,7 @@ namespace selveFen
 			contentView.Dock = DockStyle.Fill;
 			string databasePath = Helpers.AppContext.Instance.DatabasePath;
 			pathLabel.Text = string.Format(StringTable.Get(3586), databasePath);
-			if (Helpers.AppContext.Instance.IsSearchEnabled)
+			if (Helpers.AppContext.Instance.IsEdit)
 			{
 				searchButton.Visible = true;
 			}

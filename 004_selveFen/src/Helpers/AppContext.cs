@@ -12,7 +12,6 @@ namespace selveFen.Helpers
         private string _dbPath;
 
         public static AppContext Instance => _instance;
-        public static AppContext Current => _instance;
 
         public string AppName { get; private set; }
         public string DbPassword { get; private set; }
@@ -25,13 +24,8 @@ namespace selveFen.Helpers
         public string MachineCode { get; set; }
 
         public DblikeSql csql => _db;
-        public object Db => _db;
-        public DblikeSql GetDbLikeSql() => _db;
-        public string DbPath => _dbPath;
         public string DatabasePath => _dbPath;
         public bool IsDatabaseAvailable => _db != null;
-        public bool IsSearchEnabled => IsEdit;
-        public bool HasPermission => IsEdit;
 
         public void Initialize(string appName, string dbPath, string dbPassword, string location, string userName, string userId, bool isEdit, bool isAdmin, DblikeSql db)
         {

@@ -53,7 +53,7 @@ namespace selveFen.From.FmYSrp.Child
                 dataService = new selveFen.Class.TaskInvoiceService();
 
             statusLabel.Text = "";
-            hasPermission = ((selveFen.Helpers.AppContext)selveFen.Helpers.AppContext.Instance).HasPermission;
+            hasPermission = selveFen.Helpers.AppContext.Instance.IsEdit;
             homeButton.Visible = hasPermission;
             nextButton.Visible = hasPermission;
             exportButton.Visible = hasPermission;
