@@ -1,4 +1,4 @@
-// The obfuscator's runtime helpers that the decompiled designers still call: its start-up hook and its
+// The obfuscator's runtime helpers that the designers call: its start-up hook and its
 // metadata-token lookup for the types whose resources the designers load.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// 混淆器的字符串表：编号是原字符串块中的偏移，取值按各调用处的用途确定
+// 混淆器的字符串表：按编号取程序所用的字符串
 using System.Collections.Generic;
 
 namespace StringTable
