@@ -25,7 +25,7 @@ namespace selveFen
 
             if (contentPanel2.Controls.Count > 0)
             {
-                Control current = (Control)contentPanel2.Controls[0];
+                Control current = contentPanel2.Controls[0];
                 selveFen.From.FmSysSet.FmSysSet settingsPage = current as selveFen.From.FmSysSet.FmSysSet;
                 if (settingsPage != null)
                 {

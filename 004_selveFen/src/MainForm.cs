@@ -101,7 +101,7 @@ namespace selveFen
 		{
 			Color color = FlatTheme.DeepBlueGray;
 			int width = 1;
-			using (Pen pen = new Pen(color, (float)width)) e.Graphics.DrawRectangle(pen, new Rectangle(width / 2, width / 2, ClientSize.Width - width, ClientSize.Height - width));
+			using (Pen pen = new Pen(color, width)) e.Graphics.DrawRectangle(pen, new Rectangle(width / 2, width / 2, ClientSize.Width - width, ClientSize.Height - width));
 		}
 
 		private void OnFormLoad(object sender, EventArgs e)

@@ -110,7 +110,7 @@ namespace selveFen.From.FmSysSet
             //连接数据库
             if (database == null)
             {
-                database = (DblikeSql)selveFen.Helpers.AppContext.Instance.csql;
+                database = selveFen.Helpers.AppContext.Instance.csql;
             }
 
             mainTabs.SelectedIndex = 1;

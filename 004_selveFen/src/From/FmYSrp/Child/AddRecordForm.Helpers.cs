@@ -112,10 +112,10 @@ namespace selveFen.From.FmYSrp.Child
       [MethodImpl(MethodImplOptions.NoInlining)]
       internal DataTable LoadTable()
       {
-        OperationResult<DataTable> o = this.Owner.database.Query((string) AddRecordForm.LoadRecordClosure.ConcatStrings(AddRecordForm.LoadRecordClosure.GetResourceString(14124), (object) this.TableName, AddRecordForm.LoadRecordClosure.GetResourceString(324)));
-        if (AddRecordForm.LoadRecordClosure.IsSuccess((object) o))
+        OperationResult<DataTable> o = this.Owner.database.Query((string) AddRecordForm.LoadRecordClosure.ConcatStrings(AddRecordForm.LoadRecordClosure.GetResourceString(14124), this.TableName, AddRecordForm.LoadRecordClosure.GetResourceString(324)));
+        if (AddRecordForm.LoadRecordClosure.IsSuccess(o))
           return o.Data;
-        return (DataTable) null;
+        return null;
       }
 
       [MethodImpl(MethodImplOptions.NoInlining)]
@@ -145,7 +145,7 @@ namespace selveFen.From.FmYSrp.Child
       [MethodImpl(MethodImplOptions.NoInlining)]
       internal static object ConcatStrings(object o, object @as, object by)
       {
-        return (object) string.Concat((string) o, (string) @as, (string) by);
+        return string.Concat((string) o, (string) @as, (string) by);
       }
 
       [MethodImpl(MethodImplOptions.NoInlining)]

@@ -47,7 +47,7 @@ namespace selveFen.From.FmYSrp.Child
         private void UpdateButtonStates(object sender, EventArgs e)
         {
             if (database == null)
-                database = ((selveFen.Helpers.AppContext)selveFen.Helpers.AppContext.Instance).csql;
+                database = selveFen.Helpers.AppContext.Instance.csql;
 
             if (dataService == null)
                 dataService = new selveFen.Class.TaskInvoiceService();
