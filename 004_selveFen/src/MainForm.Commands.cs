@@ -303,7 +303,7 @@ namespace selveFen
             }
             catch (System.Exception)
             {
-                MessageDialog.ShowMessage(StringTable.StringTable.Get(4696), 48, StringTable.StringTable.Get(1904));
+                MessageDialog.ShowMessage(StringTable.StringTable.Get(4696), (int)MessageBoxIcon.Warning, StringTable.StringTable.Get(1904));
             }
         }
 

@@ -251,7 +251,7 @@ namespace selveFen
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ConfirmExit(object sender, EventArgs e)
         {
-            if (MessageDialog.ShowMessage("button.B_export_add_2.Text", 36, "Please confirm title") != System.Windows.Forms.DialogResult.OK)
+            if (MessageDialog.ShowMessage("button.B_export_add_2.Text", (int)MessageBoxButtons.YesNo | (int)MessageBoxIcon.Question, "Please confirm title") != System.Windows.Forms.DialogResult.OK)
             {
                 return;
             }

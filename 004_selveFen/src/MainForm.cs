@@ -130,7 +130,7 @@ namespace selveFen
 			object syncResult = SynchronizeDatabase();
 			if (Equals(syncResult, global::StringTable.StringTable.Get(4522))) // SynchronizeDatabase 返回提示文字：备份成功时提示
 			{
-				MessageDialog.ShowMessage(StringTable.Get(3606), 64, StringTable.Get(1904));
+				MessageDialog.ShowMessage(StringTable.Get(3606), (int)MessageBoxIcon.Information, StringTable.Get(1904));
 			}
 		}
 

@@ -49,7 +49,7 @@ namespace selveFen.From
             var result = db.Query(string.Format(QuerySql, dtpFrom.Value.ToString("yyyy-MM-dd"), dtpTo.Value.ToString("yyyy-MM-dd"), txtKeyword.Text.Trim().Replace("'", "''")));
             if (!result.Success)
             {
-                MessageDialog.ShowMessage(result.Message, 16, "错误");
+                MessageDialog.ShowMessage(result.Message, (int)MessageBoxIcon.Error, "错误");
                 return;
             }
 

@@ -40,7 +40,7 @@ namespace selveFen.From.FmHome
             }
             catch (Exception ex)
             {
-                MessageDialog.ShowMessage("加载仪表盘失败: " + ex.Message, 16, "错误");
+                MessageDialog.ShowMessage("加载仪表盘失败: " + ex.Message, (int)MessageBoxIcon.Error, "错误");
             }
         }
         private string LoadEmbeddedResource(string resourceName)

@@ -29,7 +29,7 @@ namespace selveFen.From.FmSysSet
             if (cbo != null && cbo.Text != "是")
                 return;
 
-            MessageDialog.ShowMessage("内容不能为空！", 48, "提示");
+            MessageDialog.ShowMessage("内容不能为空！", (int)MessageBoxIcon.Warning, "提示");
             context.timer = new System.Windows.Forms.Timer();
             context.timer.Interval = 10;
             context.timer.Tick += new EventHandler(context.OnTick);
@@ -47,7 +47,7 @@ namespace selveFen.From.FmSysSet
 
             if (!database.Edit("UPDATE t_parameter Set VALUE='" + zhi + "' where COD='" + Value.Replace("'", "''") + "'").Success)
             {
-                MessageDialog.ShowMessage("保存失败！", 48, "提示");
+                MessageDialog.ShowMessage("保存失败！", (int)MessageBoxIcon.Warning, "提示");
                 return;
             }
 
@@ -112,7 +112,7 @@ namespace selveFen.From.FmSysSet
                     pathBox.Text = pin;
                     if (!database.Edit("UPDATE t_parameter Set VALUE='" + pin.Replace("'", "''") + "' where COD='bQlistPath'").Success)
                     {
-                        MessageDialog.ShowMessage("未成功打开！", 48, "提示");
+                        MessageDialog.ShowMessage("未成功打开！", (int)MessageBoxIcon.Warning, "提示");
                         return;
                     }
                 }
@@ -131,7 +131,7 @@ namespace selveFen.From.FmSysSet
 
             if (!database.Edit("UPDATE t_parameter Set VALUE='" + zhi.Replace("'", "''") + "' where COD='" + Value.Replace("'", "''") + "'").Success)
             {
-                MessageDialog.ShowMessage("保存失败！", 48, "提示");
+                MessageDialog.ShowMessage("保存失败！", (int)MessageBoxIcon.Warning, "提示");
                 return;
             }
         }
@@ -159,7 +159,7 @@ namespace selveFen.From.FmSysSet
             {
                 if (item.SubItems[0].Text == "不良")
                 {
-                    MessageDialog.ShowMessage("请先设置“是否打印不良数量”的值为“是”;建议：部分客户二维码内容需要不良数量;", 48, "提示");
+                    MessageDialog.ShowMessage("请先设置“是否打印不良数量”的值为“是”;建议：部分客户二维码内容需要不良数量;", (int)MessageBoxIcon.Warning, "提示");
                 }
             }
             foreach (ListViewItem item in itemsList.SelectedItems)

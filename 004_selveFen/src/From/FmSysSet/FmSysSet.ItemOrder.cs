@@ -94,7 +94,7 @@ namespace selveFen.From.FmSysSet
 
             if (!database.Edit(v7v).Success)
             {
-                MessageDialog.ShowMessage(selveFen.Fmscctrl.FormApp.AppMsgOrLog(FwAppAset.C65AppName.MsgBoxTitle), 48, "列表更新失败");
+                MessageDialog.ShowMessage(selveFen.Fmscctrl.FormApp.AppMsgOrLog(FwAppAset.C65AppName.MsgBoxTitle), (int)MessageBoxIcon.Warning, "列表更新失败");
                 return;
             }
 

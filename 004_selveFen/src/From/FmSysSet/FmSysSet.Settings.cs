@@ -203,7 +203,7 @@ namespace selveFen.From.FmSysSet
             }
             else
             {
-                MessageDialog.ShowMessage(StringTable.StringTable.Get(44264), 48, StringTable.StringTable.Get(1904));
+                MessageDialog.ShowMessage(StringTable.StringTable.Get(44264), (int)MessageBoxIcon.Warning, StringTable.StringTable.Get(1904));
             }
         }
     }

@@ -22,46 +22,46 @@ namespace selveFen.From.FmYSrp.Child
             // 数据校验
             if (categoryComboBox.Text.Trim() == string.Empty)
             {
-                MessageDialog.ShowMessage(StringTable.StringTable.Get(68316), 48, StringTable.StringTable.Get(1904));
+                MessageDialog.ShowMessage(StringTable.StringTable.Get(68316), (int)MessageBoxIcon.Warning, StringTable.StringTable.Get(1904));
                 return;
             }
             if (amountTextBox.Text.Trim() == string.Empty)
             {
-                MessageDialog.ShowMessage(StringTable.StringTable.Get(68338), 48, StringTable.StringTable.Get(1904));
+                MessageDialog.ShowMessage(StringTable.StringTable.Get(68338), (int)MessageBoxIcon.Warning, StringTable.StringTable.Get(1904));
                 return;
             }
             if (statusComboBox.Text.Trim() == string.Empty)
             {
-                MessageDialog.ShowMessage(StringTable.StringTable.Get(68358), 48, StringTable.StringTable.Get(1904));
+                MessageDialog.ShowMessage(StringTable.StringTable.Get(68358), (int)MessageBoxIcon.Warning, StringTable.StringTable.Get(1904));
                 return;
             }
             if (groupComboBox.Text.Trim() == string.Empty)
             {
-                MessageDialog.ShowMessage(StringTable.StringTable.Get(68376), 48, StringTable.StringTable.Get(1904));
+                MessageDialog.ShowMessage(StringTable.StringTable.Get(68376), (int)MessageBoxIcon.Warning, StringTable.StringTable.Get(1904));
                 return;
             }
             if (codeTextBox.Text.Trim() == string.Empty)
             {
-                MessageDialog.ShowMessage(StringTable.StringTable.Get(68394), 48, StringTable.StringTable.Get(1904));
+                MessageDialog.ShowMessage(StringTable.StringTable.Get(68394), (int)MessageBoxIcon.Warning, StringTable.StringTable.Get(1904));
                 return;
             }
             if (!isNewRecord && emailTextBox.Text.Trim() == string.Empty)
             {
-                MessageDialog.ShowMessage(StringTable.StringTable.Get(68428), 48, StringTable.StringTable.Get(1904));
+                MessageDialog.ShowMessage(StringTable.StringTable.Get(68428), (int)MessageBoxIcon.Warning, StringTable.StringTable.Get(1904));
                 return;
             }
             if (layoutPanel.RowStyles[3].Height > 0f
                 && statusMessageLabel.Text.StartsWith(StringTable.StringTable.Get(68450))
                 && statusTextBox.Text.Trim() == string.Empty)
             {
-                MessageDialog.ShowMessage(statusMessageLabel.Text.Trim() + StringTable.StringTable.Get(68456), 48, StringTable.StringTable.Get(1904));
+                MessageDialog.ShowMessage(statusMessageLabel.Text.Trim() + StringTable.StringTable.Get(68456), (int)MessageBoxIcon.Warning, StringTable.StringTable.Get(1904));
                 return;
             }
             if (layoutPanel.RowStyles[4].Height > 0f
                 && warningLabel.Text.StartsWith(StringTable.StringTable.Get(68450))
                 && detailTextBox.Text.Trim() == string.Empty)
             {
-                MessageDialog.ShowMessage(warningLabel.Text.Trim() + StringTable.StringTable.Get(68456), 48, StringTable.StringTable.Get(1904));
+                MessageDialog.ShowMessage(warningLabel.Text.Trim() + StringTable.StringTable.Get(68456), (int)MessageBoxIcon.Warning, StringTable.StringTable.Get(1904));
                 return;
             }
             // 构建数据字典
@@ -160,10 +160,10 @@ namespace selveFen.From.FmYSrp.Child
                 Tuple<bool, string> addResult = dataAccess.YsTaskAdd(data);
                 if (!addResult.Item1)
                 {
-                    MessageDialog.ShowMessage(StringTable.StringTable.Get(69084) + addResult.Item2, 16, StringTable.StringTable.Get(1904));
+                    MessageDialog.ShowMessage(StringTable.StringTable.Get(69084) + addResult.Item2, (int)MessageBoxIcon.Error, StringTable.StringTable.Get(1904));
                     return;
                 }
-                MessageDialog.ShowMessage(StringTable.StringTable.Get(69062), 64, StringTable.StringTable.Get(1904));
+                MessageDialog.ShowMessage(StringTable.StringTable.Get(69062), (int)MessageBoxIcon.Information, StringTable.StringTable.Get(1904));
                 //执行成功：关闭页面
                 this.DialogResult = DialogResult.OK;
                 Close();
@@ -174,10 +174,10 @@ namespace selveFen.From.FmYSrp.Child
                 Tuple<bool, string> editResult = dataAccess.YsTaskEdit(data);
                 if (!editResult.Item1)
                 {
-                    MessageDialog.ShowMessage(StringTable.StringTable.Get(69134) + editResult.Item2, 16, StringTable.StringTable.Get(1904));
+                    MessageDialog.ShowMessage(StringTable.StringTable.Get(69134) + editResult.Item2, (int)MessageBoxIcon.Error, StringTable.StringTable.Get(1904));
                     return;
                 }
-                MessageDialog.ShowMessage(StringTable.StringTable.Get(69112), 64, StringTable.StringTable.Get(1904));
+                MessageDialog.ShowMessage(StringTable.StringTable.Get(69112), (int)MessageBoxIcon.Information, StringTable.StringTable.Get(1904));
                 //执行成功：关闭页面
                 this.DialogResult = DialogResult.OK;
                 Close();

@@ -81,7 +81,7 @@ namespace selveFen.From.FmYSrp.Child
             //如果为新行，则提示并跳出
             if (dgr.IsNewRow == true)
             {
-                MessageDialog.ShowMessage("数据为空，无法删除", 64, "操作警示");
+                MessageDialog.ShowMessage("数据为空，无法删除", (int)MessageBoxIcon.Information, "操作警示");
                 return;
             }
 

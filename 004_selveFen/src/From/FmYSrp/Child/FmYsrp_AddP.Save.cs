@@ -45,26 +45,26 @@ namespace selveFen.From.FmYSrp.Child
                 {
                     if (row.Cells[cellName].Value == null || row.Cells[cellName].Value.ToString().Trim() == string.Empty)
                     {
-                        MessageDialog.ShowMessage(row.Cells[cellName].ErrorText + "\r\n" + "金额错误，请修正！", 48, "提示");
+                        MessageDialog.ShowMessage(row.Cells[cellName].ErrorText + "\r\n" + "金额错误，请修正！", (int)MessageBoxIcon.Warning, "提示");
                         return;
                     }
                 }
 
                 if (!DateTime.TryParse(row.Cells[Strings.Get(11328)].Value.ToString(), out _))
                 {
-                    MessageDialog.ShowMessage("日期格式错误!请修改!", 48, "提示");
+                    MessageDialog.ShowMessage("日期格式错误!请修改!", (int)MessageBoxIcon.Warning, "提示");
                     return;
                 }
 
                 if (!double.TryParse(row.Cells[Strings.Get(11396)].Value.ToString(), out var yifajeValue))
                 {
-                    MessageDialog.ShowMessage("已完成金额错误!请修改!", 48, "提示");
+                    MessageDialog.ShowMessage("已完成金额错误!请修改!", (int)MessageBoxIcon.Warning, "提示");
                     return;
                 }
 
                 if (Math.Round(yifajeValue, 2) != yifajeValue)
                 {
-                    MessageDialog.ShowMessage("已完成金额小数位数不能超过两位!请修改!", 48, "提示");
+                    MessageDialog.ShowMessage("已完成金额小数位数不能超过两位!请修改!", (int)MessageBoxIcon.Warning, "提示");
                     return;
                 }
 
@@ -84,7 +84,7 @@ namespace selveFen.From.FmYSrp.Child
 
             if (dt.Rows.Count <= 0)
             {
-                MessageDialog.ShowMessage("请输入要处理的运费！", 16, "提示");
+                MessageDialog.ShowMessage("请输入要处理的运费！", (int)MessageBoxIcon.Error, "提示");
                 return;
             }
             if (!isRemoving && removedKeys.Count > 0)
@@ -126,20 +126,20 @@ namespace selveFen.From.FmYSrp.Child
                 dictionary.Add("EditSource", "");
             }
 
-            if (MessageDialog.ShowMessage("是否保存运费信息！", 36, "提示") == System.Windows.Forms.DialogResult.OK)
+            if (MessageDialog.ShowMessage("是否保存运费信息！", (int)MessageBoxButtons.YesNo | (int)MessageBoxIcon.Question, "提示") == System.Windows.Forms.DialogResult.OK)
             {
                 if (isRemoving)
                 {
                     var tuple = sqlHelper.YsInvoiceAdd(dictionary);
                     if (tuple.Item1)
                     {
-                        MessageDialog.ShowMessage("运费成功！", 64, "提示");
+                        MessageDialog.ShowMessage("运费成功！", (int)MessageBoxIcon.Information, "提示");
                         this.DialogResult = System.Windows.Forms.DialogResult.OK;
                         Close();
                     }
                     else
                     {
-                        MessageDialog.ShowMessage("运费失败!" + tuple.Item2, 16, "提示");
+                        MessageDialog.ShowMessage("运费失败!" + tuple.Item2, (int)MessageBoxIcon.Error, "提示");
                     }
                 }
                 else
@@ -147,13 +147,13 @@ namespace selveFen.From.FmYSrp.Child
                     var tuple = sqlHelper.YsInvoiceEdit(dictionary);
                     if (tuple.Item1)
                     {
-                        MessageDialog.ShowMessage("运费成功！", 64, "提示");
+                        MessageDialog.ShowMessage("运费成功！", (int)MessageBoxIcon.Information, "提示");
                         this.DialogResult = System.Windows.Forms.DialogResult.OK;
                         Close();
                     }
                     else
                     {
-                        MessageDialog.ShowMessage("修改运费失败!" + tuple.Item2, 16, "提示");
+                        MessageDialog.ShowMessage("修改运费失败!" + tuple.Item2, (int)MessageBoxIcon.Error, "提示");
                     }
                 }
             }

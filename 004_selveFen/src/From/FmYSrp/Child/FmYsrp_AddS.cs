@@ -143,7 +143,7 @@ namespace selveFen.From.FmYSrp.Child
             {
                 if (txtEditSource.Text.Trim() == string.Empty)
                 {
-                    MessageDialog.ShowMessage("请输入修改原因", 48, "提示");
+                    MessageDialog.ShowMessage("请输入修改原因", (int)MessageBoxIcon.Warning, "提示");
                     txtEditSource.Focus();
                     return;
                 }
@@ -154,11 +154,11 @@ namespace selveFen.From.FmYSrp.Child
             }
             if (!saveResult.Item1)
             {
-                MessageDialog.ShowMessage("保存数据时出错：" + saveResult.Item2, 16, "错误");
+                MessageDialog.ShowMessage("保存数据时出错：" + saveResult.Item2, (int)MessageBoxIcon.Error, "错误");
                 return;
             }
 
-            MessageDialog.ShowMessage("保存成功", 64, "提示");
+            MessageDialog.ShowMessage("保存成功", (int)MessageBoxIcon.Information, "提示");
             DialogResult = DialogResult.OK;
             Close();
         }

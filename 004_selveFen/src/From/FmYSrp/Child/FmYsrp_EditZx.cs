@@ -292,21 +292,21 @@ namespace selveFen.From.FmYSrp.Child
             decimal val = 0;
             if (!decimal.TryParse(txtAmount.Text, out val))
             {
-                MessageDialog.ShowMessage("收款金额输入错误", 64, "错误");
+                MessageDialog.ShowMessage("收款金额输入错误", (int)MessageBoxIcon.Information, "错误");
                 txtAmount.Focus();
                 return;
             }
 
             if (val != Math.Round(val, 2))
             {
-                MessageDialog.ShowMessage("收款金额小数点后只允许2位", 64, "错误");
+                MessageDialog.ShowMessage("收款金额小数点后只允许2位", (int)MessageBoxIcon.Information, "错误");
                 txtAmount.Focus();
                 return;
             }
 
             if (txtNote.Text.Trim() == string.Empty)
             {
-                MessageDialog.ShowMessage("请输入收款说明", 64, "错误");
+                MessageDialog.ShowMessage("请输入收款说明", (int)MessageBoxIcon.Information, "错误");
                 txtNote.Focus();
                 return;
             }
@@ -315,7 +315,7 @@ namespace selveFen.From.FmYSrp.Child
             _inParams.Add("ID", keyID);
             _inParams.Add("InvoiceIn", val.ToString("0.00"));
             _inParams.Add("EditSource", txtNote.Text.Trim());
-            if (MessageDialog.ShowMessage("确认要收款！！", 36, "青禾提醒！！") != DialogResult.OK)
+            if (MessageDialog.ShowMessage("确认要收款！！", (int)MessageBoxButtons.YesNo | (int)MessageBoxIcon.Question, "青禾提醒！！") != DialogResult.OK)
             {
                 return;
             }
@@ -323,11 +323,11 @@ namespace selveFen.From.FmYSrp.Child
             saveResult = db.YsTaskEdit(_inParams);
             if (!saveResult.Item1)
             {
-                MessageDialog.ShowMessage("保存数据时出错：" + saveResult.Item2, 16, "错误");
+                MessageDialog.ShowMessage("保存数据时出错：" + saveResult.Item2, (int)MessageBoxIcon.Error, "错误");
                 return;
             }
 
-            MessageDialog.ShowMessage("收款成功", 64, "提示");
+            MessageDialog.ShowMessage("收款成功", (int)MessageBoxIcon.Information, "提示");
             DialogResult = DialogResult.OK;
             Close();
         }

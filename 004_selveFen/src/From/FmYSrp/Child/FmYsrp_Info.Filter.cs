@@ -32,25 +32,25 @@ namespace selveFen.From.FmYSrp.Child
                 var rs0 = database.Query("select SupSta, CANCEL_NOTE from tblYs where ID='" + (staff ?? "").Replace("'", "''") + "' LIMIT 1 OFFSET 0");
                 if (!rs0.Success)
                 {
-                    MessageDialog.ShowMessage("Không tồn tại!", 48, "Lỗi");
+                    MessageDialog.ShowMessage("Không tồn tại!", (int)MessageBoxIcon.Warning, "Lỗi");
                     return;
                 }
                 dt = rs0.Data;
                 if (dt.Rows.Count == 0)
                 {
-                    MessageDialog.ShowMessage("Không tồn tại!", 48, "Lỗi");
+                    MessageDialog.ShowMessage("Không tồn tại!", (int)MessageBoxIcon.Warning, "Lỗi");
                     return;
                 }
                 // Nếu là Sale thì không thể đổi trạng thái.
                 if (dt.Rows[0]["SupSta"].ToString() == "3")
                 {
-                    MessageDialog.ShowMessage("Hóa đơn đã bán!", 48, "Lỗi");
+                    MessageDialog.ShowMessage("Hóa đơn đã bán!", (int)MessageBoxIcon.Warning, "Lỗi");
                     return;
                 }
                 // Đang Remove thì chuyển về Add.
                 if (dt.Rows[0]["CANCEL_NOTE"].ToString().Trim() != "")
                 {
-                    if (MessageDialog.ShowMessage("Confirm Add " + filterKey + "?", 36, "Question") != DialogResult.OK)
+                    if (MessageDialog.ShowMessage("Confirm Add " + filterKey + "?", (int)MessageBoxButtons.YesNo | (int)MessageBoxIcon.Question, "Question") != DialogResult.OK)
                     {
                         return;
                     }
@@ -65,15 +65,15 @@ namespace selveFen.From.FmYSrp.Child
                     resultInvoice = dataService.YsTaskEdit(dicTwo);
                     if (resultInvoice.Item1)
                     {
-                        MessageDialog.ShowMessage("Thành công!", 64, "Lỗi");
+                        MessageDialog.ShowMessage("Thành công!", (int)MessageBoxIcon.Information, "Lỗi");
                         LoadReportData();
                         return;
                     }
-                    MessageDialog.ShowMessage("" + resultInvoice.Item2, 16, "Lỗi");
+                    MessageDialog.ShowMessage("" + resultInvoice.Item2, (int)MessageBoxIcon.Error, "Lỗi");
                     return;
                 }
 
-                if (MessageDialog.ShowMessage("Confirm Remove " + filterKey + "?", 36, "Question") != DialogResult.OK)
+                if (MessageDialog.ShowMessage("Confirm Remove " + filterKey + "?", (int)MessageBoxButtons.YesNo | (int)MessageBoxIcon.Question, "Question") != DialogResult.OK)
                 {
                     return;
                 }
@@ -89,15 +89,15 @@ namespace selveFen.From.FmYSrp.Child
                 result = dataService.YsTaskEdit(dicOne);
                 if (!result.Item1)
                 {
-                    MessageDialog.ShowMessage("" + result.Item2, 16, "Lỗi");
+                    MessageDialog.ShowMessage("" + result.Item2, (int)MessageBoxIcon.Error, "Lỗi");
                     return;
                 }
-                MessageDialog.ShowMessage("Thành công!", 64, "Lỗi");
+                MessageDialog.ShowMessage("Thành công!", (int)MessageBoxIcon.Information, "Lỗi");
                 LoadReportData();
             }
             catch (Exception ex)
             {
-                MessageDialog.ShowMessage("Lỗi: " + ex.Message, 16, "Lỗi");
+                MessageDialog.ShowMessage("Lỗi: " + ex.Message, (int)MessageBoxIcon.Error, "Lỗi");
             }
         }
 
@@ -114,22 +114,22 @@ namespace selveFen.From.FmYSrp.Child
                 var rs = database.Query("select ID, '2' SupSta, InvoiceSN, InvoicCode, InvoiceTime, InvoiomTranAmount, InvoiomTranTax from tblYsInvoice where ID in ('" + string.Join("','", codes.Select(c1 => c1.Replace("'", "''")).ToList()) + "') LIMIT 100 OFFSET 0");
                 if (!rs.Success)
                 {
-                    MessageDialog.ShowMessage("Không tồn tại!", 48, "Lỗi");
+                    MessageDialog.ShowMessage("Không tồn tại!", (int)MessageBoxIcon.Warning, "Lỗi");
                     return;
                 }
                 var dt = rs.Data;
                 if (dt.Rows.Count == 0)
                 {
-                    MessageDialog.ShowMessage("Không tồn tại!", 48, "Lỗi");
+                    MessageDialog.ShowMessage("Không tồn tại!", (int)MessageBoxIcon.Warning, "Lỗi");
                     return;
                 }
-                if (codes.Length > 1 && MessageDialog.ShowMessage("Vui lòng chọn 2 Nhân viên trở lên!", 16, "Lỗi") != DialogResult.OK)
+                if (codes.Length > 1 && MessageDialog.ShowMessage("Vui lòng chọn 2 Nhân viên trở lên!", (int)MessageBoxIcon.Error, "Lỗi") != DialogResult.OK)
                 {
                     return;
                 }
                 collector.SelectedCode = dt.Rows[0]["SupSta"].ToString();
                 var mode = collector.SelectedCode == "Btn_YduSrpInfoAdd" ? "ADD" : "EDIT";
-                if (MessageDialog.ShowMessage(string.Format("Nhân viên đã chọn: {0}({1})", mode, codes.Length), 36, mode) != DialogResult.OK)
+                if (MessageDialog.ShowMessage(string.Format("Nhân viên đã chọn: {0}({1})", mode, codes.Length), (int)MessageBoxButtons.YesNo | (int)MessageBoxIcon.Question, mode) != DialogResult.OK)
                 {
                     return;
                 }
@@ -143,15 +143,15 @@ namespace selveFen.From.FmYSrp.Child
                 var result = dataService.YsInvoiceEdit(dicOne);
                 if (!result.Item1)
                 {
-                    MessageDialog.ShowMessage("" + result.Item2, 16, "Lỗi");
+                    MessageDialog.ShowMessage("" + result.Item2, (int)MessageBoxIcon.Error, "Lỗi");
                     return;
                 }
-                MessageDialog.ShowMessage("Thành công!", 64, "Lỗi");
+                MessageDialog.ShowMessage("Thành công!", (int)MessageBoxIcon.Information, "Lỗi");
                 LoadReportData();
             }
             catch (Exception ex)
             {
-                MessageDialog.ShowMessage("Lỗi: " + ex.Message, 16, "Lỗi");
+                MessageDialog.ShowMessage("Lỗi: " + ex.Message, (int)MessageBoxIcon.Error, "Lỗi");
             }
         }
 
@@ -170,7 +170,7 @@ namespace selveFen.From.FmYSrp.Child
             var rs = database.Query(sql);
             if (!rs.Success)
             {
-                MessageDialog.ShowMessage("Không tồn tại!", 48, "Lỗi");
+                MessageDialog.ShowMessage("Không tồn tại!", (int)MessageBoxIcon.Warning, "Lỗi");
                 return;
             }
 
@@ -194,7 +194,7 @@ namespace selveFen.From.FmYSrp.Child
 
             if (dt.Rows.Count == 0)
             {
-                MessageDialog.ShowMessage("Không có thay đổi!", 48, "Lỗi");
+                MessageDialog.ShowMessage("Không có thay đổi!", (int)MessageBoxIcon.Warning, "Lỗi");
                 return;
             }
 

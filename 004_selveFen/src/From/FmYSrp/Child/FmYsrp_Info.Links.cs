@@ -45,7 +45,7 @@ namespace selveFen.From.FmYSrp.Child
             Debug.WriteLine(Strings.Get(42398) + inputString);
             if (!inputString.Contains(Strings.Get(42344)))
             {
-                MessageDialog.ShowMessage(Strings.Get(42356) + inputString, 16, Strings.Get(1904));
+                MessageDialog.ShowMessage(Strings.Get(42356) + inputString, (int)MessageBoxIcon.Error, Strings.Get(1904));
                 return;
             }
 
@@ -63,7 +63,7 @@ namespace selveFen.From.FmYSrp.Child
                 {
                     if (currentProfile == Strings.Get(23130))
                     {
-                        MessageDialog.ShowMessage(Strings.Get(42496), 48, Strings.Get(1904));
+                        MessageDialog.ShowMessage(Strings.Get(42496), (int)MessageBoxIcon.Warning, Strings.Get(1904));
                         return;
                     }
                     Debug.WriteLine(Strings.Get(42540) + jsondata);
@@ -84,7 +84,7 @@ namespace selveFen.From.FmYSrp.Child
                 }
                 else
                 {
-                    MessageDialog.ShowMessage(Strings.Get(42658) + path, 16, Strings.Get(1904));
+                    MessageDialog.ShowMessage(Strings.Get(42658) + path, (int)MessageBoxIcon.Error, Strings.Get(1904));
                 }
             }
             else if (actionName == Strings.Get(20106))
@@ -93,12 +93,12 @@ namespace selveFen.From.FmYSrp.Child
                 {
                     if (currentProfile == Strings.Get(23130))
                     {
-                        MessageDialog.ShowMessage(Strings.Get(42496), 48, Strings.Get(1904));
+                        MessageDialog.ShowMessage(Strings.Get(42496), (int)MessageBoxIcon.Warning, Strings.Get(1904));
                         return;
                     }
                     if (string.Equals(GetRecordStatus(jsondata), Strings.Get(4234)))
                     {
-                        MessageDialog.ShowMessage(Strings.Get(42676), 48, Strings.Get(1904));
+                        MessageDialog.ShowMessage(Strings.Get(42676), (int)MessageBoxIcon.Warning, Strings.Get(1904));
                         return;
                     }
                     Debug.WriteLine(Strings.Get(42702) + jsondata);
@@ -113,7 +113,7 @@ namespace selveFen.From.FmYSrp.Child
                 {
                     if (currentProfile == Strings.Get(23130))
                     {
-                        MessageDialog.ShowMessage(Strings.Get(42496), 48, Strings.Get(1904));
+                        MessageDialog.ShowMessage(Strings.Get(42496), (int)MessageBoxIcon.Warning, Strings.Get(1904));
                         return;
                     }
                     Debug.WriteLine(Strings.Get(42734) + jsondata);
@@ -126,7 +126,7 @@ namespace selveFen.From.FmYSrp.Child
                 }
                 else
                 {
-                    MessageDialog.ShowMessage(Strings.Get(42658) + path, 16, Strings.Get(1904));
+                    MessageDialog.ShowMessage(Strings.Get(42658) + path, (int)MessageBoxIcon.Error, Strings.Get(1904));
                 }
             }
             else if (actionName == Strings.Get(20144))
@@ -135,7 +135,7 @@ namespace selveFen.From.FmYSrp.Child
                 {
                     if (currentProfile == Strings.Get(23130))
                     {
-                        MessageDialog.ShowMessage(Strings.Get(42496), 48, Strings.Get(1904));
+                        MessageDialog.ShowMessage(Strings.Get(42496), (int)MessageBoxIcon.Warning, Strings.Get(1904));
                         return;
                     }
                     Debug.WriteLine(Strings.Get(42790) + jsondata);
@@ -149,7 +149,7 @@ namespace selveFen.From.FmYSrp.Child
                 {
                     if (currentProfile == Strings.Get(23130))
                     {
-                        MessageDialog.ShowMessage(Strings.Get(42496), 48, Strings.Get(1904));
+                        MessageDialog.ShowMessage(Strings.Get(42496), (int)MessageBoxIcon.Warning, Strings.Get(1904));
                         return;
                     }
                     Console.WriteLine(Strings.Get(42820) + jsondata);
@@ -162,12 +162,12 @@ namespace selveFen.From.FmYSrp.Child
                 }
                 else
                 {
-                    MessageDialog.ShowMessage(Strings.Get(42658) + path, 16, Strings.Get(1904));
+                    MessageDialog.ShowMessage(Strings.Get(42658) + path, (int)MessageBoxIcon.Error, Strings.Get(1904));
                 }
             }
             else
             {
-                MessageDialog.ShowMessage(Strings.Get(42876) + action, 16, Strings.Get(1904));
+                MessageDialog.ShowMessage(Strings.Get(42876) + action, (int)MessageBoxIcon.Error, Strings.Get(1904));
             }
         }
 

@@ -25,7 +25,7 @@ namespace selveFen.From.FmYSrp.Child
             DbLikeSQLite.OperationResult<DataTable> resultQuery = database.Query(sql);
             if (!resultQuery.Success)
             {
-                MessageDialog.ShowMessage("Không tìm thấy dữ liệu!", 48, "Thông báo lỗi");
+                MessageDialog.ShowMessage("Không tìm thấy dữ liệu!", (int)MessageBoxIcon.Warning, "Thông báo lỗi");
                 return;
             }
 
@@ -43,7 +43,7 @@ namespace selveFen.From.FmYSrp.Child
             DataTable compared = CMod.procCompareDataLog(data, "IDYsr", StringTable.StringTable.Get(24382), StringTable.StringTable.Get(24400), StringTable.StringTable.Get(15848), columns, StringTable.StringTable.Get(11714));
             if (compared.Rows.Count == 0)
             {
-                MessageDialog.ShowMessage(StringTable.StringTable.Get(24420), 48, "Thông báo lỗi");
+                MessageDialog.ShowMessage(StringTable.StringTable.Get(24420), (int)MessageBoxIcon.Warning, "Thông báo lỗi");
                 return;
             }
 
@@ -81,7 +81,7 @@ namespace selveFen.From.FmYSrp.Child
             DbLikeSQLite.OperationResult<DataTable> resultQuery = database.Query(sql);
             if (!resultQuery.Success)
             {
-                MessageDialog.ShowMessage("Không tìm thấy dữ liệu!", 48, "Thông báo lỗi");
+                MessageDialog.ShowMessage("Không tìm thấy dữ liệu!", (int)MessageBoxIcon.Warning, "Thông báo lỗi");
                 return;
             }
 
@@ -99,7 +99,7 @@ namespace selveFen.From.FmYSrp.Child
             DataTable compared = CMod.procCompareDataLog(data, "IDYsr", StringTable.StringTable.Get(24382), StringTable.StringTable.Get(24400), StringTable.StringTable.Get(15848), columns, StringTable.StringTable.Get(11714));
             if (compared.Rows.Count == 0)
             {
-                MessageDialog.ShowMessage(StringTable.StringTable.Get(24420), 48, "Thông báo lỗi");
+                MessageDialog.ShowMessage(StringTable.StringTable.Get(24420), (int)MessageBoxIcon.Warning, "Thông báo lỗi");
                 return;
             }
 
@@ -137,14 +137,14 @@ namespace selveFen.From.FmYSrp.Child
                 DbLikeSQLite.OperationResult<DataTable> resultQuery = database.Query(@"SELECT ID, FID, SupSta, DoDate ColB, DoCode ColD, DoAmount ColF, DoTaxRate ColI, CANCEL_NOTE, EditSource FROM tblYsdoM WHERE ID = @IDYsr", "@IDYsr", idSr);
                 if (!resultQuery.Success)
                 {
-                    MessageDialog.ShowMessage("Không tìm thấy dữ liệu!", 48, "Thông báo lỗi");
+                    MessageDialog.ShowMessage("Không tìm thấy dữ liệu!", (int)MessageBoxIcon.Warning, "Thông báo lỗi");
                     return;
                 }
 
                 var data = resultQuery.Data;
                 if (data.Rows.Count == 0)
                 {
-                    MessageDialog.ShowMessage("Không tìm thấy dữ liệu!", 48, "Thông báo lỗi");
+                    MessageDialog.ShowMessage("Không tìm thấy dữ liệu!", (int)MessageBoxIcon.Warning, "Thông báo lỗi");
                     return;
                 }
                 //check loại sp
@@ -152,14 +152,14 @@ namespace selveFen.From.FmYSrp.Child
                 var loaiSp = StringTable.StringTable.Get(14740);
                 if (idLoaiSr == "Jewelry")
                 {
-                    if (MessageDialog.ShowMessage("Đây là sản phẩm tạm,\rBạn có muốn chuyển thành sản phẩm chính thức không?", 36, "Xác nhận") != DialogResult.OK) return;
+                    if (MessageDialog.ShowMessage("Đây là sản phẩm tạm,\rBạn có muốn chuyển thành sản phẩm chính thức không?", (int)MessageBoxButtons.YesNo | (int)MessageBoxIcon.Question, "Xác nhận") != DialogResult.OK) return;
                     loaiSp = "1";   // 转为正式执行记录，同新增时的状态
 
                     data.Rows[0][StringTable.StringTable.Get(15848)] = StringTable.StringTable.Get(26176);
                 }
                 else
                 {
-                    if (MessageDialog.ShowMessage("Bạn có chắc muốn sửa thông tin sản phẩm không?", 36, "Xác nhận") != DialogResult.OK) return;
+                    if (MessageDialog.ShowMessage("Bạn có chắc muốn sửa thông tin sản phẩm không?", (int)MessageBoxButtons.YesNo | (int)MessageBoxIcon.Question, "Xác nhận") != DialogResult.OK) return;
                 }
                 data.Rows[0]["SupSta"] = loaiSp;
 
@@ -189,17 +189,17 @@ namespace selveFen.From.FmYSrp.Child
                 var resultChange = dataService.YsdoMEdit(dc);
                 if (resultChange.Item1)
                 {
-                    MessageDialog.ShowMessage(@"Thay đổi thành công!", 64, "Thông báo lỗi");
+                    MessageDialog.ShowMessage(@"Thay đổi thành công!", (int)MessageBoxIcon.Information, "Thông báo lỗi");
                     LoadReportData();
                 }
                 else
                 {
-                    MessageDialog.ShowMessage("Thay đổi thất bại:" + resultChange.Item2, 16, "Thông báo lỗi");
+                    MessageDialog.ShowMessage("Thay đổi thất bại:" + resultChange.Item2, (int)MessageBoxIcon.Error, "Thông báo lỗi");
                 }
             }
             catch (Exception ex)
             {
-                MessageDialog.ShowMessage("Thay đổi thất bại: " + ex.Message, 16, "Thông báo lỗi");
+                MessageDialog.ShowMessage("Thay đổi thất bại: " + ex.Message, (int)MessageBoxIcon.Error, "Thông báo lỗi");
             }
         }
 

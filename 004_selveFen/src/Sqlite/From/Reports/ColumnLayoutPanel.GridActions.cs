@@ -23,7 +23,7 @@ namespace Sqlite.From.Reports
             List<Int32> listcell4 = WelviLor.CCtrl.SelectedDataGrid(ResultGrid);
             if (listcell4.Count == 0)
             {
-                MessageDialog.ShowMessage("任务编号为null不能更新!!", 48, "警告");
+                MessageDialog.ShowMessage("任务编号为null不能更新!!", (int)MessageBoxIcon.Warning, "警告");
                 return;
             }
             string text = ResultGrid.Rows[listcell4[0]].Cells["ID"].Value?.ToString();
@@ -37,7 +37,7 @@ namespace Sqlite.From.Reports
             }
             catch (Exception ecc)
             {
-                MessageDialog.ShowMessage("刷新异常" + ecc.Message, 16, "错误");
+                MessageDialog.ShowMessage("刷新异常" + ecc.Message, (int)MessageBoxIcon.Error, "错误");
             }
 
         }
@@ -189,7 +189,7 @@ namespace Sqlite.From.Reports
             }
             catch (Exception ecc)
             {
-                MessageDialog.ShowMessage($"生成列名字典异常＞{ecc.Message}", 16, "错误");
+                MessageDialog.ShowMessage($"生成列名字典异常＞{ecc.Message}", (int)MessageBoxIcon.Error, "错误");
                 return dict;
 
             }
@@ -206,7 +206,7 @@ namespace Sqlite.From.Reports
 
                 if (ResultGrid.Rows.Count == 0)
                 {
-                    MessageDialog.ShowMessage("没有可刷新的数据！", 48, "警告");
+                    MessageDialog.ShowMessage("没有可刷新的数据！", (int)MessageBoxIcon.Warning, "警告");
                     return;
                 }
 
@@ -229,11 +229,11 @@ namespace Sqlite.From.Reports
                 string strChange = string.Empty;
                 if (cDFileEidtXls.cDataToXls(dtlabel, columnDict, filepath, ref strChange, true, $"工序客户信息导出时间:{DateTime.Now}×打印人:{selveFen.Helpers.AppContext.Instance.UserName}) "))
                 {
-                    MessageDialog.ShowMessage("导出Excel成功!!,保存路径:" + filepath, 128, "提示");
+                    MessageDialog.ShowMessage("导出Excel成功!!,保存路径:" + filepath, (int)MessageIcon.Success, "提示");
                 }
                 else
                 {
-                    MessageDialog.ShowMessage("导出Excel失败!!" + strChange, 48, "警告");
+                    MessageDialog.ShowMessage("导出Excel失败!!" + strChange, (int)MessageBoxIcon.Warning, "警告");
                 }
 
 
@@ -241,7 +241,7 @@ namespace Sqlite.From.Reports
             catch (Exception ecc)
             {
 
-                MessageDialog.ShowMessage("导出异常" + ecc.Message, 16, "错误");
+                MessageDialog.ShowMessage("导出异常" + ecc.Message, (int)MessageBoxIcon.Error, "错误");
             }
         }
         /// <summary>
@@ -272,7 +272,7 @@ namespace Sqlite.From.Reports
             List<string> list = WelviLor.CCtrl.SelectedDataGrid(ResultGrid, "ID");
             if (list.Count == 0)
             {
-                MessageDialog.ShowMessage("任务编号为null不能更新!!", 48, "警告");
+                MessageDialog.ShowMessage("任务编号为null不能更新!!", (int)MessageBoxIcon.Warning, "警告");
                 return;
             }
             new TaskInvoiceService().F5Taskinfo(list[0], "InfoInsert");
@@ -319,11 +319,11 @@ namespace Sqlite.From.Reports
                     sb.AppendLine(string.Join(",", columns.Select(c => field(row.Cells[c.Index].FormattedValue))));
                 }
                 await Task.Run(() => File.WriteAllText(filepath, sb.ToString(), Encoding.UTF8));
-                MessageDialog.ShowMessage("导出CSV成功!!,保存路径:" + filepath, 128, "提示");
+                MessageDialog.ShowMessage("导出CSV成功!!,保存路径:" + filepath, (int)MessageIcon.Success, "提示");
             }
             catch (Exception ecc)
             {
-                MessageDialog.ShowMessage("导出CSV失败!!" + ecc.Message, 48, "警告");
+                MessageDialog.ShowMessage("导出CSV失败!!" + ecc.Message, (int)MessageBoxIcon.Warning, "警告");
             }
         }
         /// <summary>
@@ -358,7 +358,7 @@ namespace Sqlite.From.Reports
             List<int> list = WelviLor.CCtrl.SelectedDataGrid(ResultGrid);
             if (list.Count == 0)
             {
-                MessageDialog.ShowMessage("任务编号为null不能更新!!", 48, "警告");
+                MessageDialog.ShowMessage("任务编号为null不能更新!!", (int)MessageBoxIcon.Warning, "警告");
                 return;
             }
             string ywc = Convert.ToString(ResultGrid.Rows[list[0]].Cells["ID"].Value);
@@ -369,7 +369,7 @@ namespace Sqlite.From.Reports
             }
             catch (Exception ecc)
             {
-                MessageDialog.ShowMessage("刷新异常" + ecc.Message, 16, "错误");
+                MessageDialog.ShowMessage("刷新异常" + ecc.Message, (int)MessageBoxIcon.Error, "错误");
             }
             
         }

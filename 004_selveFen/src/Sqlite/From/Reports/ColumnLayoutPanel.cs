@@ -212,7 +212,7 @@ namespace Sqlite.From.Reports
             }
             catch (Exception gh)
             {
-                MessageDialog.ShowMessage("Ada kesalahan : " + gh.Message, 16, "Virtual Student");
+                MessageDialog.ShowMessage("Ada kesalahan : " + gh.Message, (int)MessageBoxIcon.Error, "Virtual Student");
             }
         }
 
@@ -255,7 +255,7 @@ namespace Sqlite.From.Reports
             }
             catch (Exception gh)
             {
-                MessageDialog.ShowMessage("Ada kesalahan : " + gh.Message, 16, "Virtual Student");
+                MessageDialog.ShowMessage("Ada kesalahan : " + gh.Message, (int)MessageBoxIcon.Error, "Virtual Student");
             }
         }
     }
