@@ -18,7 +18,7 @@ namespace selveFen
         /// </summary>
         /// <param name="o"></param>
         /// <param name="as_"></param>
-        private void ApplyWindowLayout(object o, EventArgs as_)
+        private void ApplyWindowLayout(object sender, EventArgs e)
         {
             if (isExpanded)
             {
@@ -43,7 +43,7 @@ namespace selveFen
         /// </summary>
         /// <param name="o"></param>
         /// <param name="as_"></param>
-        private void EnsureWindowExpanded(object o, EventArgs as_)
+        private void EnsureWindowExpanded(object sender, EventArgs e)
         {
             if (!isExpanded)
             {
@@ -56,7 +56,7 @@ namespace selveFen
         /// </summary>
         /// <param name="o"></param>
         /// <param name="as_"></param>
-        private void RefreshContentPanel(object o, EventArgs as_)
+        private void RefreshContentPanel(object sender, EventArgs e)
         {
             PanelToCenter(contentPanel);
             SetRoundCorner(contentPanel); //设定圆角
@@ -67,7 +67,7 @@ namespace selveFen
         /// </summary>
         /// <param name="o"></param>
         /// <param name="as_"></param>
-        private void ApplyLocalizedTexts(object o, EventArgs as_)
+        private void ApplyLocalizedTexts(object sender, EventArgs e)
         {
             if (isCollapsed)
             {
@@ -115,14 +115,14 @@ namespace selveFen
             }
         }
 
-        private void ApplyDarkLabelColor(object o, EventArgs as_)
+        private void ApplyDarkLabelColor(object sender, EventArgs e)
         {
-            (o as Label).ForeColor = Color.DimGray;
+            (sender as Label).ForeColor = Color.DimGray;
         }
 
-        private void ApplyLightLabelColor(object o, EventArgs as_)
+        private void ApplyLightLabelColor(object sender, EventArgs e)
         {
-            (o as Label).ForeColor = Color.Gainsboro;
+            (sender as Label).ForeColor = Color.Gainsboro;
         }
 
         /// <summary>
@@ -269,9 +269,9 @@ namespace selveFen
         /// </summary>
         /// <param name="o"></param>
         /// <param name="as_"></param>
-        private void OpenInvoiceQuery(object o, EventArgs as_)
+        private void OpenInvoiceQuery(object sender, EventArgs e)
         {
-            Button btn = o as Button;
+            Button btn = sender as Button;
             ShowSelection(btn);
 
             ReplaceContent(new selveFen.From.FmInvoiceQuery.FmInvoiceQuery());
@@ -282,9 +282,9 @@ namespace selveFen
         /// </summary>
         /// <param name="o"></param>
         /// <param name="as_"></param>
-        private void OpenCollectionQuery(object o, EventArgs as_)
+        private void OpenCollectionQuery(object sender, EventArgs e)
         {
-            Button btn = o as Button;
+            Button btn = sender as Button;
             ShowSelection(btn);
 
             ReplaceContent(new selveFen.From.FmCollectionQuery.FmCollectionQuery());
@@ -295,7 +295,7 @@ namespace selveFen
         /// </summary>
         /// <param name="o"></param>
         /// <param name="as_"></param>
-        private void OpenHelpLink(object o, EventArgs as_)
+        private void OpenHelpLink(object sender, EventArgs e)
         {
             try
             {
@@ -312,7 +312,7 @@ namespace selveFen
         /// </summary>
         /// <param name="o"></param>
         /// <param name="as_"></param>
-        private void OpenFeedback(object o, EventArgs as_)
+        private void OpenFeedback(object sender, EventArgs e)
         {
             using (FmFeedback o_FmMessage = new FmFeedback())
             {

@@ -12,10 +12,10 @@ namespace selveFen.From.FmSysSet
 
         #region 标签列
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void ValidateEntry(object o, EventArgs e)
+        private void ValidateEntry(object sender, EventArgs e)
         {
             EditContext context = new EditContext();
-            context.textBox = (TextBox)o;
+            context.textBox = (TextBox)sender;
             ComboBox cbo = null;
             if (context.textBox.Name == "firstLabelTextBox" || context.textBox.Name == "firstValueTextBox")
                 cbo = nameCombo;
@@ -37,10 +37,10 @@ namespace selveFen.From.FmSysSet
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void FilterItemsByCombo(object o, EventArgs e)
+        private void FilterItemsByCombo(object sender, EventArgs e)
         {
 
-            ComboBox cbo = (ComboBox)o;
+            ComboBox cbo = (ComboBox)sender;
             string Value = cbo.AccessibleName;
             int index = cbo.SelectedIndex;
             string zhi = index.ToString();
@@ -95,7 +95,7 @@ namespace selveFen.From.FmSysSet
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void BrowseForFile(object o, EventArgs e)
+        private void BrowseForFile(object sender, EventArgs e)
         {
             //创建一个打开文件选择对话框
             using (var openFileDialog = new OpenFileDialog())
@@ -120,11 +120,11 @@ namespace selveFen.From.FmSysSet
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void UpdateSettingValue(object o, EventArgs e)
+        private void UpdateSettingValue(object sender, EventArgs e)
         {
             var zhi = "";
             var Value = "";
-            ComboBox cbo = (ComboBox)o;
+            ComboBox cbo = (ComboBox)sender;
             zhi = cbo.Text.Trim();
 
             Value = cbo.AccessibleName;
@@ -138,7 +138,7 @@ namespace selveFen.From.FmSysSet
 
         #endregion
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void ClearItemValues(object o, EventArgs e)
+        private void ClearItemValues(object sender, EventArgs e)
         {
             if (itemsList.SelectedItems.Count == 0)
                 return;
@@ -150,7 +150,7 @@ namespace selveFen.From.FmSysSet
             isDirty = true;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void ResetItemValues(object o, EventArgs e)
+        private void ResetItemValues(object sender, EventArgs e)
         {
             if (itemsList.SelectedItems.Count == 0)
                 return;
@@ -170,7 +170,7 @@ namespace selveFen.From.FmSysSet
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void UpdateItemStatuses(object o, EventArgs e)
+        private void UpdateItemStatuses(object sender, EventArgs e)
         {
             if (itemsList.SelectedItems.Count == 0)
                 return;
@@ -198,7 +198,7 @@ namespace selveFen.From.FmSysSet
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void ClearStatusColumn(object o, EventArgs e)
+        private void ClearStatusColumn(object sender, EventArgs e)
         {
             for (int i = 0; i < itemsList.Items.Count; i++)
             {
@@ -215,7 +215,7 @@ namespace selveFen.From.FmSysSet
             public TextBox textBox;
             public System.Windows.Forms.Timer timer;
 
-            public void OnTick(object o, EventArgs e)
+            public void OnTick(object sender, EventArgs e)
             {
                 timer.Stop();
                 timer.Dispose();

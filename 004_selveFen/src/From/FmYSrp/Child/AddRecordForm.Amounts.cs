@@ -12,7 +12,7 @@ namespace selveFen.From.FmYSrp.Child
         #region 文本框只能输入数字和小数点，且只能为一个小数点
 
 
-        private void HandleNumericKeyPress(object o, KeyPressEventArgs e)
+        private void HandleNumericKeyPress(object sender, KeyPressEventArgs e)
         {
             bool isNumber = char.IsNumber(e.KeyChar);
             bool isBack = (e.KeyChar == 8);
@@ -33,7 +33,7 @@ namespace selveFen.From.FmYSrp.Child
             }
             if (!calculateIsDot) return;
 
-            Control control = o as Control;
+            Control control = sender as Control;
             if (control == null) return;
             //先看看这个文本框中是否已经存在了一个小数点（存在就不允许输入）
             if (control.Text.Contains("."))
@@ -43,9 +43,9 @@ namespace selveFen.From.FmYSrp.Child
         }
         #endregion
         #region  //限制VALUE值输入的小数点位数
-        private void FormatAmountInput(object o, EventArgs e)
+        private void FormatAmountInput(object sender, EventArgs e)
         {
-            TextBox textBox = o as TextBox;
+            TextBox textBox = sender as TextBox;
             if (textBox == null) return;
             string txt = textBox.Text;
             int selectionStart = textBox.SelectionStart;

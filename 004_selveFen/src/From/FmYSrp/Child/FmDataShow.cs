@@ -27,12 +27,12 @@ namespace selveFen.From.FmYSrp.Child
         private Button btnClose;
         private DataGridView dgvData;
 
-        private void FmDataShow_Load(object o, EventArgs e)
+        private void FmDataShow_Load(object sender, EventArgs e)
         {
             dgvData.DataSource = dataTable;
         }
 
-        private void mainForm_MouseDown(object o, MouseEventArgs e)
+        private void mainForm_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left)
             {
@@ -43,7 +43,7 @@ namespace selveFen.From.FmYSrp.Child
             isMouseDown = true;
         }
 
-        private void mainForm_MouseMove(object o, MouseEventArgs e)
+        private void mainForm_MouseMove(object sender, MouseEventArgs e)
         {
             Point mousePos;
             if (!isMouseDown)
@@ -56,12 +56,12 @@ namespace selveFen.From.FmYSrp.Child
             Location = mousePos;
         }
 
-        private void mainForm_MouseUp(object o, MouseEventArgs e)
+        private void mainForm_MouseUp(object sender, MouseEventArgs e)
         {
             this.isMouseDown = false;
         }
 
-        private void btnClose_Click(object o, EventArgs e)
+        private void btnClose_Click(object sender, EventArgs e)
         {
             Close();
         }

@@ -23,7 +23,7 @@ namespace selveFen.From.FmYSrp.Child
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private async void OnFormLoadAsync(object o, EventArgs EA)
+        private async void OnFormLoadAsync(object sender, EventArgs e)
         {
             //计算金额
             UpdateTotalLabel(null, null);
@@ -40,7 +40,7 @@ namespace selveFen.From.FmYSrp.Child
 
         //计算金额
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void UpdateTotalLabel(object o, DataGridViewCellEventArgs EA)
+        private void UpdateTotalLabel(object sender, DataGridViewCellEventArgs e)
         {
             double TOTAL_PRICE = 0;
             foreach (DataGridViewRow dgr in pageGrid.Rows)
@@ -67,16 +67,16 @@ namespace selveFen.From.FmYSrp.Child
 
         //点击删除列，删除当前行
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnGridCellClick(object o, DataGridViewCellEventArgs EA)
+        private void OnGridCellClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (EA.RowIndex < 0)
+            if (e.RowIndex < 0)
                 return;
 
-            if (EA.ColumnIndex != pageGrid.Columns["shij"].Index)
+            if (e.ColumnIndex != pageGrid.Columns["shij"].Index)
                 return;
 
             //获取指定行
-            var dgr = pageGrid.Rows[EA.RowIndex];
+            var dgr = pageGrid.Rows[e.RowIndex];
 
             //如果为新行，则提示并跳出
             if (dgr.IsNewRow == true)
@@ -95,7 +95,7 @@ namespace selveFen.From.FmYSrp.Child
                     removedKeys.Add(Order_Id);
             }
 
-            pageGrid.Rows.RemoveAt(EA.RowIndex);
+            pageGrid.Rows.RemoveAt(e.RowIndex);
         }
     }
 }

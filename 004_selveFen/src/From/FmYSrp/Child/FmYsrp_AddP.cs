@@ -84,7 +84,7 @@ namespace selveFen.From.FmYSrp.Child
         /// </summary>
         /// <param name="o">呼叫者.</param>
         /// <param name="e">參數.</param>
-        private void LoadPageData(object o, EventArgs e)
+        private void LoadPageData(object sender, EventArgs e)
             {
             if (this.sqlHelper == null)
                 {
@@ -215,7 +215,7 @@ namespace selveFen.From.FmYSrp.Child
         /// </summary>
         /// <param name="o">呼叫者.</param>
         /// <param name="e">參數.</param>
-        private void OnCloseClick(object o, EventArgs e)
+        private void OnCloseClick(object sender, EventArgs e)
             {
             this.Close();
             }
@@ -225,7 +225,7 @@ namespace selveFen.From.FmYSrp.Child
         /// </summary>
         /// <param name="o">呼叫者.</param>
         /// <param name="e">參數.</param>
-        private void HandleMouseMove(object o, MouseEventArgs e)
+        private void HandleMouseMove(object sender, MouseEventArgs e)
             {
             if (this.isDragging)
                 {
@@ -240,7 +240,7 @@ namespace selveFen.From.FmYSrp.Child
         /// </summary>
         /// <param name="o">呼叫者.</param>
         /// <param name="e">參數.</param>
-        private void HandleMouseUp(object o, MouseEventArgs e)
+        private void HandleMouseUp(object sender, MouseEventArgs e)
             {
             this.isDragging = false;
             }
@@ -250,7 +250,7 @@ namespace selveFen.From.FmYSrp.Child
         /// </summary>
         /// <param name="o">呼叫者.</param>
         /// <param name="e">參數.</param>
-        private void HandleMouseDown(object o, MouseEventArgs e)
+        private void HandleMouseDown(object sender, MouseEventArgs e)
             {
             if (e.Button == MouseButtons.Left)
                 {
@@ -264,7 +264,7 @@ namespace selveFen.From.FmYSrp.Child
         /// </summary>
         /// <param name="o">呼叫者.</param>
         /// <param name="e">參數.</param>
-        private void HandleRowsAdded(object o, DataGridViewRowsAddedEventArgs e)
+        private void HandleRowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
             {
             this.FillPageRow(e.RowIndex);
             }

@@ -56,7 +56,7 @@ namespace selveFen.From.FmYSrp.Child
         private Button btnSave;
         private Button btnCancel;
 
-        private void FmYsrp_AddS_Load(object o, EventArgs e)
+        private void FmYsrp_AddS_Load(object sender, EventArgs e)
         {
             OperationResult<DataTable> result;
             DataRow r;
@@ -107,12 +107,12 @@ namespace selveFen.From.FmYSrp.Child
             txtNote.Text = r["CANCEL_NOTE"].ToString();
         }
 
-        private void txtAmount_TextChanged(object o, EventArgs e)
+        private void txtAmount_TextChanged(object sender, EventArgs e)
         {
             lblAmountUpper.Text = CMod.CStringToUpMoney(txtAmount.Text);
         }
 
-        private async void btnSave_Click(object o, EventArgs e)
+        private async void btnSave_Click(object sender, EventArgs e)
         {
             // 检查授权
             var licenseResult = await LicenseValidator.VerifyLicense(LicenseValidator.GetLicenseSavePath());
@@ -163,13 +163,13 @@ namespace selveFen.From.FmYSrp.Child
             Close();
         }
 
-        private void btnCancel_Click(object o, EventArgs e)
+        private void btnCancel_Click(object sender, EventArgs e)
         {
             this.DialogResult = DialogResult.Cancel;
             Close();
         }
 
-        private void mainForm_MouseDown(object o, MouseEventArgs e)
+        private void mainForm_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left)
             {
@@ -180,7 +180,7 @@ namespace selveFen.From.FmYSrp.Child
             isMouseDown = true;
         }
 
-        private void mainForm_MouseMove(object o, MouseEventArgs e)
+        private void mainForm_MouseMove(object sender, MouseEventArgs e)
         {
             Point mousePos;
             if (!isMouseDown)
@@ -193,7 +193,7 @@ namespace selveFen.From.FmYSrp.Child
             Location = mousePos;
         }
 
-        private void mainForm_MouseUp(object o, MouseEventArgs e)
+        private void mainForm_MouseUp(object sender, MouseEventArgs e)
         {
             this.isMouseDown = false;
         }

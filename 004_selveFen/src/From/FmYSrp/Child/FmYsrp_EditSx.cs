@@ -39,7 +39,7 @@ namespace selveFen.From.FmYSrp.Child
         private Button btnSave;
         private Button btnCancel;
 
-        private void FmYsrp_EditSx_Load(object o, EventArgs e)
+        private void FmYsrp_EditSx_Load(object sender, EventArgs e)
         {
             if (csql == null)
             {
@@ -66,7 +66,7 @@ namespace selveFen.From.FmYSrp.Child
             dgvDoM.Columns["SupSta"].ReadOnly = true;
         }
 
-        private async void btnSave_Click(object o, EventArgs e)
+        private async void btnSave_Click(object sender, EventArgs e)
         {
             // 检查授权
             var licenseResult = await LicenseValidator.VerifyLicense(LicenseValidator.GetLicenseSavePath());
@@ -124,13 +124,13 @@ namespace selveFen.From.FmYSrp.Child
             Close();
         }
 
-        private void btnCancel_Click(object o, EventArgs e)
+        private void btnCancel_Click(object sender, EventArgs e)
         {
             this.DialogResult = DialogResult.Cancel;
             Close();
         }
 
-        private void mainForm_MouseDown(object o, MouseEventArgs e)
+        private void mainForm_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left)
             {
@@ -141,7 +141,7 @@ namespace selveFen.From.FmYSrp.Child
             isMouseDown = true;
         }
 
-        private void mainForm_MouseMove(object o, MouseEventArgs e)
+        private void mainForm_MouseMove(object sender, MouseEventArgs e)
         {
             Point mousePos;
             if (!isMouseDown)
@@ -154,7 +154,7 @@ namespace selveFen.From.FmYSrp.Child
             Location = mousePos;
         }
 
-        private void mainForm_MouseUp(object o, MouseEventArgs e)
+        private void mainForm_MouseUp(object sender, MouseEventArgs e)
         {
             this.isMouseDown = false;
         }

@@ -56,7 +56,7 @@ namespace selveFen.From.FmYSrp.Child
         private TextBox txtInvoiceDate;
         private Label lblAmountUpper;
 
-        private void FmYsrp_EditZx_Load(object o, EventArgs e)
+        private void FmYsrp_EditZx_Load(object sender, EventArgs e)
         {
             OperationResult<DataTable> result = null;
             DataRow r = null;
@@ -107,7 +107,7 @@ namespace selveFen.From.FmYSrp.Child
             txtAmount.Text = d.ToString("#,##0.00");
         }
 
-        private void mainForm_MouseDown(object o, MouseEventArgs e)
+        private void mainForm_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left)
             {
@@ -118,7 +118,7 @@ namespace selveFen.From.FmYSrp.Child
             isMouseDown = true;
         }
 
-        private void mainForm_MouseMove(object o, MouseEventArgs e)
+        private void mainForm_MouseMove(object sender, MouseEventArgs e)
         {
             Point mousePos;
             if (!isMouseDown)
@@ -131,30 +131,30 @@ namespace selveFen.From.FmYSrp.Child
             Location = mousePos;
         }
 
-        private void mainForm_MouseUp(object o, MouseEventArgs e)
+        private void mainForm_MouseUp(object sender, MouseEventArgs e)
         {
             this.isMouseDown = false;
         }
 
 
-        private void btnCancel_Click(object o, EventArgs e)
+        private void btnCancel_Click(object sender, EventArgs e)
         {
             this.DialogResult = DialogResult.Cancel;
             Close();
         }
 
-        private void txtAmount_Leave(object o, EventArgs e)
+        private void txtAmount_Leave(object sender, EventArgs e)
         {
             lblAmountUpper.Text = CMod.CStringToUpMoney(txtAmount.Text);
         }
 
-        private void txtAmount_TextChanged(object o, EventArgs e)
+        private void txtAmount_TextChanged(object sender, EventArgs e)
         {
             string checkedText;
             string inputText;
             int i_old;
             TextBox tb;
-            tb = o as TextBox;
+            tb = sender as TextBox;
             if (tb == null)
             {
                 return;
@@ -247,9 +247,9 @@ namespace selveFen.From.FmYSrp.Child
         }
 
 
-        private void txtAmount_KeyPress(object o, KeyPressEventArgs e)
+        private void txtAmount_KeyPress(object sender, KeyPressEventArgs e)
         {
-            TextBox tb = o as TextBox;
+            TextBox tb = sender as TextBox;
             if (tb == null)
             {
                 return;
@@ -286,7 +286,7 @@ namespace selveFen.From.FmYSrp.Child
 
 
 
-        private void btnSave_Click(object o, EventArgs e)
+        private void btnSave_Click(object sender, EventArgs e)
         {
             Tuple<bool, string> saveResult;
             decimal val = 0;

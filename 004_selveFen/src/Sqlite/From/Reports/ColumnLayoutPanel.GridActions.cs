@@ -199,7 +199,7 @@ namespace Sqlite.From.Reports
         /// </summary>
         /// <param name="o"></param>
         /// <param name="as"></param>
-        private void ExportToExcel(object o, EventArgs @as)
+        private void ExportToExcel(object sender, EventArgs e)
         {
             try
             {
@@ -249,7 +249,7 @@ namespace Sqlite.From.Reports
         /// </summary>
         /// <param name="o"></param>
         /// <param name="as"></param>
-        private void InvokeOnUiThread(object o, EventArgs @as)
+        private void InvokeOnUiThread(object sender, EventArgs e)
         {
             bool bo = this.InvokeRequired;
             if (bo)
@@ -266,7 +266,7 @@ namespace Sqlite.From.Reports
         /// </summary>
         /// <param name="o"></param>
         /// <param name="as"></param>
-        private void InsertTaskInfo(object o, EventArgs @as)
+        private void InsertTaskInfo(object sender, EventArgs e)
         {
 
             List<string> list = WelviLor.CCtrl.SelectedDataGrid(ResultGrid, "ID");
@@ -282,7 +282,7 @@ namespace Sqlite.From.Reports
         /// </summary>
         /// <param name="o"></param>
         /// <param name="as"></param>
-        private void RefreshControls(object o, EventArgs @as)
+        private void RefreshControls(object sender, EventArgs e)
         {
             bool wred = false;
             if (EnableCheckBox.Checked)
@@ -300,7 +300,7 @@ namespace Sqlite.From.Reports
             }
         }
 
-        private async void ExportAsync(object o, EventArgs @as)
+        private async void ExportAsync(object sender, EventArgs e)
         {
             try
             {
@@ -331,7 +331,7 @@ namespace Sqlite.From.Reports
         /// </summary>
         /// <param name="o"></param>
         /// <param name="as"></param>
-        private void CopySelectedCells(object o, EventArgs @as)
+        private void CopySelectedCells(object sender, EventArgs e)
         {
             DataObject content = ResultGrid.GetClipboardContent();
             if (content != null)
@@ -344,7 +344,7 @@ namespace Sqlite.From.Reports
         /// </summary>
         /// <param name="o"></param>
         /// <param name="as"></param>
-        private void SelectAllCells(object o, EventArgs @as)
+        private void SelectAllCells(object sender, EventArgs e)
         {
             ResultGrid.SelectAll();
         }
@@ -353,7 +353,7 @@ namespace Sqlite.From.Reports
         /// </summary>
         /// <param name="o"></param>
         /// <param name="as"></param>
-        private async void RefreshAsync(object o, EventArgs @as)
+        private async void RefreshAsync(object sender, EventArgs e)
         {
             List<int> list = WelviLor.CCtrl.SelectedDataGrid(ResultGrid);
             if (list.Count == 0)
@@ -378,7 +378,7 @@ namespace Sqlite.From.Reports
         /// </summary>
         /// <param name="o"></param>
         /// <param name="as"></param>
-        private async void LoadDataAsync(object o, EventArgs @as)
+        private async void LoadDataAsync(object sender, EventArgs e)
         {
             Task<DataTable> tsV = database.F5QueryAsync(@"SELECT                     
 	                    1 as 序号,

@@ -90,7 +90,7 @@ namespace Sqlite.From.Reports
             EnableGridDoubleBuffer();
         }
 
-        private void OnLoadData(object o, EventArgs @as)
+        private void OnLoadData(object sender, EventArgs e)
         {
             ApplyPanelLayout(IsAppContextLocal(GetAppContext()));
 
@@ -122,7 +122,7 @@ namespace Sqlite.From.Reports
             setDataGridViewColumn();
         }
 
-        private void RefreshLayout(object o, EventArgs @as)
+        private void RefreshLayout(object sender, EventArgs e)
         {
             ButtonLayout.PerformLayout();
             ButtonLayout.Refresh();
@@ -143,7 +143,7 @@ namespace Sqlite.From.Reports
             }
         }
 
-        private void OnSearchClick(object o, EventArgs @as)
+        private void OnSearchClick(object sender, EventArgs e)
         {
             try
             {
@@ -216,11 +216,11 @@ namespace Sqlite.From.Reports
             }
         }
 
-        private void OnQuickRangeClick(object o, EventArgs @as)
+        private void OnQuickRangeClick(object sender, EventArgs e)
         {
             try
             {
-                Button btn = (Button)o;
+                Button btn = (Button)sender;
                 string q = "SELECT * FROM Item where Static = 'Non' and (VColumnText06 is null or VColumnText06 = '')";
                 string bt = btn.Text;
 
