@@ -21,36 +21,36 @@ namespace selveFen
             InitializeComponent();
         }
 
-        private void FmFeedback_Load(object o, EventArgs a)
+        private void FmFeedback_Load(object sender, EventArgs e)
         {
             btnClose.Left = ClientSize.Width - btnClose.Width - 5;
         }
 
-        private void pnlTitle_MouseDown(object o, MouseEventArgs a)
+        private void pnlTitle_MouseDown(object sender, MouseEventArgs e)
         {
-            if (a.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Left)
             {
                 isMouseDown = true;
-                mouseOffset = new Point(a.X, a.Y);
+                mouseOffset = new Point(e.X, e.Y);
             }
         }
 
-        private void pnlTitle_MouseMove(object o, MouseEventArgs a)
+        private void pnlTitle_MouseMove(object sender, MouseEventArgs e)
         {
             if (isMouseDown)
             {
-                Point delta = PointToScreen(new Point(a.X, a.Y));
+                Point delta = PointToScreen(new Point(e.X, e.Y));
                 delta.Offset(-mouseOffset.X, -mouseOffset.Y);
                 Location = delta;
             }
         }
 
-        private void pnlTitle_MouseUp(object o, MouseEventArgs a)
+        private void pnlTitle_MouseUp(object sender, MouseEventArgs e)
         {
             isMouseDown = false;
         }
 
-        private void btnClose_Click(object o, EventArgs a)
+        private void btnClose_Click(object sender, EventArgs e)
         {
             Close();
         }

@@ -15,9 +15,9 @@ namespace selveFen.From.FmYSrp.Child
 {
     public partial class FmYsrp_Info : Form
     {
-        private void CompareRecords(string o)
+        private void CompareRecords(string linkData)
         {
-            string[] parts = o.Split(';');
+            string[] parts = linkData.Split(';');
             string idValue = ((string)GetLinkValue(parts, "IDYsr") ?? string.Empty).Replace("'", "''");
             string secondValue = ((string)GetLinkValue(parts, StringTable.StringTable.Get(21576)) ?? string.Empty).Replace("'", "''");
             string sql = string.Concat(StringTable.StringTable.Get(24558), idValue, StringTable.StringTable.Get(24840), secondValue);
@@ -71,9 +71,9 @@ namespace selveFen.From.FmYSrp.Child
             fmShow.ShowDialog();
         }
 
-        private void ShowComparison(string o)
+        private void ShowComparison(string linkData)
         {
-            string[] parts = o.Split(';');
+            string[] parts = linkData.Split(';');
             string idValue = ((string)GetLinkValue(parts, "IDYsr") ?? string.Empty).Replace("'", "''");
             string secondValue = ((string)GetLinkValue(parts, StringTable.StringTable.Get(25816)) ?? string.Empty).Replace("'", "''");
             string sql = string.Concat(StringTable.StringTable.Get(25264), idValue, StringTable.StringTable.Get(25520), secondValue);
