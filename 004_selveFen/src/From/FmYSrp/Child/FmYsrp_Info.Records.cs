@@ -8,7 +8,6 @@ using Aspose.Cells;
 using FennedexMethod;
 using Newtonsoft.Json;
 using selveFen.Class;
-using selveFen.From.FmToolCommand;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement;
 
 namespace selveFen.From.FmYSrp.Child
